@@ -1,4 +1,3 @@
-using Microsoft.Expression.Drawing.Core;
 using Microsoft.Expression.Shapes;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json.Linq;

@@ -17,12 +17,10 @@ using MaterialDesignThemes.Wpf;
 using Color = System.Windows.Media.Color;
 using LiveCharts;
 using LiveCharts.Wpf;
-using LiveCharts.Definitions.Charts;
 using System.Media;
 using RestSharp;
 using System.Data.SQLite;
 using Image = System.Windows.Controls.Image;
-using MathNet.Numerics;
 using System.Collections.ObjectModel;
 
 namespace TeamTelemetry_F1_2021

@@ -23,7 +23,6 @@ using MaterialDesignThemes.Wpf;
 using Microsoft.Win32;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
-using TeamTelemetry_F1_2021.DataProvider;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Media.TextFormatting;

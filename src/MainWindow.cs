@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using LiveCharts.Charts;
 using static TeamTelemetry_F1_2021.MainWindow;
 
 namespace TeamTelemetry_F1_2021

@@ -1,6 +1,4 @@
 using MahApps.Metro.IconPacks;
-using MaterialDesignThemes.Wpf.Converters;
-using Microsoft.Expression.Drawing.Core;
 using System;
 using System.ComponentModel;
 using System.Data.SQLite;

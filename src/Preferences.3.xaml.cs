@@ -1,6 +1,5 @@
 using MahApps.Metro.IconPacks;
 using MaterialDesignThemes.Wpf;
-using MaterialDesignThemes.Wpf.Converters;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
@@ -22,7 +21,6 @@ using System.Windows;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using TeamTelemetry_F1_2021.TabCalls;
 
 namespace TeamTelemetry_F1_2021
 {

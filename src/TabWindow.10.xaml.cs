@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using LiveCharts;
-using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 using MaterialDesignThemes.Wpf;
 using MySql.Data.MySqlClient;

@@ -1,6 +1,5 @@
 using System;
 using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
 using System.Windows;
@@ -12,7 +11,6 @@ using MaterialDesignThemes.Wpf;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
-using MathNet.Numerics;
 using System.Linq;
 using System.Text;
 

@@ -16,7 +16,6 @@ using Newtonsoft.Json.Linq;
 using static TeamTelemetry_F1_2021.MainWindow;
 using System.Globalization;
 using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Wpf;
 
 namespace TeamTelemetry_F1_2021 {

@@ -12,7 +12,6 @@ using Microsoft.Win32;
 using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using LiveCharts.Charts;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Controls;
