@@ -354,7 +354,7 @@ namespace TeamTelemetry_F1_2021
                                 // triggerW1Display chooses the banner: 1 is a finished lap, 2 is
                                 // sector 1 and 3 is sector 2, each compared with the fastest
                                 // driver; 10 is a plain refresh.
-                                if (triggerW1Display == 1 && m_bestLap_DriverID != 0 && temp_FastestLapTime != 999.0 && m_car_data2[tempPlayerIndex].m_lastLapTime > 0)
+                                if (triggerW1Display == 1 && m_bestLap_DriverID != 0 && temp_FastestLapTime != 999.9f && m_car_data2[tempPlayerIndex].m_lastLapTime > 0)
                                 {
                                     Update_W1(0, tempPlayerIndex);
                                     timeStampNews = m_sessionTime;
@@ -2366,24 +2366,24 @@ namespace TeamTelemetry_F1_2021
                             // all others use the dry scale.
                             if (m_car_data7[tempPlayerIndex].m_tyreVisualCompound == 7)
                             {
-                                windowTab.ic_FL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature1, 140));
-                                windowTab.ic_FR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature2, 140));
-                                windowTab.ic_RL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature3, 140));
-                                windowTab.ic_RR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature4, 140));
+                                windowTab.ic_FL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature3, 140));
+                                windowTab.ic_FR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature4, 140));
+                                windowTab.ic_RL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature1, 140));
+                                windowTab.ic_RR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerInterValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature2, 140));
                             }
                             else if (m_car_data7[tempPlayerIndex].m_tyreVisualCompound == 8 || m_car_data7[tempPlayerIndex].m_tyreVisualCompound == 15)
                             {
-                                windowTab.ic_FL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature1, 130));
-                                windowTab.ic_FR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature2, 130));
-                                windowTab.ic_RL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature3, 130));
-                                windowTab.ic_RR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature4, 130));
+                                windowTab.ic_FL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature3, 130));
+                                windowTab.ic_FR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature4, 130));
+                                windowTab.ic_RL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature1, 130));
+                                windowTab.ic_RR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerWetValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature2, 130));
                             }
                             else
                             {
-                                windowTab.ic_FL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature1, 150));
-                                windowTab.ic_FR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature2, 150));
-                                windowTab.ic_RL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature3, 150));
-                                windowTab.ic_RR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature4, 150));
+                                windowTab.ic_FL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature3, 150));
+                                windowTab.ic_FR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature4, 150));
+                                windowTab.ic_RL_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature1, 150));
+                                windowTab.ic_RR_tempInner.Foreground = new SolidColorBrush(GetColorForTInnerValue(m_car_data6[tempPlayerIndex].m_tyresInnerTemperature2, 150));
                             }
 
                             windowTab.lb_FL_tempOuter.Content = m_car_data6[tempPlayerIndex].m_tyresSurfaceTemperature3.ToString("0") + "°C";
@@ -2713,7 +2713,7 @@ namespace TeamTelemetry_F1_2021
 
                         }
 
-                        if (temp_FastestLapTime != 999.0 && fastestTimeOnShow)
+                        if (temp_FastestLapTime != 999.9f && fastestTimeOnShow)
                         {
                             windowRace3.lb_bestLap.Content = timeFormat(temp_FastestLapTime);
                             if (m_sessionType == 13)

@@ -294,7 +294,7 @@ namespace TeamTelemetry_F1_2021
             }
             else if (session == 3)
             {
-                query = "SELECT * FROM Laptimes where userId = @userId AND track = @track AND session='Race';";
+                query = "SELECT * FROM Laptimes where userId = @userId AND track = @track AND session='Time Trial';";
             }
 
             try
@@ -523,11 +523,11 @@ namespace TeamTelemetry_F1_2021
                 windowStats.lb_bestS1.Content = timeFormatS(finalBestS1[drvIndex]);
                 windowStats.lb_bestS2.Content = timeFormatS(finalBestS2[drvIndex]);
                 windowStats.lb_bestS3.Content = timeFormatS(finalBestS3[drvIndex]);
-                windowStats.lb_bestLap.Content = timeFormat(finalBestLap[drvIndex]);
+                windowStats.lb_bestLap.Content = timeFormat(finalBestLapTime[drvIndex]);
                 windowStats.lb_diffS1.Content = timeFormatDeltaW1(finalBestS1[drvIndex] - finalBestS1R);
                 windowStats.lb_diffS2.Content = timeFormatDeltaW1(finalBestS2[drvIndex] - finalBestS2R);
                 windowStats.lb_diffS3.Content = timeFormatDeltaW1(finalBestS3[drvIndex] - finalBestS3R);
-                windowStats.lb_diffBestLap.Content = timeFormatDeltaW1(finalBestLap[drvIndex] - finish_fastest_laptime);
+                windowStats.lb_diffBestLap.Content = timeFormatDeltaW1(finalBestLapTime[drvIndex] - finish_fastest_laptime);
 
                 if (raceStats.Count > 0)
                 { raceStats.Clear(); }
@@ -597,7 +597,7 @@ namespace TeamTelemetry_F1_2021
                     {
                         colorLapTime = Brushes.Magenta;
                     }
-                    else if (finishDataLapTime[drvIndex, i] == finalBestLap[drvIndex])
+                    else if (finishDataLapTime[drvIndex, i] == finalBestLapTime[drvIndex])
                     {
                         colorLapTime = Brushes.Green;
                     }

@@ -164,7 +164,7 @@ namespace TeamTelemetry_F1_2021
                     Buffer.BlockCopy(BitConverter.GetBytes((short)m_trackTemperature), 0, sendBytes, 25, 1);
                     Buffer.BlockCopy(BitConverter.GetBytes((short)m_airTemperature), 0, sendBytes, 26, 1);
                     Buffer.BlockCopy(BitConverter.GetBytes((short)m_totalLaps), 0, sendBytes, 27, 1);
-                    Buffer.BlockCopy(BitConverter.GetBytes(m_trackLength), 0, sendBytes, 28, 1);
+                    Buffer.BlockCopy(BitConverter.GetBytes(m_trackLength), 0, sendBytes, 28, 2);
                     Buffer.BlockCopy(BitConverter.GetBytes((short)m_sessionType), 0, sendBytes, 30, 1);
                     Buffer.BlockCopy(BitConverter.GetBytes((short)m_trackId), 0, sendBytes, 31, 1);
                     Buffer.BlockCopy(BitConverter.GetBytes((short)m_era), 0, sendBytes, 32, 1);
@@ -1088,7 +1088,7 @@ namespace TeamTelemetry_F1_2021
                             {
                                 temp_verybestS3Q = m_car_data2[car].m_bestLapS3Q;
                             }
-                            if (m_car_data2[car].m_bestLapTime < temp_FastestLapTime && m_car_data2[i].m_bestLapTime > 0d && m_car_data2[car].m_currentLapInvalid_old != 1 && getNamesReady)
+                            if (m_car_data2[car].m_bestLapTime < temp_FastestLapTime && m_car_data2[car].m_bestLapTime > 0d && m_car_data2[car].m_currentLapInvalid_old != 1 && getNamesReady)
                             {
                                 temp_FastestLapTime = m_car_data2[car].m_bestLapTime;
                                 temp_FastestLapTimeLap = m_car_data2[car].m_bestLapNum;
@@ -2513,7 +2513,7 @@ namespace TeamTelemetry_F1_2021
                         finalLeadershipLaps[pos]++;
                     }
                     finalLeadershipMileage[pos] = Convert.ToInt16(m_car_data2[car].LeadershipMileage_old / 1000f);
-                    finalTopSpeed[pos] = m_car_topSpeedF1_old[pos];
+                    finalTopSpeed[pos] = m_car_topSpeedF1_old[car];
                     finish_tyreStintsActual1[pos] = m_car_data8[car].m_tyreStintsActual1;
                     finish_tyreStintsActual2[pos] = m_car_data8[car].m_tyreStintsActual2;
                     finish_tyreStintsActual3[pos] = m_car_data8[car].m_tyreStintsActual3;
@@ -2704,7 +2704,7 @@ namespace TeamTelemetry_F1_2021
                             finalBestS1[finish_playerPosition].ToString(culture),
                             finalBestS2[finish_playerPosition].ToString(culture),
                             finalBestS3[finish_playerPosition].ToString(culture),
-                            finalTopSpeed[finish_playerCarIdx].ToString(culture),
+                            finalTopSpeed[finish_playerPosition].ToString(culture),
                             finish_engineICEWear.ToString(culture),
                             finish_engineMGUHWear.ToString(culture),
                             finish_engineESWear.ToString(culture),
@@ -3073,23 +3073,23 @@ namespace TeamTelemetry_F1_2021
                     temp_verybestS3R = 999.9f;
                     for (int pass = 0; pass < 22; pass++)
                     {
-                        if (m_car_data2[carIdx].m_bestLapS1 < temp_verybestS1R && m_car_data2[carIdx].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[pass].m_bestLapS1 < temp_verybestS1R && m_car_data2[pass].m_currentLapInvalid_old != 1)
                         {
-                            temp_verybestS1R = m_car_data2[carIdx].m_bestLapS1;
-                            m_bestS1_DriverID = m_car_data4[carIdx].m_driverId;
-                            m_bestS1_DriverIndex = carIdx;
+                            temp_verybestS1R = m_car_data2[pass].m_bestLapS1;
+                            m_bestS1_DriverID = m_car_data4[pass].m_driverId;
+                            m_bestS1_DriverIndex = pass;
                         }
-                        if (m_car_data2[carIdx].m_bestLapS2 < temp_verybestS2R && m_car_data2[carIdx].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[pass].m_bestLapS2 < temp_verybestS2R && m_car_data2[pass].m_currentLapInvalid_old != 1)
                         {
-                            temp_verybestS2R = m_car_data2[carIdx].m_bestLapS2;
-                            m_bestS2_DriverID = m_car_data4[carIdx].m_driverId;
-                            m_bestS2_DriverIndex = carIdx;
+                            temp_verybestS2R = m_car_data2[pass].m_bestLapS2;
+                            m_bestS2_DriverID = m_car_data4[pass].m_driverId;
+                            m_bestS2_DriverIndex = pass;
                         }
-                        if (m_car_data2[carIdx].m_bestLapS3 < temp_verybestS3R && m_car_data2[carIdx].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[pass].m_bestLapS3 < temp_verybestS3R && m_car_data2[pass].m_currentLapInvalid_old != 1)
                         {
-                            temp_verybestS3R = m_car_data2[carIdx].m_bestLapS3;
-                            m_bestS3_DriverID = m_car_data4[carIdx].m_driverId;
-                            m_bestS3_DriverIndex = carIdx;
+                            temp_verybestS3R = m_car_data2[pass].m_bestLapS3;
+                            m_bestS3_DriverID = m_car_data4[pass].m_driverId;
+                            m_bestS3_DriverIndex = pass;
                         }
                     }
                     triggerS_Recalc = false;
@@ -3243,7 +3243,7 @@ namespace TeamTelemetry_F1_2021
                             RacePosition = m_car_data2[car].m_carPosition,
                             Penalties = m_car_data2[car].m_penalties.ToString() + " s",
                             Points = 0,
-                            RaceStatus = mResultStatus[m_car_data2[car].m_driverStatus],
+                            RaceStatus = mResultStatus[m_car_data2[car].m_resultStatus],
                             FastestLap = timeFormat(m_car_data2[car].m_bestLapTime),
                             RaceID = m_car_data4[car].m_raceNumber,
                             RaceStops = m_car_data2[car].m_numPitStops,

@@ -24,9 +24,9 @@ namespace TeamTelemetry_F1_2021
         private void Button_Benchmark(object sender, RoutedEventArgs e)
         {
             MainWindow.windowTab.tb_benchmark.Visibility = Visibility.Visible;
-            // Index 7 must match the position of the benchmark tab in tab_info, so reordering the
+            // Index 9 must match the position of the benchmark tab in tab_info, so reordering the
             // tabs breaks this.
-            MainWindow.windowTab.tab_info.SelectedIndex = 7;
+            MainWindow.windowTab.tab_info.SelectedIndex = 9;
             MainWindow.windowTab.Show();
             MainWindow.windowTab.Focus();
         }

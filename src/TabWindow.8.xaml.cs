@@ -135,7 +135,7 @@ public partial class TabWindow
         // gives 25.00 %.
         lb_b1GPU95.Content = ">95%: " + ((double)((double)b95 / (double)benchmarkCounter1) * 100).ToString("0.00") + " %";
 
-        chart_GPUUsage.AxisY[0].MinValue = 110;
+        chart_GPUUsage.AxisY[0].MaxValue = 110;
         chart_GPUUsage.AxisY[0].MinValue = 0;
 
         max = 0;
@@ -188,7 +188,7 @@ public partial class TabWindow
         lb_b1CPUAvg.Content = "Avg: " + (sum / benchmarkCounter1).ToString("0") + " %";
         lb_b1CPUMin.Content = "Min: " + min.ToString("0") + " %";
 
-        chart_CPUUsage.AxisY[0].MinValue = 110;
+        chart_CPUUsage.AxisY[0].MaxValue = 110;
         chart_CPUUsage.AxisY[0].MinValue = 0;
 
         max = 0;
