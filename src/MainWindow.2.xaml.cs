@@ -1512,7 +1512,7 @@ namespace TeamTelemetry_F1_2021
                         }
 
                         //Setup
-                        if (windowTab.tab_info.SelectedIndex == 5)
+                        if (windowTab.tab_info.SelectedIndex == 6)
                         {
                             UpdateWindowTabSetup(tempPlayerIndex);
                         }

@@ -280,6 +280,10 @@ namespace TeamTelemetry_F1_2021
                         }
 
                         if (values[0] == "pSideTableFontSize") pSideTableFontSize = Convert.ToDouble(values[1]);
+
+                        // The connection string holds ';' itself, so it is the whole rest of the line.
+                        if (values[0] == "connString") connString = line.Substring(values[0].Length + 1);
+                        if (values[0] == "ttId") ttId = Convert.ToUInt64(values[1]);
                     }
                 }
 
@@ -305,6 +309,8 @@ namespace TeamTelemetry_F1_2021
                 sqlite_conn = new SQLiteConnection(path);
 
                 sqlite_conn.Open();
+                // Every reader of the lap table finds it, even before the first lap is stored.
+                using (SQLiteCommand createTable = new SQLiteCommand(DatabaseTableSql, sqlite_conn)) createTable.ExecuteNonQuery();
             }
             catch (Exception e)
             {

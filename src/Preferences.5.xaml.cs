@@ -35,7 +35,7 @@ namespace TeamTelemetry_F1_2021
         }
 
         #region TabTeam
-        private void lb_UserDirectory_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void img_teamLogo_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             //Method concerning the file browser for choosing a Team Logo
 
@@ -124,28 +124,7 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region TabWidgets
-        private void tb_pButton1_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            //Method for checking the hotkey entry of the widgets
-            try
-            {
-                TextBox textBox = sender as TextBox;
-                int test = Int32.Parse(textBox.Text);
-            }
 
-            catch
-            {
-
-            }
-        }
-
-        private void Button_Benchmark(object sender, RoutedEventArgs e)
-        {
-            //Method for the benchmark button that is located at the performance tab. Pressing this button will start the benchmarkclass to calculate a benchmark
-            Benchmark b = new Benchmark(this, this.pChk_SpeedUp.IsChecked);
-            b.Show();
-
-        }
 
         #region Widget0 - Cycle FreeText
         private void Slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
@@ -235,14 +214,6 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region Widget2 - Track Data
-        void Slider_W2_Opacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
-        {
-            //Method for the opacity slider for widget 2
-            if (widget_topPlayer != null)
-            {
-                widget_topPlayer.changeOpacity(sld_W2_UpdateFreq.Value);
-            }
-        }
         void pChk_Widget2_Checked(object sender, RoutedEventArgs e)
         {
             //Method for checking widget 2
@@ -284,48 +255,14 @@ namespace TeamTelemetry_F1_2021
             w.Loaded += w.preLoad;
             w.Show();
         }
-        private void RadioButton_TyreWearSelPerc_Checked(object sender, RoutedEventArgs e)
-        {
-            //Method for checking the radiobutton for displaying the tyre wear in worn percentage
-            im.WidgetCarStatusDisplayTyreWear = 0;
-        }
 
         private void RadioButton_TyreWearSelPercEst_Checked(object sender, RoutedEventArgs e)
         {
             //Method for checking the radiobutton for displaying the tyre wear in estimated lefavated percentage
             im.WidgetCarStatusDisplayTyreWear = 1;
         }
-        private void RadioButton_TyreWearSelLaps_Checked(object sender, RoutedEventArgs e)
-        {
-            //Method for checking the radiobutton for displaying the tyre wear in laps tyre will last
-            im.WidgetCarStatusDisplayTyreWear = 2;
-        }
 
-        private void Cmd_W4_layout_Loaded(object sender, RoutedEventArgs e)
-        {
-            //Method that is performed when the track data window is loaded. It loads the layouts that are availble
-            cmd_W4_layout.Items.Add("Small");
-            cmd_W4_layout.Items.Add("Medium");
-            cmd_W4_layout.Items.Add("Big");
-            // The stored layout value is used directly as an index: 0 is Small, 1 is Medium, 2 is
-            // Big.
-            cmd_W4_layout.SelectedIndex = im.AirRace_IPC_W4_Layout;
-        }
 
-        private void Cmd_W4_layout_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            //Method that is performed when selecting different layouts of widget 2(Track Data)
-            foreach (var item in ((System.Windows.Controls.ComboBox)sender).Items)
-            {
-                if (((System.Windows.Controls.ComboBox)sender).SelectedItem == item)
-                {
-                    string l_selectedIndex = ((System.Windows.Controls.ComboBox)sender).SelectedItem.ToString();
-                    // The loop only runs the assignment for the selected item, so the stored value
-                    // is always the combo's SelectedIndex. It is -1 when nothing is selected.
-                    im.AirRace_IPC_W4_Layout = cmd_W4_layout.SelectedIndex;
-                }
-            }
-        }
         #endregion
 
         #region Widget3 - Cycle Customized
@@ -456,124 +393,20 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region Widget6 - Top Player Widget
-        void Tb_pButton1_Loaded(object sender, RoutedEventArgs e)
-        {
-            //Method that is performed when the button text box is loaded
-            tb_pButton1.Text = im.Button1.ToString();
-        }
         #endregion
 
-        private void pChk_W2_Logo_Checked(object sender, RoutedEventArgs e)
-        {
-            //Method for checking checkbox for widget2. It is displaying the team logo as background
-            im.AirRace_IPC_W4_ShowLogo = 1;
-            if (Widget4LivePos != null)
-            {
-                // With the logo shown, each widget gets the grey level plus one. With the logo
-                // hidden it gets the grey level itself. Consumers therefore see the logo flag as
-                // an offset on GreyOut.
-                Widget4LivePos.Logo = (int)im.GreyOut + 1;
-            }
-            if (trackPosition != null)
-            {
-                trackPosition.Logo = (int)im.GreyOut + 1;
-            }
-            if (raceFuelStint != null)
-            {
-                raceFuelStint.Logo = (int)im.GreyOut + 1;
-            }
-        }
 
-        private void pChk_W2_Logo_Unchecked(object sender, RoutedEventArgs e)
-        {
-            //Method for unchecking checkbox for widget2. It hiding the team logo as background
-            im.AirRace_IPC_W4_ShowLogo = 0;
-            if (Widget4LivePos != null)
-            {
-                // This must stay the counterpart of the Checked handler: the plain grey level with
-                // no +1.
-                Widget4LivePos.Logo = (int)im.GreyOut;
-            }
-            if (trackPosition != null)
-            {
-                trackPosition.Logo = (int)im.GreyOut;
-            }
-            if (raceFuelStint != null)
-            {
-                raceFuelStint.Logo = (int)im.GreyOut;
-            }
-        }
 
-        private void pChk_DebugInfo_Checked(object sender, RoutedEventArgs e)
-        {
-            //Method for checking checkbox for widget2. Debug Infos
-            im.AirRace_IPC_W4_ShowDebugInfo = 1;
-            if (Widget4LivePos != null)
-            {
-                Widget4LivePos.DebugInfo = 1;
-            }
-            if (trackPosition != null)
-            {
-                trackPosition.DebugInfo = 1;
-            }
-            if (raceFuelStint != null)
-            {
-                raceFuelStint.DebugInfo = 1;
-            }
-        }
 
-        private void pChk_DebugInfo_Unchecked(object sender, RoutedEventArgs e)
-        {
-            //Method for unchecking checkbox for widget2. Debug Infos
-            im.AirRace_IPC_W4_ShowDebugInfo = 0;
-            if (Widget4LivePos != null)
-            {
-                Widget4LivePos.DebugInfo = 0;
-            }
-            if (trackPosition != null)
-            {
-                trackPosition.DebugInfo = 0;
-            }
-            if (raceFuelStint != null)
-            {
-                raceFuelStint.DebugInfo = 0;
-            }
-        }
 
-        private void Sld_W2_Opacity_Loaded(object sender, RoutedEventArgs e)
-        {
-            //Method for setting the slider position when loading the new window
-            sld_W2_UpdateFreq.Value = im._settings.Widget2_Opacity;
-        }
-        private void Sld_W4_Opacity_Loaded(object sender, RoutedEventArgs e)
-        {
-            //Method for setting the slider position when loading the new window
-            sld_W4_Opacity.Value = im._settings.Widget4_Opacity;
-        }
 
-        private void Slider_W4_Opacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
-        {
-            //Method for the opacity of widget 4
-            im.Widget4_Opacity = sld_W4_Opacity.Value;
-            // Any movement of the widget 4 opacity slider also forces the grey level to
-            // MediumGrey, whatever it was before.
-            im.GreyOut = Cl_trackAndPositionOptions.Greyings.MediumGrey;
-        }
 
-        void Button_Click_TestConnection(object sender, RoutedEventArgs e)
-        {
-            setAvailableServer(txtServerName.Text, txtPortName.Text);
-        }
 
         void Button_Click_UploadID(object sender, RoutedEventArgs e)
         {
             onlineAPIs.DatabaseManager.instance.updateRacingHubAccount(tb_racingHubKey.Text);
         }
 
-        void txtServerName_TextChanged(object sender, TextChangedEventArgs e)
-        {
-
-        }
 
         void Button_RacingHubUpdate(object sender, RoutedEventArgs e)
         {
@@ -590,10 +423,6 @@ namespace TeamTelemetry_F1_2021
 
 
         #region Widget Position
-        private void Tb_pTabButton2_Loaded(object sender, RoutedEventArgs e)
-        {
-            tb_pButton2.Text = im.Button4.ToString();
-        }
 
         private void pChk_W2_TyreWear_Checked(object sender, RoutedEventArgs e)
         {
@@ -648,63 +477,8 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
 
-        private void Cmb_CycleInfoButton_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            foreach (var item in ((System.Windows.Controls.ComboBox)sender).Items)
-            {
-                if (((System.Windows.Controls.ComboBox)sender).SelectedItem == item)
-                {
-                    string l_selectedIndex = ((System.Windows.Controls.ComboBox)sender).SelectedItem.ToString();
-                    // This is the inverse of the load mapping: index 0 is stored as Button1 = 1.
-                    im.Button1 = cmb_CycleInfoButton.SelectedIndex + 1;
-                }
-            }
-        }
 
-        private void Cmb_CycleInfoButton_Loaded(object sender, RoutedEventArgs e)
-        {
-            //Liste: Cycle_Flag,Cycle_Traffic_Light,Cycle_Vertical_Buttons,Cycle_Control,Cycle_Indicator,Cycle_Information, Not_Used, Free_Text,Free_Text_Customized[15], Off/Reset TTM
-            cmb_CycleInfoButton.Items.Add("Cycle Flag");
-            cmb_CycleInfoButton.Items.Add("Cycle Traffic Light");
-            cmb_CycleInfoButton.Items.Add("Cycle Vertical Buttons");
-            cmb_CycleInfoButton.Items.Add("Cycle Control");
-            cmb_CycleInfoButton.Items.Add("Cycle Indicator");
-            cmb_CycleInfoButton.Items.Add("Cycle Information");
-            cmb_CycleInfoButton.Items.Add("Not Used");
-            cmb_CycleInfoButton.Items.Add("Free Text");
-            cmb_CycleInfoButton.Items.Add("Free Text Customized");
-            // Button1 is stored one-based while the list is zero-based, so "Cycle Flag" is 1. The
-            // selection handler adds the 1 back. The item order here must match the stored
-            // numbers.
-            cmb_CycleInfoButton.SelectedIndex = im.Button1 - 1;
 
-        }
-
-        private void Cmb_TabCycleInfoButton_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            foreach (var item in ((System.Windows.Controls.ComboBox)sender).Items)
-            {
-                if (((System.Windows.Controls.ComboBox)sender).SelectedItem == item)
-                {
-                    string l_selectedIndex = ((System.Windows.Controls.ComboBox)sender).SelectedItem.ToString();
-                    // Unlike Button1, Button4 is saved without an offset.
-                    im.Button4 = cmb_TabCycleInfoButton.SelectedIndex;
-                }
-            }
-        }
-        private void Cmb_TabCycleInfoButton_Loaded(object sender, RoutedEventArgs e)
-        {
-            cmb_TabCycleInfoButton.Items.Add("Off");
-            cmb_TabCycleInfoButton.Items.Add("StatisticsTab");
-            cmb_TabCycleInfoButton.Items.Add("TrackTab");
-            cmb_TabCycleInfoButton.Items.Add("QualiTab");
-            cmb_TabCycleInfoButton.Items.Add("RaceTab");
-            cmb_TabCycleInfoButton.Items.Add("VehicleTab");
-            // Button4 is stored zero-based, so 0 selects "Off". The item order must match the
-            // stored numbers.
-            cmb_TabCycleInfoButton.SelectedIndex = im.Button4;
-
-        }
 
         #region Tabs
         private void pChk_tabW_statistics_Checked(object sender, RoutedEventArgs e)
@@ -756,22 +530,6 @@ namespace TeamTelemetry_F1_2021
             im.TabWVehicle = 0;
         }
         #endregion tab
-        void PChk_TakeOver_Click(object sender, RoutedEventArgs e)
-        {
-            // The enabled state follows the stored take-over flag, not the checkbox state.
-            if (im.pTakeOver == true)
-            {
-                tb_pDriversName.IsEnabled = false;
-                tb_pDriversNameLong.IsEnabled = false;
-                tb_pDriversAbrName.IsEnabled = false;
-            }
-            else
-            {
-                tb_pDriversName.IsEnabled = true;
-                tb_pDriversNameLong.IsEnabled = true;
-                tb_pDriversAbrName.IsEnabled = true;
-            }
-        }
 
         void pChk_TakeOver_Checked(object sender, RoutedEventArgs e)
         {
@@ -929,28 +687,7 @@ namespace TeamTelemetry_F1_2021
 
         }
 
-        private void cp_teamColor_MouseMove(object sender, MouseEventArgs e)
-        {
-            //Method for performing when the team color has changed
-            rec_teamColor.Fill = (System.Windows.Media.Brush)(new BrushConverter().ConvertFrom(cp_teamColor.Color.ToString()));
-            // Color.ToString gives "#AARRGGBB", the same form the load switch compares against.
-            im._settings.pTeamColorSelection = cp_teamColor.Color.ToString();
 
-            round();
-        }
-
-        void tb_teamColor_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            //Way to enter hex color codes in a text field
-            try
-            {
-                // Text that ColorConverter cannot parse is ignored, and the picker keeps its
-                // previous colour.
-                cp_teamColor.Color = ((Color)ColorConverter.ConvertFromString(tb_teamColor.Text));
-                round();
-            }
-            catch { }
-        }
 
         private void tb_teamColor_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
@@ -1055,73 +792,9 @@ namespace TeamTelemetry_F1_2021
             ChangeColor(ColorConverter.ConvertFromString("#FFFFC600"), ColorConverter.ConvertFromString("#FF7DC979"));
         }
 
-        private void ResetFont_Button_Click(object sender, RoutedEventArgs e)
-        {
-            im._settings.pTheme_Variety_Font = "Default";
-            chosenApplicationFont.Content = "Default";
-            pComboBox_Font.Text = "";
-            ApplyFont(new Uri(@"/TeamTelemetry_F1_2021;component/Assets/Variety.xaml", UriKind.Relative));
-        }
 
-        private void Button_Click_SelectFont(object sender, RoutedEventArgs e)
-        {
-            Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
-            // The first folder under the working directory whose name contains "Data" is used. If
-            // there is none, indexing dir[0] throws.
-            var dir = Directory.GetDirectories(Directory.GetCurrentDirectory(), "*Data*");
-            string MediaPath = dir[0] + @"\Media";
 
-            dlg.InitialDirectory = MediaPath + @"\Fonts";
-            // Optionally sets a filter for file extension and default file extension 
-            dlg.Filter = "Fonts|*.otf";
-            
 
-            Nullable<bool> result = dlg.ShowDialog(this);
-
-            if (result == true)
-            {
-                var fullPath = dlg.FileName;
-                // The font name is taken from the folder that directly contains the first "Fonts"
-                // segment of the path. First cut the path just before the backslash in front of
-                // "Fonts", then keep the part after the last remaining backslash. For example,
-                // "C:\App\Data\Media\Fonts\x.otf" gives "C:\App\Data\Media" and then "Media".
-                int firstIndex = fullPath.IndexOf(@"Fonts");
-                // Minus one drops the backslash in front of "Fonts". If "Fonts" does not occur,
-                // IndexOf returns -1, this becomes -2, and Substring throws.
-                int lastIndex = firstIndex-1;
-                string fullPath1 = fullPath.Substring(0, lastIndex);
-                firstIndex = fullPath1.LastIndexOf(@"\");
-                lastIndex = fullPath1.Length - firstIndex-1;
-                
-                string fontName = fullPath1.Substring(firstIndex+1, lastIndex);
-                pComboBox_Font.Text = fontName;
-            }
-        }
-
-        private void Cmb_Font_size_Loaded(object sender, RoutedEventArgs e)
-        {
-            //Fill Combobox with values
-            var ports = 50;
-            cmb_Font_size.Items.Clear();
-            int i=1;
-            while (i<=ports)
-            {
-                cmb_Font_size.Items.Add(i);
-                i++;
-            }
-
-            //Set selected value
-            cmb_Font_size.SelectedIndex = Int32.Parse(lb_FontDirectory.Content.ToString())-1;
-        }
-
-        private void Cmb_Font_size_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            //Update pref value
-            if (cmb_Font_size.SelectedItem != null)
-            {
-                pComboBox_FontSize.Text = cmb_Font_size.SelectedItem.ToString();
-            }
-        }
 
         private void cp_Color_Background_MouseMove(object sender, MouseEventArgs e)
         {
@@ -1181,15 +854,7 @@ namespace TeamTelemetry_F1_2021
 
 
         //Part of concerning the Web Widget intorduced in Version 3
-        private async void ckb_streamLabs_Checked(object sender, RoutedEventArgs e)
-        {
-            await im.socket_StreamLabs("connect");
-        }
 
-        private async void ckb_streamLabs_Unchecked(object sender, RoutedEventArgs e)
-        {
-            await im.socket_StreamLabs("disconnect");
-        }
 
 
         private void ckb_jsonExport_Checked(object sender, RoutedEventArgs e)
@@ -1207,15 +872,6 @@ namespace TeamTelemetry_F1_2021
         {
             // Abort closes the listener created when the box was checked.
             im.WebWidget.Abort();
-        }
-        private void tb_streamLabsCycle_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            // An empty box stores 1. Any other text is parsed as an integer.
-            if (tb_streamLabsCycle.Text.Length == 0)
-            {
-                im._settings.StreamLabsCycle = 1;
-            }
-            else im._settings.StreamLabsCycle = Int32.Parse(tb_streamLabsCycle.Text);
         }
         private void lb_Measurement_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
@@ -1923,16 +1579,6 @@ namespace TeamTelemetry_F1_2021
 
         }
 
-        private void cmb_MultiPlayerSessionID_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            ComboBoxItem selectedItem = cmb_MultiPlayerSessionID.SelectedItem as ComboBoxItem;
-            if (selectedItem != null)
-            {
-                // The Tag holds the session id. The displayed text is only a label.
-                im.setConfigValue("pMultiPlayersID", selectedItem.Tag.ToString());
-            }
-
-        }
 
         private void Bt_idea_Click(object sender, RoutedEventArgs e)
         {
@@ -1944,10 +1590,6 @@ namespace TeamTelemetry_F1_2021
             Process.Start(new ProcessStartInfo("https://git.example/team_telemetry/-/issues") { UseShellExecute = true });
         }
 
-        private void Bt_donate_Click(object sender, RoutedEventArgs e)
-        {
-            Process.Start(new ProcessStartInfo("https://donate.example/team_telemetry") { UseShellExecute = true });
-        }
 
         private void cmb_teamTelemetryVersion_Loaded(object sender, RoutedEventArgs e)
         {
@@ -1985,32 +1627,6 @@ namespace TeamTelemetry_F1_2021
             tbx_lastname.Text = rhUser.lastName;
         }
 
-        private void cmb_MultiPlayerSessionID_Loaded(object sender, RoutedEventArgs e)
-        {
-            List<ComboBoxItem> items = new List<ComboBoxItem>();
-            foreach (string sessionIdEntry in im.dbInst.localFriends)
-            {
-                // Each friend entry is read as four '|'-separated fields. The third field is the
-                // session id and becomes the item's Tag. Entries with fewer than four fields throw
-                // here.
-                string[] splitted = sessionIdEntry.Split('|');
-                var item = new ComboBoxItem() { Content = splitted[0] + "  " + splitted[1] + "  (" + splitted[2] + ")", Tag = splitted[2] };
-                // An entry is listed when all sessions are to be shown, when field 4 is "yes",
-                // when field 2 is "..." or empty, or when it is the currently saved session.
-                if (im.dbInst.showAlwaysAllMultiPlayerSessionsKeepWatching || splitted[3] == "yes" || splitted[1] == "..." || splitted[1] == "" || (item.Tag.ToString() == im._settings.pMultiPlayersID))
-                {
-                    items.Add(item);
-                    if (item.Tag.ToString() == im._settings.pMultiPlayersID)
-                    {
-                        cmb_MultiPlayerSessionID.SelectedItem = item;
-                        cmb_MultiPlayerSessionID.Text = splitted[1];
-                    }
-                }
-            }
-            // A new list is assigned on every load, so reloading after a save replaces the items
-            // instead of adding to them.
-            cmb_MultiPlayerSessionID.ItemsSource = items;
-        }
 
         private void cmb1_racingHubUser_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
@@ -2201,13 +1817,6 @@ namespace TeamTelemetry_F1_2021
             im._settings.pRename = true;
         }
 
-        private void tb_pMultiPlayerNameFilter_TextChanged(object sender, TextChangedEventArgs e)
-        {
-            // Both filters are written whenever the name filter changes. The creator value is only
-            // stored through this handler.
-            im.setConfigValue("pMultiPlayerNameFilter", tb_pMultiPlayerNameFilter.Text);
-            im.setConfigValue("pMultiPlayerCreator", tb_pMultiPlayerCreator.Text);
-        }
         private void Button_ExampleClick(object sender, RoutedEventArgs e)
         {
             System.Diagnostics.Process.Start("https://git.example/team_telemetry/-/tree/master/TeamTelemetry_F1_2021/Assets/html_white");
@@ -2228,10 +1837,6 @@ namespace TeamTelemetry_F1_2021
 
         }
 
-        private void tb_sessionID_PreviewTextInput(object sender, TextCompositionEventArgs e)
-        {
-
-        }
 
         void Button_UploadMulti(object sender, RoutedEventArgs e)
         {
@@ -2252,25 +1857,6 @@ namespace TeamTelemetry_F1_2021
 
         }
 
-        private void bt_SaveSessionId_Click(object sender, RoutedEventArgs e)
-        {
-            // Slot indices below 2 are never written from here.
-            if (im.dbInst.multiPlayerSessionDiscriminationIndex < 2) return;
-            im.dbInst.multiPlayerSessionInfo[im.dbInst.multiPlayerSessionDiscriminationIndex].sessionIdName = txtSessionIdName.Text;
-            if (tb_sessionID.Text.Length > 0)
-            {
-                // The session id only replaces the name when it is exactly 6 characters long.
-                // Together with the 8-character rule above, this branch cannot be reached through
-                // the button.
-                if (tb_sessionID.Text.Length == 6)
-                {
-                    im.dbInst.multiPlayerSessionInfo[im.dbInst.multiPlayerSessionDiscriminationIndex].sessionIdName = tb_sessionID.Text;
-                }
-            }
-
-            im.dbInst.updateMultiPlayerSessionInfo();
-            cmb_MultiPlayerSessionID_Loaded(sender, e);
-        }
         private void PChk_AutoRename_Checked(object sender, RoutedEventArgs e)
         {
             im._settings.pFetchAutomatic = true;
@@ -2292,62 +1878,6 @@ namespace TeamTelemetry_F1_2021
         private void MenuItem_SessionId_Copy_Click(object sender, RoutedEventArgs e)
         {
             copyIDToClipboard(lb_pDatabase.Content.ToString());
-        }
-        private void lb_debugLog_Loaded(object sender, RoutedEventArgs e)
-        {
-            List<String> content = new List<String>();
-
-            try
-            {
-                // The file name is built from the current time to the second. It only matches a
-                // log file created in that same second, and otherwise the list stays empty.
-                string filePath = System.IO.Directory.GetCurrentDirectory() + @"/debug/" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".log";
-                debugLog = "debug/" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".log";
-                if (!File.Exists(filePath))
-                    return;
-
-                // The file is shared for read and write, so the log can be read while the logger
-                // keeps it open.
-                using (FileStream FS = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                using (StreamReader LogFileReader = new StreamReader(FS, Encoding.Default))
-                {
-                    string lineOfText;
-                    string RecentLogMessages = "";
-                    while ((lineOfText = LogFileReader.ReadLine()) != null)
-                    {
-                        // A line that begins with today's date is appended to the current entry.
-                        // Any other line, including any line shorter than 10 characters, starts a
-                        // new entry. The first push adds the initial empty string.
-                        if (lineOfText.Length<10 || lineOfText.Substring(0, 10) != DateTime.Now.ToString("yyyy-MM-dd"))
-                        {
-                            content.Add(RecentLogMessages);
-                            RecentLogMessages = lineOfText;
-                        }
-                        else
-                        {
-                            RecentLogMessages = $"{RecentLogMessages}\n{lineOfText}";
-                        }
-                    }
-                }
-                // The last collected entry is added after the loop, because the loop only pushes
-                // an entry when the next one starts.
-                content.Add(RecentLogMessages);
-            }
-            catch (Exception ex)
-            {
-                im.WriteToTeleLog("important", $"{DateTime.Now} ({ex.Source}) : {ex.ToString()} -U-", "\n", "General");
-            }
-
-
-
-
-            lb_debugLog.ItemsSource = content;
-        }
-        private void Button_Refresh_Click(object sender, RoutedEventArgs e)
-        {
-            // The source is cleared first so the reloaded list replaces the old one.
-            lb_debugLog.ItemsSource = null;
-            lb_debugLog_Loaded(sender, e);
         }
 
 

@@ -121,7 +121,6 @@ namespace TeamTelemetry_F1_2021
             InitializeComponent();
             // With the window as its own DataContext, XAML bindings resolve against this window's
             // members, such as the SeriesCollection and Formatter properties.
-            DataContext = this;
 
             // The list is built with one sample entry and then emptied, so it starts with zero
             // rows but is already an ObservableCollection. Rows added to it later appear in the
@@ -913,6 +912,7 @@ namespace TeamTelemetry_F1_2021
             {
                 SeriesCollectionTempFan[3].Values.Clear();
             }
+            DataContext = this;
         }
 
         public string sessionIdSelected = "";

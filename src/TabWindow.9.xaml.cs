@@ -94,10 +94,10 @@ namespace TeamTelemetry_F1_2021
         {
             foreach (var CareerItem in selectedCareerItems)
             {
-                // Only the last selected career item's session id is kept, because each pass
+                // Only the last selected career item's season id is kept, because each pass
                 // overwrites the previous one. With no selection, the previous value stays
                 // unchanged.
-                sessionIdSelected = CareerItem.SessionId.ToString();
+                sessionIdSelected = CareerItem.SeasonId.ToString();
 
             }
             // Activate after Show brings an already open save window to the front.
