@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
+using MySql.Data.MySqlClient;
 using TeamTelemetry_F1_2021.src.networking;
 
 namespace TeamTelemetry_F1_2021
@@ -54,6 +55,8 @@ namespace TeamTelemetry_F1_2021
             mTeamLogo[255] = pTeamLogoUri;
             myTeamBrush = new SolidColorBrush(Color.FromRgb((byte)(pTeamColorHEX >> 16), (byte)(pTeamColorHEX >> 8), (byte)pTeamColorHEX));
             multiFilter = pMultiFilter.Split(',');
+            // The shared connection to the program's online service (friends, hall of fame).
+            connection = new MySqlConnection(connString);
 
             CreateWindows();
             UpdateWidgets();
