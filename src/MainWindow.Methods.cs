@@ -30,6 +30,9 @@ namespace TeamTelemetry_F1_2021
             "TyreAge INTEGER, Car TEXT, Team TEXT, Tyre TEXT, TyreWear REAL, TopSpeed REAL, ErsDeployed REAL, FullLoad REAL, Coasting REAL, " +
             "FuelMix INTEGER, FuelInTank REAL, FuelLoad REAL, FuelPerLap REAL, SetupName TEXT, MeasurementFile TEXT);";
 
+        // Table Career: one row per finished session (written at the final classification, read by the career tab).
+        public const string CareerTableSql = "CREATE TABLE IF NOT EXISTS Career (id integer auto_increment primary key, Date varchar(20), SeasonId bigint(20), WeekendId bigint(20), SessionId bigint(20), SessionType INTEGER,Track varchar(20), WeatherWorst varchar(20), TrackTemp INTEGER, AirTemp INTEGER, BestLapTime FLOAT (6,3), BestS1 FLOAT (6,3), BestS2 FLOAT (6,3), BestS3 FLOAT (6,3), TopSpeed FLOAT (6,3), m_engineICEWear INTEGER, m_engineMGUHWear INTEGER, m_engineESWear INTEGER, m_engineCEWear INTEGER, m_engineMGUKWear INTEGER, m_engineTCWear INTEGER, AvgTyreWearSoft FLOAT (6,3), AvgTyreWearMedium FLOAT (6,3), AvgTyreWearHard FLOAT (6,3), AvgTyreWearSuperSoft FLOAT (6,3), AvgFuelCons FLOAT (6,3), SessionCar varchar(20), SessionPosition INTEGER, SessionGridPos INTEGER, OverAllBestLapTime FLOAT (6,3), OverAllBestLapTimeDriver varchar(50), LapsDriven INTEGER, numPenalty INTEGER, numPenaltyTime INTEGER, numPitstops INTEGER, numPoints INTEGER, DriverStatus varchar(20), BestLapMeasurementFile varchar(255),FormulaType INTEGER, Overtakes INTEGER, LeadershipMileage INTEGER, LeadershipLaps INTEGER, Team varchar(20), m_gearBoxDamage INTEGER, m_engineDamage INTEGER,RaceWinner varchar(20), pMaxPowerAvg FLOAT (6,3), startReactionTime, driverName varchar(50), AiLevel INTEGER, DistanceDriven INTEGER);";
+
         private static readonly Dictionary<Window, Size> widgetBaseSize = new Dictionary<Window, Size>();
         private static double drsAllowedTime;
         private static bool multiNamesRunning;

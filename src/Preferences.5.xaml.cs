@@ -66,6 +66,7 @@ namespace TeamTelemetry_F1_2021
                     // shows the error popup.
                     im.teamLogo = dlg.FileName.Substring(lastIndex, dlg.FileName.Length - lastIndex);
                     lb_UserDirectory.Content = "Data\\Media\\" + im.teamLogo;
+                    MainWindow.pTeamLogoUri = new Uri(dlg.FileName);
                 }
                 catch
                 {
@@ -248,12 +249,8 @@ namespace TeamTelemetry_F1_2021
         void Button_Click_Friends(object sender, RoutedEventArgs e)
         {
             //Method concerning the button to add new ugly printed names to friendlist
-            MultiPlayer w = new MultiPlayer
-            {
-                ov = this
-            };
-            w.Loaded += w.preLoad;
-            w.Show();
+            windowFriends.Show();
+            windowFriends.Activate();
         }
 
         private void RadioButton_TyreWearSelPercEst_Checked(object sender, RoutedEventArgs e)
@@ -271,7 +268,7 @@ namespace TeamTelemetry_F1_2021
             //Method for the opacity slider for widget 3
             if (widget_topCustom != null)
             {
-                widget_topCustom.changeOpacity(Sld_SizeWidget1.Value);
+                widget_topCustom.changeOpacity(Sld_SizeWidget3.Value);
             }
         }
 
@@ -1877,7 +1874,7 @@ namespace TeamTelemetry_F1_2021
         #region Debug
         private void MenuItem_SessionId_Copy_Click(object sender, RoutedEventArgs e)
         {
-            copyIDToClipboard(lb_pDatabase.Content.ToString());
+            copyIDToClipboard(MainWindow.m_sessionUID.ToString());
         }
 
 
