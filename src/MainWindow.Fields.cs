@@ -33,7 +33,7 @@ namespace TeamTelemetry_F1_2021
 
         // 3a: packet records per car
         public static CarMotionData[] m_car_data0 = NewElements<CarMotionData>(CARS);
-        public static LapData[] m_car_data2 = NewElements<LapData>(CARS);
+        public static LapData[] m_car_data2 = NewElements<LapData>(100); // index 99: "no car" of Update_W1(…, 99)
         public static ParticipantData[] m_car_data4 = NewElements<ParticipantData>(CARS);
         public static CarSetupData[] m_car_data5 = NewElements<CarSetupData>(CARS);
         public static CarTelemetryData[] m_car_data6 = NewElements<CarTelemetryData>(CARS);
@@ -55,13 +55,13 @@ namespace TeamTelemetry_F1_2021
             pTabQBest, pTabRaceLive, pTabVehicleStatus, pTeamLogo, pTakeOver, pTakeColor, pTakeColorTeammate, pTeamColorOverwrite, pDebugInfo,
             pWinRace, pWinQTime, pWinRaceTime, pWinVehicle, pWinTab, pWinStream, pMultiSQL, pStreamLabs, pJsonExport, pPitStopSim, pDatabase,
             pMeasurement, pOnlineDatabase, pAutoSaveResult, udp_copy_active1, udp_copy_active2, udp_copy_active2Fanalab;
-        public static bool pTabRival, pBestLapTimings, pRaceTableTiming, pRaceTrack, pTab, pVehicleStatus, pStreamWindow, pStats, pDebugWindow,
+        public static bool pTabRival = true, pBestLapTimings, pRaceTableTiming, pRaceTrack, pTab, pVehicleStatus, pStreamWindow, pStats, pDebugWindow,
             pDebugInfoAdvance, pLiveTimingDelta, pWarningsFilter;
         // divisors of packet counters must stay > 0
         public static int pW2TyreWearSelect = 1, pW2Update = 31, pTeamColorHEX, pButton1, pButton2, pSpeed = 1, pStreamLabsCycle = 900, pOnlineFreq,
             udp_copy_port1, udp_copy_port2, udp_copy_port2Fanalab, pRaceTrackTask = 2, pVehicleStatusTask = 60;
         public static double pWidget0X, pWidget0Y, pWidget1X, pWidget1Y, pWidget2X, pWidget2Y, pWidget3X, pWidget3Y, pWidget4X, pWidget4Y,
-            pWidget5X, pWidget5Y, pWidget0Size, pWidget1Size, pWidget2Size, pWidget3Size, pWidget4Size, pWidget5Size, pDrFactor1, pW4Opacity,
+            pWidget5X, pWidget5Y, pWidget0Size = 100, pWidget1Size = 100, pWidget2Size = 100, pWidget3Size = 100, pWidget4Size = 100, pWidget5Size = 100, pDrFactor1, pW4Opacity,
             pWinRaceX, pWinRaceY, pWinRaceHeight, pWinRaceWidth, pWinQTimeX, pWinQTimeY, pWinQTimeHeight, pWinQTimeWidth,
             pWinRaceTimeX, pWinRaceTimeY, pWinRaceTimeHeight, pWinRaceTimeWidth, pWinVehicleX, pWinVehicleY, pWinVehicleSizeX, pWinVehicleSizeY,
             pWinTabX, pWinTabY, pWinTabSizeX, pWinTabSizeY, pWinStreamX, pWinStreamY, pWinStreamSizeX, pWinStreamSizeY, pSideTableFontSize = 20;
@@ -260,7 +260,7 @@ namespace TeamTelemetry_F1_2021
         public static List<string> ChangeLogLines = new List<string>();
         public static string versionWeb, teamtelemetry_version, douplicatesString;
         public static double widthOld = 750, f_scale, f_raster, zx_start, zy_start, m1_s1, m1_s2, fuelConsAvg, timeStampNews, driverDRSreaction,
-            driver_launchTime, _cntRaceDriverSession;
+            driver_launchTime, _cntRaceDriverSession = 22;
         public static int triggerW1, triggerW1_old, triggerW1Display, displayCycle, displayTabCycle, drvIndex, statsDriverIdx, counterTrigger,
             counterSafety, counterDouplicates, counterMultiplayerOnline, counterFrameIdError, m_drs_status, m_drs_counter, myChart_cnt,
             myChartEngineTemp, tyreThres1, tyreThresTabWindow, trackLoadedId = -1;

@@ -141,8 +141,8 @@ namespace TeamTelemetry_F1_2021
         private static void PlaceWidget(Window window, bool show, double x, double y, double size)
         {
             if (!widgetBaseSize.ContainsKey(window)) widgetBaseSize[window] = new Size(window.Width, window.Height);
-            // pWidgetNSize is a scale factor (1 = designed size); values above 10 are taken as percent.
-            double scale = size > 10 ? size / 100.0 : size > 0 ? size : 1.0;
+            // pWidgetNSize is the size in percent of the designed size.
+            double scale = size > 0 ? size / 100.0 : 1.0;
             window.Left = x;
             window.Top = y;
             window.Width = widgetBaseSize[window].Width * scale;

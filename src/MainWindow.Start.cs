@@ -52,6 +52,9 @@ namespace TeamTelemetry_F1_2021
             LoadSettingsFromFile(Path.Combine(telemetryDirectory, "Default_TT2020.ttSettings"), false);
             pathMeasString = pathDatabaseFile + "_Meas";
             Directory.CreateDirectory(pathMeasString);
+            // The career tab reads the season names before the first season is saved.
+            string seasonTable = Path.Combine(telemetryDirectory, "CareerSeasonIDTable.csv");
+            if (!File.Exists(seasonTable)) File.WriteAllText(seasonTable, "");
             mTeamLogo[255] = pTeamLogoUri;
             myTeamBrush = new SolidColorBrush(Color.FromRgb((byte)(pTeamColorHEX >> 16), (byte)(pTeamColorHEX >> 8), (byte)pTeamColorHEX));
             multiFilter = pMultiFilter.Split(',');
@@ -60,6 +63,7 @@ namespace TeamTelemetry_F1_2021
 
             CreateWindows();
             UpdateWidgets();
+            UpdateFonts(pSideTableFontSize);
             windowRaceTimingTable.LstNamesTemp.ItemsSource = raceData_temp;
             windowTab.lstNames_temp.ItemsSource = raceData_temp;
 
@@ -69,6 +73,7 @@ namespace TeamTelemetry_F1_2021
             udpStopWatch.Start();
             udpReceiver = new UdpReceiver(UdpReceiver.DefaultPort, OnUdpPacket);
             udpReceiver.Start();
+            Closed += (s, e) => udpReceiver.Dispose();
 
             // No packet for a few seconds: the game is gone, so the widgets are hidden.
             dataWatchdog = new DispatcherTimer { Interval = TimeSpan.FromSeconds(3) };
@@ -124,6 +129,8 @@ namespace TeamTelemetry_F1_2021
             }
 
             Udp2021(bytes);
+            // UpdateText's body runs after Udp2021 on this thread: it sees this packet as the new one.
+            counterUDP_old = counterUDP - 1;
 
             if (fanalab) SendCopy(sendBytes, packetLength2020[m_packetId], udp_copy_address2Fanalab, udp_copy_port2Fanalab);
         }

@@ -78,6 +78,12 @@ namespace TeamTelemetry_F1_2021
         {
             pStreamWindow = true;
             ShowWindow(windowStream);
+            // The stream window and its content start hidden and it hides itself once loaded: show both after that.
+            Dispatcher.BeginInvoke(new System.Action(() =>
+            {
+                windowStream.Visibility = Visibility.Visible;
+                ((UIElement)windowStream.Content).Visibility = Visibility.Visible;
+            }), System.Windows.Threading.DispatcherPriority.ContextIdle);
         }
 
         private void btn_RaceTimeTable_Click(object sender, RoutedEventArgs e)

@@ -309,8 +309,11 @@ namespace TeamTelemetry_F1_2021
                 sqlite_conn = new SQLiteConnection(path);
 
                 sqlite_conn.Open();
-                // Every reader of the lap table finds it, even before the first lap is stored.
-                using (SQLiteCommand createTable = new SQLiteCommand(DatabaseTableSql, sqlite_conn)) createTable.ExecuteNonQuery();
+                // Every reader of the lap and career tables finds them, even before the first lap or session is stored.
+                foreach (string table in new[] { DatabaseTableSql, CareerTableSql })
+                {
+                    using (SQLiteCommand createTable = new SQLiteCommand(table, sqlite_conn)) createTable.ExecuteNonQuery();
+                }
             }
             catch (Exception e)
             {

@@ -3151,6 +3151,7 @@ namespace TeamTelemetry_F1_2021
 
             m_sessionTime_old = m_sessionTime;
             m_sessionType_old = m_sessionType;
+            m_trackId_old_Renaming = m_trackId;
             counterUDP++;
             statusData = true;
             if (counterUDP == 5L)

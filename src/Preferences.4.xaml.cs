@@ -34,7 +34,7 @@ namespace TeamTelemetry_F1_2021
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Stored on every keystroke, so the name is never left stale or partly typed.
-            MainWindow.pOnlineSessionName = tb_sessionID.Text;
+            MainWindow.pOnlineSessionName = ((TextBox)sender).Text;
         }
     }
 }

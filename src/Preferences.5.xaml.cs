@@ -531,17 +531,17 @@ namespace TeamTelemetry_F1_2021
         void pChk_TakeOver_Checked(object sender, RoutedEventArgs e)
         {
             im.pTakeOver = true;
-            tb_pDriversName.IsEnabled = false;
-            tb_pDriversNameLong.IsEnabled = false;
-            tb_pDriversAbrName.IsEnabled = false;
+            tb_pDriversName.IsEnabled = true;
+            tb_pDriversNameLong.IsEnabled = true;
+            tb_pDriversAbrName.IsEnabled = true;
         }
 
         void pChk_TakeOver_Unchecked(object sender, RoutedEventArgs e)
         {
             im.pTakeOver = false;
-            tb_pDriversName.IsEnabled = true;
-            tb_pDriversNameLong.IsEnabled = true;
-            tb_pDriversAbrName.IsEnabled = true;
+            tb_pDriversName.IsEnabled = false;
+            tb_pDriversNameLong.IsEnabled = false;
+            tb_pDriversAbrName.IsEnabled = false;
         }
 
         void tb_pDriversName_TextChanged(object sender, TextChangedEventArgs e)

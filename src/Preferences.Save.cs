@@ -141,7 +141,6 @@ namespace TeamTelemetry_F1_2021
             pPitStopSim = windowRaceTrack.chk_pitStop.IsChecked == true;
             pAutoSaveResult = On(ckb_autoSaveResult);
             pW4Selection = cmd_W4_layout.SelectedItem as string ?? pW4Selection;
-            pW4Opacity = sld_W4_Opacity.Value;
             pSideTableFontSize = lb_FontDirectory.FontSize;
             if (pSideTableFontPath == null) pSideTableFontPath = "Arial Rounded MT Bold";
 
