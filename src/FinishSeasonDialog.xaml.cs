@@ -37,7 +37,7 @@ namespace TeamTelemetry_F1_2021
             }
             try
             {
-                using (StreamWriter w = File.AppendText(Path.Combine(MainWindow.telemetryDirectory, "CareerSeasonIDTable.csv")))
+                using (StreamWriter w = new StreamWriter(Path.Combine(MainWindow.telemetryDirectory, "CareerSeasonIDTable.csv"), true, System.Text.Encoding.Default))
                 {
                     w.WriteLine(seasonId + ";" + tb_SeasonName.Text);
                 }

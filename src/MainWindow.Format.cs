@@ -18,13 +18,12 @@ namespace TeamTelemetry_F1_2021
             return s <= 0 || double.IsNaN(s) || Math.Abs(s - 999.9) < 0.01;
         }
 
-        // "m:ss.fff", or "h:mm:ss.fff" from one hour on; the decimal separator follows the current culture.
+        // "m:ss.fff" in total minutes, also from one hour on ("81:03.456" fits the VARCHAR(10) race-time column); the decimal separator follows the current culture.
         private static string MinSec(double s)
         {
             long ms = (long)Math.Round(s * 1000);
-            long h = ms / 3600000, m = ms / 60000 % 60;
             string sec = (ms % 60000 / 1000.0).ToString("00.000");
-            return h > 0 ? h + ":" + m.ToString("00") + ":" + sec : m + ":" + sec;
+            return ms / 60000 + ":" + sec;
         }
 
         // "ss.fff" below a minute, else "m:ss.fff"; callers read the short form back with Convert.ToDouble.
@@ -241,7 +240,7 @@ namespace TeamTelemetry_F1_2021
             if (pDebugInfo) SimpleDebugText(text);
         }
 
-        // The per-start log debug/<start time>.log that Preferences lists.
+        // The per-start log debug/<start time>.log.
         public static void debugLog(string text)
         {
             Directory.CreateDirectory("debug");

@@ -14,7 +14,7 @@ namespace TeamTelemetry_F1_2021
     public partial class MainWindow : Window
     {
         // F1 2020 packet lengths by packet id, for the copy sent on in the 2020 layout.
-        private static readonly int[] packetLength2020 = { 1464, 251, 1190, 35, 1213, 1102, 1307, 1344, 815, 1169 };
+        private static readonly int[] packetLength2020 = { 1464, 251, 1190, 35, 1213, 1102, 1307, 1344, 839, 1169 };
 
         private UdpReceiver udpReceiver;
         private readonly UdpClient udpSender = new UdpClient();
@@ -49,7 +49,9 @@ namespace TeamTelemetry_F1_2021
             WriteIniFile();
             if (TT_TrackDescriptionImport < 5) InsertTrackDescription();
 
-            LoadSettingsFromFile(Path.Combine(telemetryDirectory, "Default_TT2020.ttSettings"), false);
+            // Before the first Save there is no settings file: the defaults stand, without the error message.
+            string settingsFile = Path.Combine(telemetryDirectory, "Default_TT2020.ttSettings");
+            LoadSettingsFromFile(settingsFile, !File.Exists(settingsFile));
             pathMeasString = pathDatabaseFile + "_Meas";
             Directory.CreateDirectory(pathMeasString);
             // The career tab reads the season names before the first season is saved.

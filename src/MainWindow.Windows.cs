@@ -112,6 +112,8 @@ namespace TeamTelemetry_F1_2021
 
         private void btn_HallOfFame_Click(object sender, RoutedEventArgs e)
         {
+            // The friends whose best laps the window lists.
+            userIds = GetUserList();
             ShowWindow(windowHallOfFame);
         }
     }

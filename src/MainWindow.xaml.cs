@@ -340,8 +340,8 @@ namespace TeamTelemetry_F1_2021
 
                 System.Console.WriteLine(sqlite_cmd.CommandText);
 
-                // A missing table throws here, before any reader is opened, and is reported
-                // through the catch.
+                // A file that is no database throws here, before any reader is opened, and is
+                // reported through the catch.
                 sqlite_cmd.ExecuteNonQuery();
                 myCounter = 0;
 

@@ -531,17 +531,17 @@ namespace TeamTelemetry_F1_2021
         void pChk_TakeOver_Checked(object sender, RoutedEventArgs e)
         {
             im.pTakeOver = true;
-            tb_pDriversName.IsEnabled = true;
-            tb_pDriversNameLong.IsEnabled = true;
-            tb_pDriversAbrName.IsEnabled = true;
+            tb_pDriversName.IsEnabled = false;
+            tb_pDriversNameLong.IsEnabled = false;
+            tb_pDriversAbrName.IsEnabled = false;
         }
 
         void pChk_TakeOver_Unchecked(object sender, RoutedEventArgs e)
         {
             im.pTakeOver = false;
-            tb_pDriversName.IsEnabled = false;
-            tb_pDriversNameLong.IsEnabled = false;
-            tb_pDriversAbrName.IsEnabled = false;
+            tb_pDriversName.IsEnabled = true;
+            tb_pDriversNameLong.IsEnabled = true;
+            tb_pDriversAbrName.IsEnabled = true;
         }
 
         void tb_pDriversName_TextChanged(object sender, TextChangedEventArgs e)
@@ -724,12 +724,12 @@ namespace TeamTelemetry_F1_2021
                 if (result == System.Windows.Forms.DialogResult.OK)
                 {
                     var fullPath = dialog.FileName;
-                    // From here on DatabaseLocation holds the full file path rather than a folder.
+                    // The chosen file becomes the database; DatabaseLocation then gives its folder.
                     im._settings.DatabaseLocation = fullPath;
-                    tb_databaseLocation.Content = im._settings.DatabaseLocation;
+                    tb_databaseLocation.Content = fullPath;
 
                     //init Database
-                    im.loadDatabase(im._settings.DatabaseLocation);
+                    im.loadDatabase(fullPath);
                 }
             }
             catch

@@ -141,9 +141,10 @@ namespace TeamTelemetry_F1_2021
                     byte[] json = null;
                     try
                     {
-                        json = File.ReadAllBytes(Path.Combine(telemetryDirectory, "JsonExport.json"));
+                        // Read on the main window's thread, the one the JSON export rewrites the file on, so the two never collide.
+                        json = Application.Current.Dispatcher.Invoke(() => File.ReadAllBytes(Path.Combine(telemetryDirectory, "JsonExport.json")));
                     }
-                    catch (IOException) { }     // no export yet, or the export is just rewriting the file
+                    catch (IOException) { }     // no export yet
                     try
                     {
                         if (json == null) context.Response.StatusCode = 503;

@@ -36,6 +36,12 @@ namespace TeamTelemetry_F1_2021
         {
             InitializeComponent();
             UpdateSettings();
+            // Hooked only now: in the XAML, Minimum="10" would raise them inside InitializeComponent and overwrite the loaded sizes with 10.
+            Sld_SizeWidget1.ValueChanged += Sld_SizeWidget0_ValueChanged;
+            Sld_SizeWidget2.ValueChanged += Slider_ValueChanged;
+            Sld_SizeWidget3.ValueChanged += Sld_pWidget3_ValueChanged;
+            Sld_SizeWidget4.ValueChanged += Sld_SizeWidget3_ValueChanged;
+            Sld_SizeWidget5.ValueChanged += Sld_SizeWidget4_ValueChanged;
             // Shown again after Cancel (which reloads the settings file) or after changes elsewhere: show the current settings.
             IsVisibleChanged += (s, e) => { if (IsVisible) UpdateSettings(); };
         }

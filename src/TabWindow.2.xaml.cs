@@ -119,8 +119,6 @@ namespace TeamTelemetry_F1_2021
         public TabWindow()
         {
             InitializeComponent();
-            // With the window as its own DataContext, XAML bindings resolve against this window's
-            // members, such as the SeriesCollection and Formatter properties.
 
             // The list is built with one sample entry and then emptied, so it starts with zero
             // rows but is already an ObservableCollection. Rows added to it later appear in the
@@ -912,6 +910,8 @@ namespace TeamTelemetry_F1_2021
             {
                 SeriesCollectionTempFan[3].Values.Clear();
             }
+            // With the window as its own DataContext, XAML bindings resolve against this window's
+            // members, such as the SeriesCollection and Formatter properties.
             DataContext = this;
         }
 
