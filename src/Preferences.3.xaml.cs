@@ -139,7 +139,7 @@ namespace TeamTelemetry_F1_2021
         private void Sld_W2_Opacity_Loaded(object sender, RoutedEventArgs e)
         {
             //https://stackoverflow.com/questions/2049810/take-value-from-slider-through-a-textbox-and-set-it-back-to-the-slider/2049863#2049863
-            this.sld_W2_UpdateFreq.Value = MainWindow.pW2Update / 31 * 2;
+            this.sld_W2_UpdateFreq.Value = MainWindow.pW2Update * 2 / 31;
         }
 
         private void pChk_TakeColorTeammate_Unchecked(object sender, RoutedEventArgs e)

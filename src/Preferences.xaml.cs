@@ -208,7 +208,7 @@ namespace TeamTelemetry_F1_2021
             ckb_streamLabs.IsChecked = MainWindow.pStreamLabs;
             tb_streamLabsCycle.Text = MainWindow.pStreamLabsCycle.ToString();
 
-            sld_W2_UpdateFreq.Value = MainWindow.pW2Update / 31 * 2;
+            sld_W2_UpdateFreq.Value = MainWindow.pW2Update * 2 / 31;
             ckb_jsonExport.IsChecked = MainWindow.pJsonExport;
 
 
@@ -351,7 +351,7 @@ namespace TeamTelemetry_F1_2021
             tb_pMultiPlayerCreator.Text = MainWindow.pMultiPlayerCreator;
             tb_streamLabsCycle.Text = MainWindow.pStreamLabsCycle.ToString();
 
-            sld_W2_UpdateFreq.Value = MainWindow.pW2Update / 31 * 2;
+            sld_W2_UpdateFreq.Value = MainWindow.pW2Update * 2 / 31;
 
             pChk_Database.IsChecked = MainWindow.pDatabase;
             pChk_Measurement.IsChecked = MainWindow.pMeasurement;

@@ -15,6 +15,8 @@ namespace TeamTelemetry_F1_2021
         public int DriverPos { get; set; }
         public string DriverName { get; set; }
         public SolidColorBrush ColorDriverName { get; set; }
+        public string DriverTeam { get; set; }
+        public int DriverLap { get; set; }
         /// <summary>
         /// Times are preformatted strings, so sorting on them compares text, not durations.
         /// </summary>

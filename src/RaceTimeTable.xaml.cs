@@ -43,11 +43,8 @@ namespace TeamTelemetry_F1_2021
         //Change SelectedDriver
         private void ListViewItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // SelectedItem is null until a row has been selected.
-            if (LstNamesTemp.SelectedItem == null)
-                return;
-
-            RaceData currentData = LstNamesTemp.SelectedItem as RaceData;
+            // The clicked row's own item: PreviewMouseLeftButtonDown comes before the click selects it.
+            RaceData currentData = ((ListViewItem)sender).DataContext as RaceData;
 
             if (currentData != null)
                 MainWindow.drvIndex = MainWindow.m_Platz[currentData.DriverPos];

@@ -290,13 +290,14 @@ namespace TeamTelemetry_F1_2021
         }
         private void ListViewItem_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (lst_BestLapTimings.SelectedItem == null)
+            if (((ListViewItem)sender).DataContext == null)
             {
                 return;
             }
             else 
             {
-                BestLapTimingsClass selected_Driver = lst_BestLapTimings.SelectedItem as BestLapTimingsClass;
+                // The clicked row's own item: PreviewMouseLeftButtonDown comes before the click selects it.
+                BestLapTimingsClass selected_Driver = ((ListViewItem)sender).DataContext as BestLapTimingsClass;
                 // DriverPos is passed through m_Platz to get the car index that UpdateStats
                 // expects.
                 MainWindow.drvIndex = MainWindow.m_Platz[selected_Driver.DriverPos];
@@ -306,13 +307,14 @@ namespace TeamTelemetry_F1_2021
 
         private void ListViewItemTiming_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
-            if (lstNames_temp.SelectedItem == null)
+            if (((ListViewItem)sender).DataContext == null)
             {
                 return;
             }
             else
             {
-                RaceData selected_Driver = lstNames_temp.SelectedItem as RaceData;
+                // The clicked row's own item: PreviewMouseLeftButtonDown comes before the click selects it.
+                RaceData selected_Driver = ((ListViewItem)sender).DataContext as RaceData;
                 MainWindow.drvIndex = MainWindow.m_Platz[selected_Driver.DriverPos];
                 MainWindow.UpdateStats(MainWindow.drvIndex, 1);
             }

@@ -116,11 +116,11 @@ namespace TeamTelemetry_F1_2021
                             sRearRightTyrePressure = sr.ReadLine().Split(';');
                             sBallast = sr.ReadLine().Split(';');
                             sFuelLoad = sr.ReadLine().Split(';');
-                            // Only a whole number in the first value column marks this row as the
-                            // fuel load, with the comment row following it. Otherwise the row just
+                            // Only a number (the fuel load is written as a float, e.g. "34.7") in the
+                            // first value column marks this row as the fuel load, with the comment row following it. Otherwise the row just
                             // read is taken as the comment row: it becomes sSetupComment and every
                             // field is set to "0", sized by the ballast row's column count.
-                            if (int.TryParse(sFuelLoad[1], out int result))
+                            if (float.TryParse(sFuelLoad[1], out float result))
                             {
                                 sSetupComment = sr.ReadLine().Split(';');
                             }

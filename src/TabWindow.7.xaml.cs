@@ -331,12 +331,13 @@ namespace TeamTelemetry_F1_2021 {
 
         private void tab_info_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             // displayTabCycle remembers the tab last handled, so reselecting the same tab does not
-            // reload; career reloads reuse the last query text.
+            // reload; career reloads reuse the last query text. The career grid's own SelectionChanged
+            // bubbles here while the load replaces its rows: the tab is marked first, so the load does not run again inside itself.
             if (tb_career.IsSelected && MainWindow.displayTabCycle != 6) {
+                MainWindow.displayTabCycle = 6;
                 UpdateTabCareer();
                 if (MainWindow.pDatabase)
                     CareerDatabaseLoad(lastSQLCommand);
-                MainWindow.displayTabCycle = 6;
             }
             if (tb_setup.IsSelected && MainWindow.displayTabCycle != 5) {
                 MainWindow.UpdateWindowTabSetup(MainWindow.m_playerCarIndex);

@@ -179,8 +179,10 @@ namespace TeamTelemetry_F1_2021
             lapCountRival = Math.Max(lapCountRival, 1);
             lapCountPlayer = Math.Max(lapCountPlayer, 1);
 
-            double[] mR_Lap_t = new double[lapCountRival];
-            double[] mR_Lap_t1 = new double[lapCountPlayer];
+            // PrepareOptimizer indexes its result by lap metre, within the length of its input:
+            // the time arrays get room for every metre, as the measurement load's do.
+            double[] mR_Lap_t = new double[100000];
+            double[] mR_Lap_t1 = new double[100000];
             double[] mR_Lap_d = new double[lapCountRival];
             double[] mR_Lap_d1 = new double[lapCountPlayer];
 
@@ -198,19 +200,19 @@ namespace TeamTelemetry_F1_2021
             double[] mR_Lap_t_Opt;
             double[] mR_Lap_t1_Opt;
 
-            // The last argument is the distance of the final stored sample, cast to int. For
-            // example, a final sample at 5303.8 m passes 5303.
-            mR_Lap_t_Opt = PrepareOptimizer(mR_Lap_t, mR_Lap_d, (int)MainWindow.m_s_BestLapDistance[MainWindow.rivalPlayerIndex, lapCountRival - 1]);
-            mR_Lap_t1_Opt = PrepareOptimizer(mR_Lap_t1, mR_Lap_d1, (int)MainWindow.m_s_BestLapDistance[MainWindow.m_playerCarIndex, lapCountPlayer - 1]);
+            // The last argument is the number of samples; after each call, distance holds that
+            // lap's last metre, up to which its curve is plotted.
+            mR_Lap_t_Opt = PrepareOptimizer(mR_Lap_t, mR_Lap_d, lapCountRival);
+            int lastMetreRival = distance;
+            mR_Lap_t1_Opt = PrepareOptimizer(mR_Lap_t1, mR_Lap_d1, lapCountPlayer);
+            int lastMetrePlayer = distance;
 
-            // The loop bound comes from the raw time array, so PrepareOptimizer's result is read
-            // at the same indices as its time input.
-            for (int i = 0; i < mR_Lap_t.Length; i++)
+            for (int i = 0; i <= lastMetreRival; i++)
             {
                 SeriesCollectionRivalComparison[0].Values.Add((double)mR_Lap_t_Opt[i]);
             }
 
-            for (int i = 0; i < mR_Lap_t1.Length; i++)
+            for (int i = 0; i <= lastMetrePlayer; i++)
             {
                 SeriesCollectionRivalComparison[1].Values.Add((double)mR_Lap_t1_Opt[i]);
             }

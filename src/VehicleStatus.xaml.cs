@@ -431,9 +431,9 @@ namespace TeamTelemetry_F1_2021
                                 // In a file without a fuel row, the line read as fuel load is
                                 // really the comment row, whose first data field is text. It is
                                 // then used as the comment, and every fuel value is set to "0".
-                                // With "Fuel Load;10;12" the next line is read as the comment
-                                // instead.
-                                if (int.TryParse(aSetupFLoad[1], out int r)) 
+                                // With "Fuel Load;10.5;12" (fuel loads are written as floats) the next
+                                // line is read as the comment instead.
+                                if (float.TryParse(aSetupFLoad[1], out float r)) 
                                 {
                                     aSetupComment = sr.ReadLine().Split(';');                 //Comment
                                 }
@@ -769,7 +769,7 @@ namespace TeamTelemetry_F1_2021
         private void Sld_VehicleStatusTask_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             if(LbVehicleStatusTask == null) { return; }
-            // Slider steps 0 to 9 become 0 to 99 ms. For example, step 5 becomes 55.
+            // Slider steps 1 to 9 become 11 to 99 ms (never 0, the divisor of UpdateText). For example, step 5 becomes 55.
             MainWindow.pVehicleStatusTask = 11 * (int)SldVehicleStatusTask.Value;
             // The format "#" shows an interval of 0 as an empty string.
             LbVehicleStatusTask.Content = (MainWindow.pVehicleStatusTask).ToString("#");
