@@ -13,7 +13,7 @@ CREATE TABLE IF NOT EXISTS `User` (
     PRIMARY KEY (id)
 ) ENGINE=InnoDB;
 
--- [2] requester, [3] other user, [4] status: 1 pending, 3 friends, 4 blocked
+-- [2] requester, [3] other user, [4] status: 1 pending, 3 friends, 4 blocked by the requester, 5 blocked by the other user
 CREATE TABLE IF NOT EXISTS Friends (
     id BIGINT NOT NULL AUTO_INCREMENT,
     dateEntered DATETIME,

@@ -126,6 +126,7 @@ namespace TeamTelemetry_F1_2021
                 catch
                 {
                     Console.WriteLine("Can't establish mysql connection.");
+                    MessageBox.Show("Can't establish mysql connection.");
                 }
             }
         }
@@ -146,9 +147,9 @@ namespace TeamTelemetry_F1_2021
                         Console.WriteLine("Connected.");
                         Console.WriteLine(query2);
 
-                        // Blocking sets status 4 in both directions, since the pair may be stored
-                        // with either user as first id.
-                        query2 = "UPDATE Friends SET friendStatus = '4' where userFirstId = @friendId AND userSecondId = @ttId;";
+                        // The pair may be stored with either user as first id: status 4 means the first id
+                        // has blocked, 5 the second id.
+                        query2 = "UPDATE Friends SET friendStatus = '5' where userFirstId = @friendId AND userSecondId = @ttId;";
                         Console.WriteLine(query2);
                         MySqlCommand command = new MySqlCommand(query2, connection2);
                         command.Parameters.AddWithValue("@friendId", item.FriendId);
@@ -170,6 +171,7 @@ namespace TeamTelemetry_F1_2021
                 catch
                 {
                     Console.WriteLine("Can't establish mysql connection.");
+                    MessageBox.Show("Can't establish mysql connection.");
                 }
             }
         }
@@ -235,6 +237,12 @@ namespace TeamTelemetry_F1_2021
                                 }
                             }
 
+                            // Stored 4 (first id blocked) and 5 (second id blocked) read the other way round for the second id.
+                            if ((iStatus == 4 || iStatus == 5) && MainWindow.ttId == uiDriverIdSecond)
+                            {
+                                iStatus = 9 - iStatus;
+                            }
+
                             // A row where neither id equals ttId keeps an empty name and id.
                             string sTTId = "";
                             string sName = "";
@@ -272,6 +280,7 @@ namespace TeamTelemetry_F1_2021
             catch
             {
                 Console.WriteLine("Can't establish mysql connection.");
+                MessageBox.Show("Can't establish mysql connection.");
             }
         }
 

@@ -103,6 +103,7 @@ namespace TeamTelemetry_F1_2021
             catch
             {
                 Console.WriteLine("Can't add data to friendlist");
+                MessageBox.Show("Can't add data to friendlist");
             }
         }
 

@@ -314,6 +314,10 @@ namespace TeamTelemetry_F1_2021
             {
                 Console.WriteLine("Can't establish mysql for Hall of Fame connection.");
             }
+            finally
+            {
+                MainWindow.connection.Close();
+            }
 
         }
 

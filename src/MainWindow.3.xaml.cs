@@ -44,7 +44,7 @@ namespace TeamTelemetry_F1_2021
             des.Padding = PaddingMode.PKCS7;
 
             var desencrypt = des.CreateEncryptor();
-            byte[] buffer = ASCIIEncoding.ASCII.GetBytes(data);
+            byte[] buffer = Encoding.UTF8.GetBytes(data);
 
 
 
@@ -181,6 +181,10 @@ namespace TeamTelemetry_F1_2021
                 SimpleDebugText(DateTime.Now.ToString() + ": Getting UserList (Friends) cannot be done. " + e.Message);
                 Console.WriteLine("Can't establish mysql (GetUser) connection.");
             }
+            finally
+            {
+                connection.Close();
+            }
             Console.WriteLine("Friend list updated.");
 
             SimpleDebugText(DateTime.Now.ToString() + ": Getting UserList (Friends) done. " + tempList.Count().ToString() + " Users found.");
@@ -190,9 +194,9 @@ namespace TeamTelemetry_F1_2021
 
         public static (string, string, string, string, string, string, string) LookupFastLap(int trackID, int session)
         {
-            string lapTimeString = "1:12.123";
-            string carString = "RB17";
-            string dateString2 = "31.12.2020";
+            string lapTimeString = "";
+            string carString = "";
+            string dateString2 = "";
             string S1Print = "";
             string S2Print = "";
             string S3Print = "";
@@ -252,6 +256,7 @@ namespace TeamTelemetry_F1_2021
 
                     }
                 }
+                sqlite_datareader.Close();
                 if (fastestTime == 999.0)
                 {
                     lapTimeString = "";
@@ -269,14 +274,18 @@ namespace TeamTelemetry_F1_2021
                 SimpleDebugText(DateTime.Now.ToString() + ": Database LookupFastLap problems: " + e.Message);
                 Console.WriteLine("Database LookupFastLap problems!");
             }
+            finally
+            {
+                sqlite_conn.Close();
+            }
             return (lapTimeString, dateString2, carString, S1Print, S2Print, S3Print, driverName);
         }
         
         public static (string, string, string, string, string, string, string) LookupFriendFastLap(int trackID, int session)
         {
-            string lapTimeString = "1:12.123";
-            string carString = "RB17";
-            string dateString2 = "31.12.2020";
+            string lapTimeString = "";
+            string carString = "";
+            string dateString2 = "";
             string query = "";
             string S1Print = "";
             string S2Print = "";
@@ -312,6 +321,10 @@ namespace TeamTelemetry_F1_2021
                         {
                             while (rdr.Read())
                             {
+                                if (Convert.ToDouble(rdr[7].ToString()) >= fastestTime)
+                                {
+                                    continue;
+                                }
                                 string dateString = rdr[1].ToString();
                                 driverName = rdr[5].ToString();
                                 carString = rdr[6].ToString();
@@ -359,7 +372,7 @@ namespace TeamTelemetry_F1_2021
 
             for (int i = 0; i < buttonStatusBitsArray.Length; i++)
             {
-                if (buttonStatusBitsArray[i] == inputArray[i])
+                if ((buttonStatusBitsArray[i] & inputArray[i]) != 0)
                 {
                     return true;
                 }

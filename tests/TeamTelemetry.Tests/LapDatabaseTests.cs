@@ -1,3 +1,7 @@
+using System;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
 using Microsoft.Data.Sqlite;
 using Xunit;
 
@@ -47,6 +51,45 @@ namespace TeamTelemetry.Tests
                 Assert.True(reader.Read());
                 Assert.Equal(1.6, reader.GetDouble(26));
             }
+        }
+
+        // LookupFastLap, the personal best of a track and session kind (tab window, hall of fame), as the program compiles it.
+        [Fact]
+        public void LookupFastLapTakesTheFastestLapClosesTheFileAndInventsNoLap()
+        {
+            string members = SourceMethod.Cut("MainWindow.3.xaml.cs", "LookupFastLap") + @"
+                static SQLiteConnection sqlite_conn;
+                static SQLiteCommand sqlite_cmd;
+                static SQLiteDataReader sqlite_datareader;
+                static string pathDatabaseFile;
+                static Dictionary<int, string> mTrack = new Dictionary<int, string> { { 11, ""Monza"" } };
+                static void SimpleDebugText(string text) { }";
+            foreach (string format in new[] { "NoTime", "MinSec", "SecOrMinSec", "timeFormat", "timeFormatS2" })
+            {
+                members += SourceMethod.Cut("MainWindow.Format.cs", format);
+            }
+            var main = SourceMethod.Compile(members, "System", "System.Linq", "System.Collections.Generic", "System.Data.SQLite");
+            string file = Path.Combine(Path.GetTempPath(), "tt_laps_" + Guid.NewGuid().ToString("N") + ".db");
+            using (var conn = new SQLiteConnection("Data Source=" + file))
+            {
+                conn.Open();
+                using var cmd = new SQLiteCommand(SourceText.StringAfter("MainWindow.Methods.cs", "DatabaseTableSql ="), conn);
+                cmd.ExecuteNonQuery();
+                cmd.CommandText = "INSERT INTO database (Date, Track, Session, Driver, LapTime, S1, S2, S3, Car) VALUES " +
+                    "('202112141530', 'Monza', 'Time Trial', 'Max', 82.25, 26.5, 27.5, 28.25, 'Car B'), ('202112141540', 'Monza', 'Time Trial', 'Max', 81.5, 26.1, 27.2, 28.2, 'Car A');";
+                cmd.ExecuteNonQuery();
+            }
+
+            main["pathDatabaseFile"] = file;
+            var best = ((string, string, string, string, string, string, string))main.Call("LookupFastLap", 11, 3);
+            Assert.Equal(("1:" + (21.5).ToString("00.000"), "14.12.2021", "Car A"), (best.Item1, best.Item2, best.Item3));
+            Assert.Equal(ConnectionState.Closed, ((SQLiteConnection)main["sqlite_conn"]).State);
+            File.Delete(file);
+
+            // A database that cannot be opened yields no lap rather than a made-up one.
+            main["pathDatabaseFile"] = Path.Combine(file, "missing", "none.db");
+            var none = ((string, string, string, string, string, string, string))main.Call("LookupFastLap", 11, 3);
+            Assert.Equal(("", "", ""), (none.Item1, none.Item2, none.Item3));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using MySql.Data.MySqlClient;
 using Xunit;
@@ -12,18 +13,10 @@ namespace TeamTelemetry.Tests
         [Fact]
         public void ProgramStatementsReadTheSchemaColumnsTheyExpect()
         {
-            string server = Environment.GetEnvironmentVariable("TT_TEST_MYSQL");
-            if (string.IsNullOrEmpty(server))
+            using var conn = FreshSchema();
+            if (conn == null)
             {
-                Assert.True(Environment.GetEnvironmentVariable("CI") != "true", "CI runs this test against the server .ci/run starts");
                 return;
-            }
-            using var conn = new MySqlConnection(server);
-            conn.Open();
-            Exec(conn, "DROP DATABASE IF EXISTS teamtelemetry;");
-            foreach (string statement in File.ReadAllText(Path.Combine(SourceText.Root(), "sql", "teamtelemetry_service.sql")).Split(';'))
-            {
-                if (statement.Trim().Length > 0) Exec(conn, statement);
             }
             Exec(conn, "INSERT INTO User (dateEntered, userId, userName) VALUES (now(), 7, 'Max');");
             Exec(conn, "INSERT INTO Laptimes (date, userId, track, Session, driverName, car, lapTime, S1, S2, S3) VALUES ('20211214', 7, 'Monza', 'Time Trial', 'Max', 'Car A', 81.5, 26.1, 27.2, 28.2);");
@@ -63,6 +56,73 @@ namespace TeamTelemetry.Tests
                 Assert.Equal("MAX", r[5].ToString());
                 Assert.Equal("Max", r[6].ToString());
             }
+        }
+
+        // The friend's best lap (tab window) and the block of a friend (Friends window), through the program's own methods.
+        [Fact]
+        public void FriendsFastestLapAndBlockingAsEachSideSeesIt()
+        {
+            using var conn = FreshSchema();
+            if (conn == null)
+            {
+                return;
+            }
+            Exec(conn, "INSERT INTO Laptimes (date, userId, track, Session, driverName, car, lapTime, S1, S2, S3) VALUES " +
+                "('20211214', 8, 'Monza', 'Race', 'Kim', 'Car A', 81.5, 26.1, 27.2, 28.2), ('20211215', 8, 'Monza', 'Race', 'Kim', 'Car B', 82.5, 26.5, 27.5, 28.5);");
+            Exec(conn, "INSERT INTO Friends (dateEntered, userFirstId, userSecondId, friendStatus) VALUES (now(), 7, 8, 3);");
+            string members = SourceMethod.Cut("MainWindow.3.xaml.cs", "LookupFriendFastLap") + SourceMethod.Cut("Friends.xaml.cs", "FriendsRefresh") +
+                SourceMethod.Cut("Friends.xaml.cs", "Click_BlockUser") + @"
+                static string connString;
+                static ulong ttBestFriend = 8;
+                static Dictionary<int, string> mTrack = new Dictionary<int, string> { { 11, ""Monza"" } };
+                static void SimpleDebugText(string text) { }
+                static string timeFormat(double s) { return s.ToString(); }
+                static string timeFormatS(double s) { return s.ToString(); }
+                public class SolidColorBrush { }
+                public static class Brushes { public static SolidColorBrush Yellow = new SolidColorBrush(), Black = new SolidColorBrush(); }
+                public class FriendData { public string FriendName { get; set; } public string FriendId { get; set; } public string FriendStatus { get; set; } public SolidColorBrush BestFriendColor { get; set; } }
+                public class ListBox { public List<FriendData> Items = new List<FriendData>(); }
+                public static class MessageBox { public static void Show(string text) { } }
+                public class RoutedEventArgs { }
+                public static class MainWindow { public static ulong ttId, ttBestFriend; public static string connString; public static MySqlConnection connection; public static string getUserName(string id) { return id; } }
+                public static ObservableCollection<FriendData> friendsData = new ObservableCollection<FriendData>();
+                ListBox lstbox_friends = new ListBox();
+                void SignIn(ulong id) { MainWindow.ttId = id; MainWindow.connString = connString; MainWindow.connection = new MySqlConnection(connString); }
+                void Select(string friendId) { lstbox_friends.Items.Add(new FriendData { FriendId = friendId }); }
+                string FirstStatus() { FriendsRefresh(); return friendsData[0].FriendStatus; }";
+            var program = SourceMethod.Compile(members, "System", "System.Collections.Generic", "System.Collections.ObjectModel", "System.Data", "MySql.Data.MySqlClient");
+            program["connString"] = Environment.GetEnvironmentVariable("TT_TEST_MYSQL") + ";Database=teamtelemetry";
+
+            var lap = ((string, string, string, string, string, string, string))program.Call("LookupFriendFastLap", 11, 2);
+            Assert.Equal((81.5.ToString(), "14.12.2021", "Car A"), (lap.Item1, lap.Item2, lap.Item3));
+
+            // Driver 8 blocks driver 7, who sent the request: each side reads its own status.
+            program.Call("SignIn", 8UL);
+            program.Call("Select", "7");
+            program.Call("Click_BlockUser", null, null);
+            var seen = new List<object> { program.Call("FirstStatus") };
+            program.Call("SignIn", 7UL);
+            seen.Add(program.Call("FirstStatus"));
+            Assert.Equal(new List<object> { "You have blocked FriendData request", "Your request has been blocked" }, seen);
+        }
+
+        // A connection to an empty service schema loaded from sql/teamtelemetry_service.sql; null where no server is named.
+        private static MySqlConnection FreshSchema()
+        {
+            string server = Environment.GetEnvironmentVariable("TT_TEST_MYSQL");
+            if (string.IsNullOrEmpty(server))
+            {
+                Assert.True(Environment.GetEnvironmentVariable("CI") != "true", "CI runs this test against the server .ci/run starts");
+                return null;
+            }
+            var conn = new MySqlConnection(server);
+            conn.Open();
+            Exec(conn, "DROP DATABASE IF EXISTS teamtelemetry;");
+            foreach (string statement in File.ReadAllText(Path.Combine(SourceText.Root(), "sql", "teamtelemetry_service.sql")).Split(';'))
+            {
+                if (statement.Trim().Length > 0) Exec(conn, statement);
+            }
+            return conn;
         }
 
         private static void Exec(MySqlConnection conn, string sql)

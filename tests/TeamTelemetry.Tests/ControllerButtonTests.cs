@@ -1,0 +1,17 @@
+using Xunit;
+
+namespace TeamTelemetry.Tests
+{
+    // MainWindow.TstInBits: is the controller button pButton1 (a flag of the game's button event) among the pressed buttons m_buttonStatus.
+    public class ControllerButtonTests
+    {
+        [Fact]
+        public void TestsTheButtonsFlag()
+        {
+            var main = SourceMethod.Compile(SourceMethod.Cut("MainWindow.3.xaml.cs", "TstInBits"), "System");
+
+            Assert.True((bool)main.Call("TstInBits", 0x0001L | 0x0400L, 0x0400));
+            Assert.False((bool)main.Call("TstInBits", 0x0001L, 0x0400));
+        }
+    }
+}
