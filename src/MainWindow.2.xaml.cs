@@ -577,7 +577,7 @@ namespace TeamTelemetry_F1_2021
                                         // gives a width of 33.3 px.
                                         windowRace1.Rec_STrack.Width = (double)((m_car_data2[tempPlayerIndex].m_lapDistance / m1_s1) * 100.0f);
                                     }
-                                    if (tempDriverSector == 1)
+                                    else if (tempDriverSector == 1)
                                     {
                                         // Sector 1 starts at 100 px. A negative value, which can
                                         // occur just after the boundary, is ignored and the
@@ -1876,7 +1876,7 @@ namespace TeamTelemetry_F1_2021
                             }
                             else
                             {
-                                windowVehicleStatus.LbTyreWearLastLap.Content = "Tyre wear last lap: calculating...";
+                                windowVehicleStatus.LbTyreLapsToGo.Content = "laps to go: calculating...";
                             }
 
                             windowVehicleStatus.LbDriverName.Content = driverName[(int)m_driverIdAbr[tempPlayerIndex]] + " (" + m_car_data4[tempPlayerIndex].m_raceNumber.ToString() + ")";
@@ -2465,7 +2465,7 @@ namespace TeamTelemetry_F1_2021
                             }
                             else
                             {
-                                windowTab.lb_TyreWearLastLap.Content = "Tyre wear last lap: calculating...";
+                                windowTab.lb_TyreLapsToGo.Content = "laps to go: calculating...";
                             }
 
 
@@ -2624,9 +2624,9 @@ namespace TeamTelemetry_F1_2021
                                 // wear with a 0.3 margin; it defaults to 0..10 when none has been
                                 // measured.
                                 if (m_car_data10[tempPlayerIndex].tyreWearSoftMin > 0) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearSoftMin;
-                                if (m_car_data10[tempPlayerIndex].tyreWearMediumMin > 0 && m_car_data10[tempPlayerIndex].tyreWearMediumMin < minTyreWearValue) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearMediumMin;
-                                if (m_car_data10[tempPlayerIndex].tyreWearHardMin > 0 && m_car_data10[tempPlayerIndex].tyreWearHardMin < minTyreWearValue) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearHardMin;
-                                if (m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin > 0 && m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin < minTyreWearValue) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin;
+                                if (m_car_data10[tempPlayerIndex].tyreWearMediumMin > 0 && (m_car_data10[tempPlayerIndex].tyreWearMediumMin < minTyreWearValue || minTyreWearValue == 0)) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearMediumMin;
+                                if (m_car_data10[tempPlayerIndex].tyreWearHardMin > 0 && (m_car_data10[tempPlayerIndex].tyreWearHardMin < minTyreWearValue || minTyreWearValue == 0)) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearHardMin;
+                                if (m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin > 0 && (m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin < minTyreWearValue || minTyreWearValue == 0)) minTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin;
                                 if (m_car_data10[tempPlayerIndex].tyreWearSoftMax > 0) maxTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearSoftMax;
                                 if (m_car_data10[tempPlayerIndex].tyreWearMediumMax > 0 && m_car_data10[tempPlayerIndex].tyreWearMediumMax > maxTyreWearValue) maxTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearMediumMax;
                                 if (m_car_data10[tempPlayerIndex].tyreWearHardMax > 0 && m_car_data10[tempPlayerIndex].tyreWearHardMax > maxTyreWearValue) maxTyreWearValue = m_car_data10[tempPlayerIndex].tyreWearHardMax;
@@ -2672,7 +2672,7 @@ namespace TeamTelemetry_F1_2021
                             windowTab.lbRivalStops.Content = "Stops: " + m_car_data2[(int)rivalPlayerIndex].m_numPitStops.ToString();
                             windowTab.lbRivalWarnings.Content = "# Warnings: " + m_car_data2[(int)rivalPlayerIndex].m_driverWarnings.ToString();
                             windowTab.lbRivalPenalties.Content = "# Penalties: " + m_car_data2[(int)rivalPlayerIndex].m_driverWarnings.ToString();
-                            windowTab.lbRivalPenaltyTime.Content = "Penalty Time: " + m_car_data2[(int)rivalPlayerIndex].m_driverWarnings.ToString();
+                            windowTab.lbRivalPenaltyTime.Content = "Penalty Time: " + m_car_data2[(int)rivalPlayerIndex].m_penalties.ToString();
                             windowTab.lbRivalNumUnservedDriveThroughPens.Content = "# UnservedDriveThroughPens: " + m_car_data2[(int)rivalPlayerIndex].m_numUnservedDriveThroughPens.ToString();
                             windowTab.lbRivalNumUnservedStopGoPens.Content = "# UnservedStopGoPens: " + m_car_data2[(int)rivalPlayerIndex].m_numUnservedStopGoPens.ToString();
                             windowTab.lbRivalWingR.Content = "Right Wing Damage: " + m_car_data10[(int)rivalPlayerIndex].m_frontRightWingDamage.ToString();

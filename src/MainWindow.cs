@@ -144,7 +144,7 @@ namespace TeamTelemetry_F1_2021
                 }
 
                 //Last Lap invalid -> red color
-                if (m_car_data2[driverIndexer].m_currentLapInvalid == 1 || (data_invalid[driverIndexer, m_car_data2[driverIndexer].m_currentLapNum - 1] == 1 && m_car_data2[driverIndexer].m_sector < 1))
+                if (m_car_data2[driverIndexer].m_currentLapInvalid == 1 || (m_car_data2[driverIndexer].m_currentLapNum >= 1 && data_invalid[driverIndexer, m_car_data2[driverIndexer].m_currentLapNum - 1] == 1 && m_car_data2[driverIndexer].m_sector < 1))
                 {
                     temp_bestS2Color = Brushes.Red;
                 }
@@ -165,7 +165,7 @@ namespace TeamTelemetry_F1_2021
                 }
 
                 //Last Lap invalid -> red color
-                if (data_invalid[driverIndexer, m_car_data2[driverIndexer].m_currentLapNum - 1] == 1)
+                if (m_car_data2[driverIndexer].m_currentLapNum >= 1 && data_invalid[driverIndexer, m_car_data2[driverIndexer].m_currentLapNum - 1] == 1)
                 {
                     temp_bestS3Color = Brushes.Red;
                 }
@@ -208,7 +208,7 @@ namespace TeamTelemetry_F1_2021
                         }
 
                         //Last Lap invalid -> red color
-                        if (data_invalid[driverIndexer, m_car_data2[driverIndexer].m_currentLapNum - 1] == 1)
+                        if (m_car_data2[driverIndexer].m_currentLapNum >= 1 && data_invalid[driverIndexer, m_car_data2[driverIndexer].m_currentLapNum - 1] == 1)
                         {
                             m_LastLapColor = Brushes.Red;
                         }

@@ -420,7 +420,7 @@ namespace TeamTelemetry_F1_2021
                         }
                         else
                         {
-                            toRet = "Stop raining in in " + weatherTimeStamp5Timer.ToString(System.Globalization.CultureInfo.InvariantCulture) + " min";
+                            toRet = "Stop raining in " + weatherTimeStamp5Timer.ToString(System.Globalization.CultureInfo.InvariantCulture) + " min";
                         }
                     }
                 }

@@ -821,21 +821,21 @@ namespace TeamTelemetry_F1_2021
                                 data_gearDamageAvg[i] = 0d;
                             }
                             bool wearValid = m_car_data10[i].tyreWearLastLap > 0d && m_car_data10[i].tyreWearLastLap < 10d;
-                            if ((m_car_data7[i].m_tyreVisualCompound == 18 || m_car_data7[i].m_tyreVisualCompound == 26 && m_car_data2[i].m_pitStatus == 0) && wearValid)
+                            if ((m_car_data7[i].m_tyreVisualCompound == 18 || m_car_data7[i].m_tyreVisualCompound == 26) && m_car_data2[i].m_pitStatus == 0 && wearValid)
                             {
                                 data_tyreWearHardLaps[i]++;
                                 data_tyreWearHardWear[i] = m_car_data10[i].tyreWearLastLap;
                                 data_tyreWearHardSum[i] += m_car_data10[i].tyreWearLastLap;
                                 data_tyreWearHardAvrg[i] = data_tyreWearHardSum[i] / data_tyreWearHardLaps[i];
                             }
-                            if ((m_car_data7[i].m_tyreVisualCompound == 17 || m_car_data7[i].m_tyreVisualCompound == 25 && m_car_data2[i].m_pitStatus == 0) && wearValid)
+                            if ((m_car_data7[i].m_tyreVisualCompound == 17 || m_car_data7[i].m_tyreVisualCompound == 25) && m_car_data2[i].m_pitStatus == 0 && wearValid)
                             {
                                 data_tyreWearMediumLaps[i]++;
                                 data_tyreWearMediumWear[i] = m_car_data10[i].tyreWearLastLap;
                                 data_tyreWearMediumSum[i] += m_car_data10[i].tyreWearLastLap;
                                 data_tyreWearMediumAvrg[i] = data_tyreWearMediumSum[i] / data_tyreWearMediumLaps[i];
                             }
-                            if ((m_car_data7[i].m_tyreVisualCompound == 16 || m_car_data7[i].m_tyreVisualCompound == 24 && m_car_data2[i].m_pitStatus == 0) && wearValid)
+                            if ((m_car_data7[i].m_tyreVisualCompound == 16 || m_car_data7[i].m_tyreVisualCompound == 24) && m_car_data2[i].m_pitStatus == 0 && wearValid)
                             {
                                 data_tyreWearSoftLaps[i]++;
                                 data_tyreWearSoftWear[i] = m_car_data10[i].tyreWearLastLap;
@@ -972,7 +972,7 @@ namespace TeamTelemetry_F1_2021
                             {
                                 double lastWear = m_car_data10[m_playerCarIndex].tyreWearLastLap;
                                 bool playerWearValid = lastWear > 0d && lastWear < 10d;
-                                if ((m_car_data7[i].m_tyreVisualCompound == 18 || m_car_data7[i].m_tyreVisualCompound == 26 && m_car_data2[m_playerCarIndex].m_pitStatus == 0) && playerWearValid)
+                                if ((m_car_data7[i].m_tyreVisualCompound == 18 || m_car_data7[i].m_tyreVisualCompound == 26) && m_car_data2[m_playerCarIndex].m_pitStatus == 0 && playerWearValid)
                                 {
                                     windowTab.SeriesCollectionTyreWear[0].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearHardMin || m_car_data10[m_playerCarIndex].tyreWearHardMin == 0d)
@@ -985,7 +985,7 @@ namespace TeamTelemetry_F1_2021
                                     }
                                     triggerChart = true;
                                 }
-                                if ((m_car_data7[i].m_tyreVisualCompound == 17 || m_car_data7[i].m_tyreVisualCompound == 25 && m_car_data2[m_playerCarIndex].m_pitStatus == 0) && playerWearValid)
+                                if ((m_car_data7[i].m_tyreVisualCompound == 17 || m_car_data7[i].m_tyreVisualCompound == 25) && m_car_data2[m_playerCarIndex].m_pitStatus == 0 && playerWearValid)
                                 {
                                     windowTab.SeriesCollectionTyreWear[1].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearMediumMin || m_car_data10[m_playerCarIndex].tyreWearMediumMin == 0d)
@@ -998,7 +998,7 @@ namespace TeamTelemetry_F1_2021
                                     }
                                     triggerChart = true;
                                 }
-                                if ((m_car_data7[i].m_tyreVisualCompound == 16 || m_car_data7[i].m_tyreVisualCompound == 24 && m_car_data2[m_playerCarIndex].m_pitStatus == 0) && playerWearValid)
+                                if ((m_car_data7[i].m_tyreVisualCompound == 16 || m_car_data7[i].m_tyreVisualCompound == 24) && m_car_data2[m_playerCarIndex].m_pitStatus == 0 && playerWearValid)
                                 {
                                     windowTab.SeriesCollectionTyreWear[2].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearSoftMin || m_car_data10[m_playerCarIndex].tyreWearSoftMin == 0d)
@@ -1572,7 +1572,7 @@ namespace TeamTelemetry_F1_2021
                     }
                     if ((infringementType == 3 || infringementType == 4) && otherVehicleIdx < 22)
                     {
-                        extraText = " Involving " + driverName[m_car_data4[otherVehicleIdx].m_driverId];
+                        extraText = " Involving " + driverName[m_car_data4[otherVehicleIdx].m_driverId] + extraText;
                     }
                     data_radioMessages[data_counterRadioMessages++] = DateTime.Now.ToString() + ":;" + m_penalty_Text + extraText;
                     m_penalty_Text += extraText;
@@ -1710,7 +1710,7 @@ namespace TeamTelemetry_F1_2021
                             {
                                 displayTabCycle++;
                             }
-                            if (displayTabCycle == 4 && !pTabRival)
+                            if (displayTabCycle == 5 && !pTabRival)
                             {
                                 displayTabCycle++;
                             }
@@ -2595,7 +2595,7 @@ namespace TeamTelemetry_F1_2021
                 // Online database
                 if (pOnlineDatabase)
                 {
-                    connOnline = "Server=" + pOnlineDatabaseHost + "; Database=" + pOnlineDatabaseDatabase + ";port=" + pOnlinePort + ";User Id=" + pOnlineUsername + ";password=" + pOnlinePassword + ";SslMode=None";
+                    connOnline = "Server=" + pOnlineDatabaseHost + "; Database=" + pOnlineDatabaseDatabase + ";port=" + pOnlinePort + ";User Id=" + pOnlineUsername + ";password=" + pOnlinePassword + ";SslMode=Preferred";
                     string connectionWithoutPassword = connOnline.Substring(0, connOnline.IndexOf(";password="));
                     DebugText(DateTime.Now.ToString() + ": Trying to open Online Database (Final Class) " + connectionWithoutPassword);
                     Console.WriteLine(DateTime.Now.ToString() + ": Trying to open Online Database (FinalClassification): " + connectionWithoutPassword);
@@ -3073,19 +3073,19 @@ namespace TeamTelemetry_F1_2021
                     temp_verybestS3R = 999.9f;
                     for (int pass = 0; pass < 22; pass++)
                     {
-                        if (m_car_data2[pass].m_bestLapS1 < temp_verybestS1R && m_car_data2[pass].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[pass].m_bestLapS1 < temp_verybestS1R && m_car_data2[pass].m_bestLapS1 > 0d && m_car_data2[pass].m_currentLapInvalid_old != 1)
                         {
                             temp_verybestS1R = m_car_data2[pass].m_bestLapS1;
                             m_bestS1_DriverID = m_car_data4[pass].m_driverId;
                             m_bestS1_DriverIndex = pass;
                         }
-                        if (m_car_data2[pass].m_bestLapS2 < temp_verybestS2R && m_car_data2[pass].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[pass].m_bestLapS2 < temp_verybestS2R && m_car_data2[pass].m_bestLapS2 > 0d && m_car_data2[pass].m_currentLapInvalid_old != 1)
                         {
                             temp_verybestS2R = m_car_data2[pass].m_bestLapS2;
                             m_bestS2_DriverID = m_car_data4[pass].m_driverId;
                             m_bestS2_DriverIndex = pass;
                         }
-                        if (m_car_data2[pass].m_bestLapS3 < temp_verybestS3R && m_car_data2[pass].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[pass].m_bestLapS3 < temp_verybestS3R && m_car_data2[pass].m_bestLapS3 > 0d && m_car_data2[pass].m_currentLapInvalid_old != 1)
                         {
                             temp_verybestS3R = m_car_data2[pass].m_bestLapS3;
                             m_bestS3_DriverID = m_car_data4[pass].m_driverId;
