@@ -74,9 +74,10 @@ namespace TeamTelemetry_F1_2021
         {
             int result = 0;
 
-            // TryParse stores the value when the text is numeric. The branches below store it
-            // again from the same text.
-            if (Int32.TryParse(tb_streamLabsCycle.Text, out result) == true)
+            // TryParse stores the value when the text is a number above 0 (the packet counter is
+            // divided by it); other text keeps the last value. The branches below store it again
+            // from the same text.
+            if (Int32.TryParse(tb_streamLabsCycle.Text, out result) == true && result > 0)
             {
                 MainWindow.pStreamLabsCycle = Convert.ToInt32(result);
             }
@@ -89,7 +90,7 @@ namespace TeamTelemetry_F1_2021
                 tb_streamLabsCycle.Text = "900";
                 MainWindow.pStreamLabsCycle = Convert.ToInt32(tb_streamLabsCycle.Text);
             }
-            else
+            else if (result > 0)
             {
                 MainWindow.pStreamLabsCycle = Convert.ToInt32(tb_streamLabsCycle.Text);
             }
@@ -350,7 +351,7 @@ namespace TeamTelemetry_F1_2021
                     //Online Database tests
                     string weatherSession = MainWindow.mWeather[2];
                     string trackTemp = MainWindow.m_trackTemperature.ToString() + "°C";
-                    string airTemp = MainWindow.m_trackTemperature.ToString() + "°C";
+                    string airTemp = MainWindow.m_airTemperature.ToString() + "°C";
                     int currentLap = 3;
                     int totalLaps = 3;
                     string trackId = MainWindow.mTrack[MainWindow.m_trackId];

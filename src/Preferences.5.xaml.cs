@@ -835,7 +835,13 @@ namespace TeamTelemetry_F1_2021
         {
             if (cp_Color_Background.SelectedColor !=null)
             {
-                cp_Color_Background.SelectedColor = ((Color)ColorConverter.ConvertFromString(tb_Color_Background.Text));
+                // Text typed one character at a time is no colour until it is whole; till then the
+                // picker keeps its colour.
+                try
+                {
+                    cp_Color_Background.SelectedColor = ((Color)ColorConverter.ConvertFromString(tb_Color_Background.Text));
+                }
+                catch (FormatException) { }
             }
             
         }
@@ -844,7 +850,13 @@ namespace TeamTelemetry_F1_2021
         {
             if (cp_Color_Text.SelectedColor != null)
             {
-                cp_Color_Text.SelectedColor = ((Color)ColorConverter.ConvertFromString(tb_Color_Text.Text));
+                // Text typed one character at a time is no colour until it is whole; till then the
+                // picker keeps its colour.
+                try
+                {
+                    cp_Color_Text.SelectedColor = ((Color)ColorConverter.ConvertFromString(tb_Color_Text.Text));
+                }
+                catch (FormatException) { }
             }
             
         }

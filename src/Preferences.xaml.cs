@@ -452,6 +452,7 @@ namespace TeamTelemetry_F1_2021
                     privateFontCollection.AddFontFile(tempString);
 
                     string tempPath = privateFontCollection.Families[0].Name;
+                    privateFontCollection.Dispose();
 
                     int idx = tempPath.IndexOf("-");
                     if (idx > 0) { tempPath = tempPath.Remove(idx, tempPath.Length - idx); }
@@ -523,6 +524,7 @@ namespace TeamTelemetry_F1_2021
                     privateFontCollection.AddFontFile(fSTLoadMSFS1.FileName);
 
                     string tempPath = privateFontCollection.Families[0].Name;
+                    privateFontCollection.Dispose();
 
                     int idx = tempPath.IndexOf("-");
                     if(idx > 0) { tempPath = tempPath.Remove(idx, tempPath.Length - idx); }
@@ -802,6 +804,7 @@ namespace TeamTelemetry_F1_2021
                 catch
                 {
                     Console.WriteLine("Can't establish mysql connection.");
+                    MessageBox.Show("Can't establish mysql connection.");
                 }
             }
             
