@@ -454,19 +454,16 @@ namespace TeamTelemetry_F1_2021
                     }
                     catch
                     {
-                        // After a read failure the export still goes on with whatever rows were
-                        // read before the error.
+                        // After a read failure the export stops, so the stored setups are not
+                        // overwritten with the rows read before the error.
                         System.Windows.Forms.MessageBox.Show("Can't read file. " + ExportPath + " Is it corrupt? Please delete it and try again");
+                        return;
                     };
                 }
 
-                // This opens the file without append, so the whole history is rewritten, made up
-                // of the old columns read above plus the new one.
-                StreamWriter sw = new StreamWriter(ExportPath);                         //Export setup file
                 // Timestamp in the form dd.MM.yyyy followed by a space and HH:mm.
                 string test = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00"); ;
                 string s = MainWindow.mTrack[MainWindow.m_trackId];                     //export track name
-                sw.WriteLine(s);
                 string s0 = "";
                 string s1 = "";
                 string s2 = "";
@@ -526,6 +523,11 @@ namespace TeamTelemetry_F1_2021
 
                 }
 
+                // This opens the file without append, so the whole history is rewritten, made up
+                // of the old columns read above plus the new one. It is opened only once those are
+                // copied, so a row that cannot be copied leaves the file as it was.
+                StreamWriter sw = new StreamWriter(ExportPath);                         //Export setup file
+                sw.WriteLine(s);
                 //Setup No
                 s = "Setup No;" + s0 + (iSavedSetups + 1).ToString();
                 sw.WriteLine(s);
@@ -533,7 +535,7 @@ namespace TeamTelemetry_F1_2021
                 s = "Setup Name;" + s1 + MainWindow.setupName;
                 sw.WriteLine(s);
                 //Date
-                s = "Date; " + s2 + test;
+                s = "Date;" + s2 + test;
                 sw.WriteLine(s);                
                 //BlankLine
                 s = ";";
@@ -605,7 +607,7 @@ namespace TeamTelemetry_F1_2021
                 s = "Fuel Load;" + s24 + MainWindow.fuelLoad[MainWindow.m_playerCarIndex].ToString();
                 sw.WriteLine(s);
                 //Comment;
-                s = ";" + s25 + Regex.Replace(TbSetupComment.Text, @"\t|\n|\r", "");
+                s = ";" + s25 + Regex.Replace(TbSetupComment.Text, @"\t|\n|\r|;", "");
                 sw.WriteLine(s);
 
                 sw.Close();
@@ -644,9 +646,9 @@ namespace TeamTelemetry_F1_2021
         private void Eval_Click(object sender, RoutedEventArgs e)                                       //Histogramm evaluation
         {
             int samples = 0;
-            // The lap index comes from TbSamplesLap. When the text does not parse, lap 0 is used,
-            // and a value above 32767 makes Convert.ToInt16 throw.
-            if (int.TryParse(TbSamplesLap.Text, out int result)) 
+            // The lap index comes from TbSamplesLap. When the text does not parse or names no
+            // stored lap (below 0, or beyond the rows of m_s_suspension3Velocity), lap 0 is used.
+            if (int.TryParse(TbSamplesLap.Text, out int result) && result >= 0 && result < MainWindow.m_s_suspension3Velocity.GetLength(0)) 
                 samples = Convert.ToInt16(result);
             
             int sum0 = 0, sum1 = 0, sum2 = 0, sum3 = 0, sum4 = 0, sum5 = 0, sum6 = 0, sum7 = 0, sum8 = 0;

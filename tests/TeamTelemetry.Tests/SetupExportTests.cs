@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace TeamTelemetry.Tests
+{
+    // The vehicle-status setup export (VehicleStatus.ButtonExportSetupClick): each export adds the current setup as a new column
+    // to the track's file and keeps the setups stored there before.
+    public class SetupExportTests
+    {
+        // The window's message boxes are named with their full WinForms path, which the probe cannot declare: they call the stand-in.
+        private static string Members(string folder)
+        {
+            return SourceMethod.Cut("VehicleStatus.xaml.cs", "ButtonExportSetupClick").Replace("System.Windows.Forms.MessageBox", "MessageBox") + @"
+            public class RoutedEventArgs { }
+            public class TextBox { public string Text = ""Dry""; }
+            public static class MessageBox { public static void Show(string text) { } }
+            TextBox TbSetupComment = new TextBox();
+            public static class MainWindow
+            {
+                public static string[] mTrack = { ""Monza"" };
+                public static string pathSetupString = @""" + folder + @""", setupName = ""Race"";
+                public static byte m_trackId, m_playerCarIndex;
+                public static byte[] frontWing = { 5 }, rearWing = { 6 }, onThrottle = { 50 }, offThrottle = { 50 }, frontSuspension = { 3 },
+                    rearSuspension = { 3 }, frontAntiRollBar = { 4 }, rearAntiRollBar = { 4 }, frontSuspensionHeight = { 2 },
+                    rearSuspensionHeight = { 5 }, brakePressure = { 100 }, brakeBias = { 55 }, ballast = { 6 };
+                public static float[] frontCamber = { -2.5f }, rearCamber = { -1f }, frontToe = { 0.05f }, rearToe = { 0.2f },
+                    frontLeftTyrePressure = { 23f }, frontRightTyrePressure = { 23f }, rearLeftTyrePressure = { 21f },
+                    rearRightTyrePressure = { 21f }, fuelLoad = { 10.5f };
+            }";
+        }
+
+        [Fact]
+        public void StoredSetupsSurviveAFileThatCannotBeCopied()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "setups" + Guid.NewGuid().ToString("N"));
+            SourceMethod.Probe window = SourceMethod.Compile(Members(folder), "System", "System.IO", "System.Text", "System.Text.RegularExpressions");
+            try
+            {
+                window.Call("ButtonExportSetupClick", null, null);
+                string file = Path.Combine(folder, "Monza.csv");
+                string stored = File.ReadAllText(file);
+
+                // A file that ends part way through its rows fails to read.
+                string cut = stored.Substring(0, stored.IndexOf("Front Wing Aero", StringComparison.Ordinal));
+                File.WriteAllText(file, cut);
+                window.Call("ButtonExportSetupClick", null, null);
+                Assert.Equal(cut, File.ReadAllText(file));
+
+                // A row with fewer fields than setups reads, but cannot be copied into the new file.
+                string shortRow = stored.Replace("Front Wing Aero;5", "Front Wing Aero");
+                File.WriteAllText(file, shortRow);
+                window.Call("ButtonExportSetupClick", null, null);
+                Assert.Equal(shortRow, File.ReadAllText(file));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
