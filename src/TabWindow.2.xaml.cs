@@ -626,7 +626,7 @@ namespace TeamTelemetry_F1_2021
                 },
                 new LineSeries
                 {
-                    Title = "ES Wear",
+                    Title = "CE Wear",
                     ScalesYAt = 0,
                     Stroke = Brushes.Pink,
                     Fill = Brushes.Transparent,

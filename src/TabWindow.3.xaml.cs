@@ -107,10 +107,9 @@ namespace TeamTelemetry_F1_2021
             iconRaceWeather8.Foreground = Brushes.Transparent;
 
             double offset = 30;
-            // Integer division: 710 / (idx - 1) is computed on ints before widening to double, so
-            // 9 samples give 710 / 8 = 88, not 88.75. idx of 0 or 1 makes the divisor -1 or 0; a
-            // zero divisor throws DivideByZeroException.
-            double timeOffset = 710 / (idx - 1);
+            // The icons spread over 710 between the first and the last sample: 9 samples give
+            // 710 / 8 = 88.75. A single sample (or none) divides by 1, so its icon sits at the start.
+            double timeOffset = 710.0 / Math.Max(idx - 1, 1);
 
             // This pass repeats the session-type filter but not the 9-sample cap, so icon can run
             // past 8; the switch has no case for those and they are ignored.
@@ -124,7 +123,7 @@ namespace TeamTelemetry_F1_2021
                         case 0:
                             iconRaceWeather0.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
                             // idx - (idx - icon) reduces to icon, so icon n sits at 30 + n *
-                            // timeOffset; with 9 samples icon 8 lands at 30 + 8 * 88 = 734.
+                            // timeOffset; with 9 samples icon 8 lands at 30 + 8 * 88.75 = 740.
                             iconRaceWeather0.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather0.Foreground = Brushes.White;
                             break;

@@ -118,17 +118,17 @@ namespace TeamTelemetry_F1_2021
                             sFuelLoad = sr.ReadLine().Split(';');
                             // Only a number (the fuel load is written as a float, e.g. "34.7") in the
                             // first value column marks this row as the fuel load, with the comment row following it. Otherwise the row just
-                            // read is taken as the comment row: it becomes sSetupComment and every
-                            // field is set to "0", sized by the ballast row's column count.
+                            // read is taken as the comment row: a copy of it becomes sSetupComment and
+                            // every fuel field is set to "0", sized by the ballast row's column count.
                             if (float.TryParse(sFuelLoad[1], out float result))
                             {
                                 sSetupComment = sr.ReadLine().Split(';');
                             }
                             else
                             {
+                                sSetupComment = (string[])sFuelLoad.Clone();
                                 for (int ii = 0; ii < sBallast.Count(); ii++)
                                 {
-                                    sSetupComment = sFuelLoad;
                                     sFuelLoad[ii] = "0";
                                 }
                             }
@@ -138,13 +138,16 @@ namespace TeamTelemetry_F1_2021
                     }
                     catch
                     {
+                        // The file is left as it is: rewriting it from what was read would lose the
+                        // earlier setups.
                         System.Windows.Forms.MessageBox.Show("Can't read file. " + sFileName + " Is it corrupt? Please delete it and try again");
+                        return;
                     }
                 }
                 // This creates or overwrites the whole file. Every earlier setup must already be
                 // held in the arrays at this point, and the reader above must be closed before the
-                // file can be reopened for writing.
-                StreamWriter sWriter = new StreamWriter(sFileName);
+                // file can be reopened for writing. The writer is also disposed when a row throws.
+                using StreamWriter sWriter = new StreamWriter(sFileName);
                 // Write headline
                 string sLineNumbers = ""; string sLineSetupName = ""; string sLineSetupDate = ""; string sLineFrontWingAero = "";
                 string sLineRearWingAero = ""; string sLineDifferentialOnThrottle = ""; string sLineDifferentialOffThrottle = ""; string sLineFrontCamber = ""; string sLineRearCamber = ""; string sLineFrontToe = "";
@@ -203,7 +206,7 @@ namespace TeamTelemetry_F1_2021
                 sWriter.WriteLine(sTotalLine);
                 sTotalLine = "Setup Name;" + sLineSetupName + MainWindow.setupName;
                 sWriter.WriteLine(sTotalLine);
-                sTotalLine = "Date; " + sLineSetupDate + s;
+                sTotalLine = "Date;" + sLineSetupDate + s;
                 sWriter.WriteLine(sTotalLine);
                 // This separator row is skipped on read. Removing it or moving it shifts every
                 // following row by one when the file is read back.
@@ -256,8 +259,9 @@ namespace TeamTelemetry_F1_2021
                 sTotalLine = "Fuel Load;" + sLineFuelLoad + MainWindow.fuelLoad[(int)MainWindow.m_playerCarIndex];
                 sWriter.WriteLine(sTotalLine);
                 // Tabs and line breaks are removed so the comment stays in one CSV row. Otherwise
-                // the row count on the next read would be off. The comment row has an empty label.
-                sTotalLine = ";" + sLineSetupComment + Regex.Replace(tb_setupComment.Text, @"\t|\n|\r", "");
+                // the row count on the next read would be off; semicolons are removed so it stays in
+                // one column. The comment row has an empty label.
+                sTotalLine = ";" + sLineSetupComment + Regex.Replace(tb_setupComment.Text, @"\t|\n|\r|;", "");
                 sWriter.WriteLine(sTotalLine);
                 sWriter.Close();
                 System.Windows.Forms.MessageBox.Show("Export to " + sFileName + ".");
@@ -534,7 +538,7 @@ namespace TeamTelemetry_F1_2021
             double[] YYData = YYData2.ToArray(); // convert to array
 
             // use first step results - fit polynom with YYmax-values
-            if (tempData.Length > 4)
+            if (tempData.Length > 5)
             {
                 double[] coeff2 = MathNet.Numerics.Fit.Polynomial(tempData, YYData, 5, MathNet.Numerics.LinearRegression.DirectRegressionMethod.QR);
 

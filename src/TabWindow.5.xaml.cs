@@ -206,8 +206,7 @@ namespace TeamTelemetry_F1_2021
             {
                 myTelemetry3.AxisY[0].Title = "App Brake in %";
                 // With both series on axis 0, the second Y axis is collapsed so an empty axis does
-                // not take space. Scenario 1 sets only its title and does not restore its
-                // visibility.
+                // not take space. Scenario 1 shows it again.
                 myTelemetry3.AxisY[1].Visibility = Visibility.Collapsed;
                 myTelemetry3.AxisY[1].Title = "";
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0;
@@ -230,6 +229,7 @@ namespace TeamTelemetry_F1_2021
             {
                 myTelemetry3.AxisY[0].Title = "Engine Speed";
                 myTelemetry3.AxisY[1].Title = "Gear";
+                myTelemetry3.AxisY[1].Visibility = Visibility.Visible;
                 SeriesCollectionTelemetry3[0].ScalesYAt = 0;
                 // Gear runs on axis 1 because its small values, 1 to 8, would be flat against an
                 // engine-speed scale of 2000 to 18000.

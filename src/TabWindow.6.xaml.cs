@@ -286,9 +286,9 @@ namespace TeamTelemetry_F1_2021
                         mR_gLat[count] = Double.Parse(items[18], CultureInfo.InvariantCulture);
                         mR_gLon[count] = Double.Parse(items[19], CultureInfo.InvariantCulture);
                         mR_gVer[count] = Double.Parse(items[20], CultureInfo.InvariantCulture);
-                        // Derived from the lateral and vertical values only; longitudinal is not
-                        // included. For example, lat 3 and ver 4 give 5.
-                        mR_gGes[count] = Math.Sqrt(mR_gLat[count] * mR_gLat[count] + mR_gVer[count] * mR_gVer[count]);
+                        // Combined g from the lateral and longitudinal values; vertical is not
+                        // included. For example, lat 3 and lon 4 give 5.
+                        mR_gGes[count] = Math.Sqrt(mR_gLat[count] * mR_gLat[count] + mR_gLon[count] * mR_gLon[count]);
                         mR_yaw[count] = Double.Parse(items[21], CultureInfo.InvariantCulture);
                         mR_pitch[count] = Double.Parse(items[22], CultureInfo.InvariantCulture);
                         mR_roll[count] = Double.Parse(items[23], CultureInfo.InvariantCulture);
@@ -398,6 +398,9 @@ namespace TeamTelemetry_F1_2021
 
             if (laengeMessung > 0)
             {
+                // The loop below writes a sample's metre only when the next one is reached, so the
+                // first sample's metre is written here.
+                actuall[(int)mR_lapDistance[0]] = mR[0];
                 for (int i = 1; i < laengeMessung; i++) // fehlende Werte einsetzen
                 {
                     // The gap is measured between truncated metres, not real distances. For

@@ -164,7 +164,7 @@ namespace TeamTelemetry_F1_2021 {
                         countPodium += 1;
                     }
                     if (sessionType >= 10) {
-                        // minFinishPos starts at 22, so with no race rows the label shows 22 as
+                        // minFinishPos starts at 22; with no race rows the label shows "-" as
                         // the best result.
                         if (m_Pos < minFinishPos)
                             minFinishPos = m_Pos;
@@ -241,8 +241,8 @@ namespace TeamTelemetry_F1_2021 {
                 MessageBox.Show("Database has an error. " + m_ex.Message);
             }
             finally {
-                // The connection is closed even on error, but the reader is closed only on
-                // success.
+                // The reader and the connection are closed even on error.
+                MainWindow.sqlite_datareader?.Close();
                 MainWindow.sqlite_conn.Close();
             }
 
@@ -256,7 +256,7 @@ namespace TeamTelemetry_F1_2021 {
             lb_Wins.Content = "Wins: " + countWin.ToString("0");
             lb_Podiums.Content = "Podiums: " + countPodium.ToString("0");
             lb_AvgRacePos.Content = "Avg Race Position: " + accumFinishPos.ToString("0");
-            lb_BestResult.Content = "Best Result: " + minFinishPos.ToString();
+            lb_BestResult.Content = "Best Result: " + (countRaceStarts > 0 ? minFinishPos.ToString() : "-");
             lb_FastestLaps.Content = "Fastest Lap: " + countFL.ToString();
             lb_Starts.Content = "Starts: " + countRaceStarts.ToString("0");
             lb_Points.Content = "Points: " + accumPoints.ToString("0");
@@ -290,7 +290,7 @@ namespace TeamTelemetry_F1_2021 {
         }
         private void Cmd_TelemetryScenario1(object sender, RoutedEventArgs e) {
             (sender as ComboBox).ItemsSource = telemetryScenarios1;
-            cmd_TelemetryScenario1.SelectedItem = telemetryScenariosSelection1;
+            cmd_TelemetryScenario1.SelectedIndex = telemetryScenariosSelection1;
         }
 
         private void Cmd_TelemetryScenario1_SelectionChanged(object sender, SelectionChangedEventArgs e) {
@@ -310,7 +310,7 @@ namespace TeamTelemetry_F1_2021 {
         }
         private void Cmd_TelemetryScenario2(object sender, RoutedEventArgs e) {
             (sender as ComboBox).ItemsSource = telemetryScenarios2;
-            cmd_TelemetryScenario2.SelectedItem = telemetryScenariosSelection2;
+            cmd_TelemetryScenario2.SelectedIndex = telemetryScenariosSelection2;
         }
         private void Cmd_TelemetryScenario2_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             telemetryScenariosSelection2 = cmd_TelemetryScenario2.SelectedIndex;
@@ -318,7 +318,7 @@ namespace TeamTelemetry_F1_2021 {
         }
         private void Cmd_TelemetryScenario3(object sender, RoutedEventArgs e) {
             (sender as ComboBox).ItemsSource = telemetryScenarios3;
-            cmd_TelemetryScenario3.SelectedItem = telemetryScenariosSelection3;
+            cmd_TelemetryScenario3.SelectedIndex = telemetryScenariosSelection3;
         }
         private void Cmd_TelemetryScenario3_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             telemetryScenariosSelection3 = cmd_TelemetryScenario3.SelectedIndex;

@@ -77,8 +77,8 @@ public partial class TabWindow
             SeriesCollectionTempFan[2].Values.Clear();
         }
 
-        // Each statistic block seeds max with 0 and min with a ceiling (100, or 999 for FPS). The
-        // shown max is therefore never below 0, and the shown min is never above that ceiling.
+        // Each statistic block seeds max with 0 and min with a ceiling (100, or 999 for power and FPS).
+        // The shown max is therefore never below 0, and the shown min is never above that ceiling.
         double min;
         double max, sum, T1minH, T1maxH, T1avgSumH;
         max = 0;
@@ -140,7 +140,7 @@ public partial class TabWindow
 
         max = 0;
         sum = 0;
-        min = 100;
+        min = 999;
         for (int i = 0; i < benchmarkCounter1; i++)
         {
             SeriesCollectionGPUPower[0].Values.Add(mB1_GPUPower[i]);
@@ -377,7 +377,7 @@ public partial class TabWindow
 
         max = 0;
         sum = 0;
-        min = 100;
+        min = 999;
         for (int i = 0; i < benchmarkCounter2; i++)
         {
             SeriesCollectionGPUPower[1].Values.Add(mB2_GPUPower[i]);
@@ -425,7 +425,7 @@ public partial class TabWindow
 
         max = 0;
         sum = 0;
-        min = 100;
+        min = 999;
         for (int i = 0; i < benchmarkCounter2; i++)
         {
             SeriesCollectionFPS[1].Values.Add(mB2_FPS[i]);

@@ -125,7 +125,7 @@ namespace TeamTelemetry_F1_2021
         }
         private void Cmd_RivalSelection_Loaded(object sender, RoutedEventArgs e)
         {
-            cmd_RivalSelection.SelectedItem = 0;
+            cmd_RivalSelection.SelectedIndex = 0;
         }
 
         private void Cmd_Rival_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace TeamTelemetry.Tests
 {
-    // The vehicle-status setup export (VehicleStatus.ButtonExportSetupClick): each export adds the current setup as a new column
-    // to the track's file and keeps the setups stored there before.
+    // The setup export of the vehicle-status window (VehicleStatus.ButtonExportSetupClick) and the tab window: each export adds the
+    // current setup as a new column to the track's file and keeps the setups stored there before.
     public class SetupExportTests
     {
         // The window's message boxes are named with their full WinForms path, which the probe cannot declare: they call the stand-in.
@@ -52,6 +54,52 @@ namespace TeamTelemetry.Tests
                 File.WriteAllText(file, shortRow);
                 window.Call("ButtonExportSetupClick", null, null);
                 Assert.Equal(shortRow, File.ReadAllText(file));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        // The tab window's export of the same file (TabWindow.4 SetUpExportCSV).
+        [Fact]
+        public void EarlierSetupsSurviveTheExport()
+        {
+            string export = SourceMethod.Cut("TabWindow.4.xaml.cs", "SetUpExportCSV").Replace("System.Windows.Forms.MessageBox", "MessageBox");
+            string setupArrays = string.Join(", ", Regex.Matches(export, @"MainWindow\.(\w+)\[\(int\)MainWindow\.m_playerCarIndex\]")
+                .Select(m => m.Groups[1].Value).Distinct().Select(name => name + " = new float[1]"));
+            var probe = SourceMethod.Compile(export + @"
+                public class RoutedEventArgs { }
+                public class TextBox { public string Text = ""new""; }
+                public static class MessageBox { public static void Show(string text) { } }
+                public static class MainWindow
+                {
+                    public static string[] mTrack = { ""Melbourne"" };
+                    public static int m_trackId, m_playerCarIndex;
+                    public static string pathSetupString = m_folder, setupName = ""new"";
+                    public static float[] " + setupArrays + @";
+                }
+                static string m_folder;
+                const string V = ""##.0"";
+                TextBox tb_setupComment = new TextBox();",
+                "System", "System.IO", "System.Linq", "System.Text", "System.Text.RegularExpressions");
+            string folder = Path.Combine(Path.GetTempPath(), "setup-export-" + Guid.NewGuid().ToString("N"));
+            probe["m_folder"] = folder;
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "Melbourne.csv");
+            try
+            {
+                // A file written before the fuel load row existed: the comment row follows the ballast row. Its comment stays.
+                File.WriteAllText(file, "Melbourne\nSetup No;1;2\nSetup Name;a;b\nDate; 01.01.2021 10:00; 02.01.2021 10:00\n;\n"
+                    + string.Concat(Enumerable.Repeat("Row;5;6\n", 21)) + ";good grip;fast\n");
+                probe.Call("SetUpExportCSV", null, null);
+                Assert.Equal(";good grip;fast;new", File.ReadAllLines(file).Last());
+
+                // A file that cannot be read to its end is left as it is, not rewritten from what was read of it.
+                string cut = "Melbourne\nSetup No;1;2\nSetup Name;a;b\n";
+                File.WriteAllText(file, cut);
+                probe.Call("SetUpExportCSV", null, null);
+                Assert.Equal(cut, File.ReadAllText(file));
             }
             finally
             {
