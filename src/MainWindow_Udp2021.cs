@@ -285,7 +285,7 @@ namespace TeamTelemetry_F1_2021
                 weatherTimeStamp5Start_old = weatherTimeStamp5Start;
                 if (weatherTimeStamp5Start)
                 {
-                    weatherTimeStamp5Timer = (double)(weatherTimeStamp - (m_timeStampRainSession - m_sessionTimeLeft) / 60);
+                    weatherTimeStamp5Timer = weatherTimeStamp - (m_timeStampRainSession - m_sessionTimeLeft) / 60;
                 }
                 if (weatherArraySession2 == 0)
                 {
@@ -390,7 +390,7 @@ namespace TeamTelemetry_F1_2021
                     if (udp_copy_active2Fanalab)
                     {
                         Buffer.BlockCopy(BitConverter.GetBytes((float)m_car_data2[i].m_bestLapTime), 0, sendBytes, offset2020 + 12, 4);
-                        Buffer.BlockCopy(BitConverter.GetBytes((float)m_car_data2[i].m_lastLapTime), 0, sendBytes, offset2020, 4);
+                        Buffer.BlockCopy(BitConverter.GetBytes(m_car_data2[i].m_lastLapTime), 0, sendBytes, offset2020, 4);
                         Buffer.BlockCopy(BitConverter.GetBytes(m_car_data2[i].m_currentLapTime), 0, sendBytes, offset2020 + 4, 4);
                         Buffer.BlockCopy(BitConverter.GetBytes((short)m_car_data2[i].m_carPosition), 0, sendBytes, offset2020 + 44, 1);
                         Buffer.BlockCopy(BitConverter.GetBytes((short)m_car_data2[i].m_driverStatus), 0, sendBytes, offset2020 + 51, 1);
@@ -974,7 +974,7 @@ namespace TeamTelemetry_F1_2021
                                 bool playerWearValid = lastWear > 0d && lastWear < 10d;
                                 if ((m_car_data7[i].m_tyreVisualCompound == 18 || m_car_data7[i].m_tyreVisualCompound == 26) && m_car_data2[m_playerCarIndex].m_pitStatus == 0 && playerWearValid)
                                 {
-                                    windowTab.SeriesCollectionTyreWear[0].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
+                                    windowTab.SeriesCollectionTyreWear[0].Values.Add(m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearHardMin || m_car_data10[m_playerCarIndex].tyreWearHardMin == 0d)
                                     {
                                         m_car_data10[m_playerCarIndex].tyreWearHardMin = m_car_data10[m_playerCarIndex].tyreWearLastLap;
@@ -987,7 +987,7 @@ namespace TeamTelemetry_F1_2021
                                 }
                                 if ((m_car_data7[i].m_tyreVisualCompound == 17 || m_car_data7[i].m_tyreVisualCompound == 25) && m_car_data2[m_playerCarIndex].m_pitStatus == 0 && playerWearValid)
                                 {
-                                    windowTab.SeriesCollectionTyreWear[1].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
+                                    windowTab.SeriesCollectionTyreWear[1].Values.Add(m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearMediumMin || m_car_data10[m_playerCarIndex].tyreWearMediumMin == 0d)
                                     {
                                         m_car_data10[m_playerCarIndex].tyreWearMediumMin = m_car_data10[m_playerCarIndex].tyreWearLastLap;
@@ -1000,7 +1000,7 @@ namespace TeamTelemetry_F1_2021
                                 }
                                 if ((m_car_data7[i].m_tyreVisualCompound == 16 || m_car_data7[i].m_tyreVisualCompound == 24) && m_car_data2[m_playerCarIndex].m_pitStatus == 0 && playerWearValid)
                                 {
-                                    windowTab.SeriesCollectionTyreWear[2].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
+                                    windowTab.SeriesCollectionTyreWear[2].Values.Add(m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearSoftMin || m_car_data10[m_playerCarIndex].tyreWearSoftMin == 0d)
                                     {
                                         m_car_data10[m_playerCarIndex].tyreWearSoftMin = m_car_data10[m_playerCarIndex].tyreWearLastLap;
@@ -1013,7 +1013,7 @@ namespace TeamTelemetry_F1_2021
                                 }
                                 if (m_car_data7[i].m_tyreVisualCompound == 23 && playerWearValid && m_car_data2[m_playerCarIndex].m_pitStatus == 0)
                                 {
-                                    windowTab.SeriesCollectionTyreWear[3].Values.Add((double)m_car_data10[m_playerCarIndex].tyreWearLastLap);
+                                    windowTab.SeriesCollectionTyreWear[3].Values.Add(m_car_data10[m_playerCarIndex].tyreWearLastLap);
                                     if (m_car_data10[m_playerCarIndex].tyreWearLastLap < m_car_data10[m_playerCarIndex].tyreWearSuperSoftMin || m_car_data10[m_playerCarIndex].tyreWearSuperSoftMin == 0d)
                                     {
                                         m_car_data10[m_playerCarIndex].tyreWearSuperSoftMin = m_car_data10[m_playerCarIndex].tyreWearLastLap;
@@ -2392,7 +2392,7 @@ namespace TeamTelemetry_F1_2021
                     m_car_data8[car].m_points = receiveBytesUdp2021[offset + 3];
                     m_car_data8[car].m_numPitStops = receiveBytesUdp2021[offset + 4];
                     m_car_data8[car].m_resultStatus = receiveBytesUdp2021[offset + 5];
-                    m_car_data8[car].m_bestLapTime = (float)BitConverter.ToUInt32(receiveBytesUdp2021, offset + 6) / 1000f;
+                    m_car_data8[car].m_bestLapTime = BitConverter.ToUInt32(receiveBytesUdp2021, offset + 6) / 1000f;
                     m_car_data8[car].m_totalRaceTime = BitConverter.ToDouble(receiveBytesUdp2021, offset + 10);
                     m_car_data8[car].m_penaltiesTime = receiveBytesUdp2021[offset + 18];
                     m_car_data8[car].m_numPenalties = receiveBytesUdp2021[offset + 19];
