@@ -1997,9 +1997,6 @@ namespace TeamTelemetry_F1_2021
                             m_car_data6[car].top_speedLap = 0f;
                         }
                     }
-                    temp_verybestS1Q = 999.9;
-                    temp_verybestS2Q = 999.9;
-                    temp_verybestS3Q = 999.9;
                     temp_verybestS1 = 999.9f;
                     temp_verybestS2 = 999.9f;
                     temp_verybestS3 = 999.9f;
@@ -2083,7 +2080,6 @@ namespace TeamTelemetry_F1_2021
                             sqlite_cmd = sqlite_conn.CreateCommand();
                             sqlite_cmd.CommandText = "SELECT * FROM Career WHERE WeekEndId = @weekendId ORDER BY Date DESC;";
                             sqlite_cmd.Parameters.AddWithValue("@weekendId", m_weekendLinkIdentifier.ToString());
-                            sqlite_cmd.ExecuteNonQuery();
                             sqlite_datareader = sqlite_cmd.ExecuteReader();
                             while (sqlite_datareader.Read())
                             {
@@ -2685,8 +2681,6 @@ namespace TeamTelemetry_F1_2021
                         Datenbank_Laden();
                         sqlite_cmd = sqlite_conn.CreateCommand();
                         sqlite_cmd.CommandText = CareerTableSql;
-                        sqlite_cmd.ExecuteNonQuery();
-                        sqlite_cmd.CommandText = insertCareer;
                         sqlite_cmd.ExecuteNonQuery();
                         culture = CultureInfo.CreateSpecificCulture("en-US");
                         string[] careerValues = new string[]
