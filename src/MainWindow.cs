@@ -474,10 +474,6 @@ namespace TeamTelemetry_F1_2021
             windowRace2.LbWindowRace2Best.Foreground = Brushes.White;
             windowRace2.LbWindowRace2Session.Foreground = Brushes.White;
             windowRace2.LbWindowRace2Info.Foreground = Brushes.White;
-            // This brush is built here but is not assigned to any element in this method.
-            RadialGradientBrush myRadialGradientBrush = new RadialGradientBrush();
-            myRadialGradientBrush.GradientStops.Add(new GradientStop(Colors.Black, 0.7));
-            myRadialGradientBrush.GradientStops.Add(new GradientStop(Colors.White, 0.2));
             windowRace2.ElWindowRace2Info.Visibility = System.Windows.Visibility.Visible;
 
             myDoubleAnimation.From = 0;
