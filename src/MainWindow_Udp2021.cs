@@ -3065,25 +3065,25 @@ namespace TeamTelemetry_F1_2021
                     temp_verybestS1R = 999.9f;
                     temp_verybestS2R = 999.9f;
                     temp_verybestS3R = 999.9f;
-                    for (int pass = 0; pass < 22; pass++)
+                    for (int car = 0; car < 22; car++)
                     {
-                        if (m_car_data2[pass].m_bestLapS1 < temp_verybestS1R && m_car_data2[pass].m_bestLapS1 > 0d && m_car_data2[pass].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[car].m_bestLapS1 < temp_verybestS1R && m_car_data2[car].m_bestLapS1 > 0d && m_car_data2[car].m_currentLapInvalid_old != 1)
                         {
-                            temp_verybestS1R = m_car_data2[pass].m_bestLapS1;
-                            m_bestS1_DriverID = m_car_data4[pass].m_driverId;
-                            m_bestS1_DriverIndex = pass;
+                            temp_verybestS1R = m_car_data2[car].m_bestLapS1;
+                            m_bestS1_DriverID = m_car_data4[car].m_driverId;
+                            m_bestS1_DriverIndex = car;
                         }
-                        if (m_car_data2[pass].m_bestLapS2 < temp_verybestS2R && m_car_data2[pass].m_bestLapS2 > 0d && m_car_data2[pass].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[car].m_bestLapS2 < temp_verybestS2R && m_car_data2[car].m_bestLapS2 > 0d && m_car_data2[car].m_currentLapInvalid_old != 1)
                         {
-                            temp_verybestS2R = m_car_data2[pass].m_bestLapS2;
-                            m_bestS2_DriverID = m_car_data4[pass].m_driverId;
-                            m_bestS2_DriverIndex = pass;
+                            temp_verybestS2R = m_car_data2[car].m_bestLapS2;
+                            m_bestS2_DriverID = m_car_data4[car].m_driverId;
+                            m_bestS2_DriverIndex = car;
                         }
-                        if (m_car_data2[pass].m_bestLapS3 < temp_verybestS3R && m_car_data2[pass].m_bestLapS3 > 0d && m_car_data2[pass].m_currentLapInvalid_old != 1)
+                        if (m_car_data2[car].m_bestLapS3 < temp_verybestS3R && m_car_data2[car].m_bestLapS3 > 0d && m_car_data2[car].m_currentLapInvalid_old != 1)
                         {
-                            temp_verybestS3R = m_car_data2[pass].m_bestLapS3;
-                            m_bestS3_DriverID = m_car_data4[pass].m_driverId;
-                            m_bestS3_DriverIndex = pass;
+                            temp_verybestS3R = m_car_data2[car].m_bestLapS3;
+                            m_bestS3_DriverID = m_car_data4[car].m_driverId;
+                            m_bestS3_DriverIndex = car;
                         }
                     }
                     triggerS_Recalc = false;
