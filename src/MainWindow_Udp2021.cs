@@ -19,7 +19,7 @@ namespace TeamTelemetry_F1_2021
             if (m_packetId == 0)
             {
                 offset = 0;
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     m_car_data0[car].m_worldPositionX = BitConverter.ToSingle(receiveBytesUdp2021, offset + 24);
                     m_car_data0[car].m_worldPositionY = BitConverter.ToSingle(receiveBytesUdp2021, offset + 28);
@@ -325,7 +325,7 @@ namespace TeamTelemetry_F1_2021
                 if (m_sessionTime_old2 - m_sessionTimeLeft > 3d)
                 {
                     Console.WriteLine("Time acc detected.");
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         m_car_data2[car].m_flashback = true;
                         data_lapComplete[car, m_car_data2[car].m_currentLapNum] = 0;
@@ -341,7 +341,7 @@ namespace TeamTelemetry_F1_2021
                 offset = 24;
                 offset2020 = 24;
                 int activeCars = 0;
-                for (int i = 0; i < 22; i++)
+                for (int i = 0; i < CARS; i++)
                 {
                     m_car_data2[i].m_lastLapTime = BitConverter.ToInt32(receiveBytesUdp2021, offset) / 1000f;
                     if (m_car_data2[i].m_lastLapTime == 0d)
@@ -1074,7 +1074,7 @@ namespace TeamTelemetry_F1_2021
                         temp_verybestS2Q = 999.9f;
                         temp_verybestS3Q = 999.9f;
                         temp_FastestLapTime = 999.9f;
-                        for (int car = 0; car < 22; car++)
+                        for (int car = 0; car < CARS; car++)
                         {
                             if (m_car_data2[car].m_bestLapS1Q < temp_verybestS1Q && m_car_data2[car].m_bestLapS1Q > 0d)
                             {
@@ -1463,7 +1463,7 @@ namespace TeamTelemetry_F1_2021
                 Array.Copy(asciiBytes, eventBytes, asciiCount);
                 string eventCode = Encoding.UTF8.GetString(eventBytes);
                 offset = 28;
-                if (eventCode == "SPTP" && receiveBytesUdp2021[offset] < 22)
+                if (eventCode == "SPTP" && receiveBytesUdp2021[offset] < CARS)
                 {
                     vehicleIdx = receiveBytesUdp2021[offset];
                     speed = BitConverter.ToSingle(receiveBytesUdp2021, offset + 1);
@@ -1488,14 +1488,14 @@ namespace TeamTelemetry_F1_2021
                 {
                     vehicleIdx = receiveBytesUdp2021[offset];
                 }
-                if (eventCode == "RTMT" && receiveBytesUdp2021[offset] < 22)
+                if (eventCode == "RTMT" && receiveBytesUdp2021[offset] < CARS)
                 {
                     vehicleIdx = receiveBytesUdp2021[offset];
                     m_penalty_Text = driverName[m_car_data4[vehicleIdx].m_driverId] + " has retired.";
                     data_radioMessages[data_counterRadioMessages++] = DateTime.Now.ToString() + ":;" + m_penalty_Text;
                     triggerW1 = 20;
                 }
-                if (eventCode == "SGSV" && receiveBytesUdp2021[offset] < 22)
+                if (eventCode == "SGSV" && receiveBytesUdp2021[offset] < CARS)
                 {
                     vehicleIdx = receiveBytesUdp2021[offset];
                     m_penalty_Text = driverName[m_car_data4[vehicleIdx].m_driverId] + " has served his penalty.";
@@ -1536,14 +1536,14 @@ namespace TeamTelemetry_F1_2021
                     data_radioMessages[data_counterRadioMessages++] = DateTime.Now.ToString() + ":;" + m_penalty_Text;
                     triggerW1 = 20;
                 }
-                if (eventCode == "RCWN" && receiveBytesUdp2021[offset] < 22)
+                if (eventCode == "RCWN" && receiveBytesUdp2021[offset] < CARS)
                 {
                     vehicleIdx = receiveBytesUdp2021[offset];
                     m_penalty_Text = "RaceWinner: " + driverName[m_car_data4[vehicleIdx].m_driverId];
                     data_radioMessages[data_counterRadioMessages++] = DateTime.Now.ToString() + ":;" + m_penalty_Text;
                     triggerW1 = 20;
                 }
-                if (eventCode == "PENA" && receiveBytesUdp2021[offset + 2] < 22)
+                if (eventCode == "PENA" && receiveBytesUdp2021[offset + 2] < CARS)
                 {
                     penaltyType = receiveBytesUdp2021[offset];
                     infringementType = receiveBytesUdp2021[offset + 1];
@@ -1570,7 +1570,7 @@ namespace TeamTelemetry_F1_2021
                             extraText = "\n" + driverName[m_car_data4[vehicleIdx].m_driverId] + " has now " + m_car_data2[vehicleIdx].m_driverWarnings.ToString() + " warnings.";
                         }
                     }
-                    if ((infringementType == 3 || infringementType == 4) && otherVehicleIdx < 22)
+                    if ((infringementType == 3 || infringementType == 4) && otherVehicleIdx < CARS)
                     {
                         extraText = " Involving " + driverName[m_car_data4[otherVehicleIdx].m_driverId] + extraText;
                     }
@@ -1582,7 +1582,7 @@ namespace TeamTelemetry_F1_2021
                 if (eventCode == "FLBK")
                 {
                     SimpleDebugText(DateTime.Now.ToString() + ": Flashback detected.");
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         m_car_data2[car].m_flashback = true;
                     }
@@ -1750,7 +1750,7 @@ namespace TeamTelemetry_F1_2021
                     SimpleDebugText(DateTime.Now.ToString() + ": Session " + mSession[m_sessionType] + " (" + m_sessionType.ToString() + ") started | Network: " + m_networkGame.ToString());
                     int[] raceNumbers = new int[23];
                     int[] nationalities = new int[256];
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         m_car_data4[car].m_aiControlled = receiveBytesUdp2021[offset];
                         m_car_data4[car].m_driverId = receiveBytesUdp2021[offset + 1];
@@ -1933,7 +1933,7 @@ namespace TeamTelemetry_F1_2021
 
                     counterDouplicates = 0;
                     douplicatesString = "";
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         for (int other = 0; other < car; other++)
                         {
@@ -2011,7 +2011,7 @@ namespace TeamTelemetry_F1_2021
                     temp_verybestS3Q = 999.9f;
                     data_maxRunde = 0;
                     finish_sessionId = 0ul;
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         temp_bestS1[car] = 999.9f;
                         temp_bestS2[car] = 999.9f;
@@ -2153,7 +2153,7 @@ namespace TeamTelemetry_F1_2021
             {
                 offset = 24;
                 offset2020 = 24;
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     m_car_data5[car].m_frontWing = receiveBytesUdp2021[offset];
                     m_car_data5[car].m_rearWing = receiveBytesUdp2021[offset + 1];
@@ -2213,7 +2213,7 @@ namespace TeamTelemetry_F1_2021
             {
                 offset = 24;
                 offset2020 = 24;
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     m_car_data6[car].m_speed = BitConverter.ToInt16(receiveBytesUdp2021, offset);
                     m_car_speed[car] = m_car_data6[car].m_speed;
@@ -2312,7 +2312,7 @@ namespace TeamTelemetry_F1_2021
             {
                 offset = 24;
                 offset2020 = 24;
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     m_car_data7[car].m_tractionControl = receiveBytesUdp2021[offset];
                     m_car_data7[car].m_antiLockBrakes = receiveBytesUdp2021[offset + 1];
@@ -2380,7 +2380,7 @@ namespace TeamTelemetry_F1_2021
                 offset = 24;
                 m_numCarsClassification = receiveBytesUdp2021[offset];
                 offset++;
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     m_car_data8[car].m_position = receiveBytesUdp2021[offset];
                     m_car_data8[car].m_numLaps = receiveBytesUdp2021[offset + 1];
@@ -2431,7 +2431,7 @@ namespace TeamTelemetry_F1_2021
                 float startReactionTime = 0f;
                 SimpleDebugText(DateTime.Now.ToString() + ": Leaderboard " + mSession2[m_sessionType_old] + " ===== " + m_sessionUID_old.ToString());
                 double fastestLapTime = 999.9f;
-                for (int car = 0; car < m_numCarsClassification && car < 22; car++)
+                for (int car = 0; car < m_numCarsClassification && car < CARS; car++)
                 {
                     int pos = m_car_data8[car].m_position;
                     finalDriverPos[pos] = m_car_data8[car].m_position;
@@ -2546,7 +2546,7 @@ namespace TeamTelemetry_F1_2021
                     SimpleDebugText(m_sessionUID_old.ToString() + "|" + pOnlineSessionName + "|" + finalDriverPos[pos].ToString() + "|" + finalDriverGridPos[pos].ToString() + "|" + finalDriverName[pos].ToString() + "|" + finalDriverRaceNumber[pos].ToString() + "|" + finalDriverResult[pos].ToString() + "|" + finalDriverLaps[pos].ToString() + "|" + timeFormat(finalBestLapTime[pos]) + "|" + timeRemaining(finalTotalRaceTime[pos]) + "|" + finalPenaltyTime[pos].ToString() + "|" + finalNumPenalty[pos].ToString() + "|" + finalNumPitstops[pos].ToString() + "|" + finalNumPoints[pos].ToString() + "|" + finalNumTyreStints[pos].ToString());
                 }
                 finishNumDrivers = m_numCarsClassification;
-                for (int car = 0; car < m_numCarsClassification && car < 22; car++)
+                for (int car = 0; car < m_numCarsClassification && car < CARS; car++)
                 {
                     data_positon[car, finish_laps] = m_car_data8[car].m_position;
                     for (int lap = 0; lap <= finish_laps; lap++)
@@ -2777,7 +2777,7 @@ namespace TeamTelemetry_F1_2021
                 m_numPlayers = receiveBytesUdp2021[24];
                 m_numCarsMyCalc = 0;
                 offset = 25;
-                for (int player = 0; player < m_numPlayers && player < 22; player++)
+                for (int player = 0; player < m_numPlayers && player < CARS; player++)
                 {
                     m_car_data9[player].m_aiControlled = receiveBytesUdp2021[offset];
                     m_car_data9[player].m_teamId = receiveBytesUdp2021[offset + 1];
@@ -2812,7 +2812,7 @@ namespace TeamTelemetry_F1_2021
             if (m_packetId == 10)
             {
                 offset = 24;
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     m_car_data10[car].m_tyresWear1 = BitConverter.ToSingle(receiveBytesUdp2021, offset);
                     m_car_data10[car].m_tyresWear2 = BitConverter.ToSingle(receiveBytesUdp2021, offset + 4);
@@ -2847,7 +2847,7 @@ namespace TeamTelemetry_F1_2021
             }
 
             // Session history
-            if (m_packetId == 11 && getNamesReadyRead && receiveBytesUdp2021[24] < 22)
+            if (m_packetId == 11 && getNamesReadyRead && receiveBytesUdp2021[24] < CARS)
             {
                 int carIdx = receiveBytesUdp2021[24];
                 int numLaps = LapIndex(receiveBytesUdp2021[25]);
@@ -3065,7 +3065,7 @@ namespace TeamTelemetry_F1_2021
                     temp_verybestS1R = 999.9f;
                     temp_verybestS2R = 999.9f;
                     temp_verybestS3R = 999.9f;
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         if (m_car_data2[car].m_bestLapS1 < temp_verybestS1R && m_car_data2[car].m_bestLapS1 > 0d && m_car_data2[car].m_currentLapInvalid_old != 1)
                         {
@@ -3228,7 +3228,7 @@ namespace TeamTelemetry_F1_2021
                 {
                     List<Json_Driver> drivers = new List<Json_Driver>();
                     JsonExport export = new JsonExport();
-                    for (int car = 0; car < 22; car++)
+                    for (int car = 0; car < CARS; car++)
                     {
                         Json_Driver driver = new Json_Driver
                         {
@@ -3287,7 +3287,7 @@ namespace TeamTelemetry_F1_2021
             ResetUDPData();
             if (pDebugInfoAdvance && counterUDP < 10L)
             {
-                for (int car = 0; car < 22; car++)
+                for (int car = 0; car < CARS; car++)
                 {
                     SimpleDebugText(m_car_data4[car].m_name + "\t  DrvID: " + m_car_data4[car].m_driverId.ToString() + "\t TeamId: " + m_car_data4[car].m_teamId.ToString("00") + "\t  NatID: " + m_car_data4[car].m_nationality.ToString() + "   RaceNumber: " + m_car_data4[car].m_raceNumber.ToString("00") + "    Pos: " + m_car_data2[car].m_carPosition.ToString("00") + "   i: " + car.ToString("00") + "   Tyre: " + m_car_data7[car].m_tyreVisualCompound.ToString("00") + "   Net: " + m_car_data4[car].m_networkId.ToString());
                 }

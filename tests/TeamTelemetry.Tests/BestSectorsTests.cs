@@ -20,6 +20,7 @@ namespace TeamTelemetry.Tests
                 public class Participant { public int m_driverId; }
                 Lap[] m_car_data2 = Enumerable.Range(0, 22).Select(c => new Lap()).ToArray();
                 Participant[] m_car_data4 = Enumerable.Range(0, 22).Select(c => new Participant { m_driverId = c + 50 }).ToArray();
+                const int CARS = 22;
                 bool triggerS_Recalc = true;
                 double temp_verybestS1R, temp_verybestS2R, temp_verybestS3R;
                 int m_bestS1_DriverID, m_bestS2_DriverID, m_bestS3_DriverID, m_bestS1_DriverIndex, m_bestS2_DriverIndex, m_bestS3_DriverIndex;", "System.Linq");
