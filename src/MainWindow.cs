@@ -42,13 +42,13 @@ namespace TeamTelemetry_F1_2021
                 // Rows are built in finishing order. m_Platz is read from index 1 to
                 // m_num_cars_calc, so index 0 is never used.
                 int driverIndexer = m_Platz[i];
-                string temp_Tyre1 = "";
-                string temp_Tyre2 = "";
-                string temp_Tyre3 = "";
-                string temp_Tyre4 = "";
-                string temp_Tyre5 = "";
-                string temp_Tyre6 = "";
-                string temp_Tyre7 = "";
+                string tyreHist2 = "";
+                string tyreHist3 = "";
+                string tyreHist4 = "";
+                string tyreHist5 = "";
+                string tyreHist6 = "";
+                string tyreHist7 = "";
+                string tyreHist8 = "";
                 // Until the first pit stop, the first tyre-history slot follows the compound
                 // currently fitted. After a stop it keeps the last value written here.
                 if (m_car_data2[driverIndexer].m_AnzahlPit == 0)
@@ -59,31 +59,31 @@ namespace TeamTelemetry_F1_2021
                 // number. Other counts are padded to two digits, for example 7 becomes "07".
                 if (m_car_data7[driverIndexer].m_TyreHist2 > 0)
                 {
-                    temp_Tyre1 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist2);
+                    tyreHist2 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist2);
                 }
                 if (m_car_data7[driverIndexer].m_TyreHist3 > 0)
                 {
-                    temp_Tyre2 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist3);
+                    tyreHist3 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist3);
                 }
                 if (m_car_data7[driverIndexer].m_TyreHist4 > 0)
                 {
-                    temp_Tyre3 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist4);
+                    tyreHist4 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist4);
                 }
                 if (m_car_data7[driverIndexer].m_TyreHist5 > 0)
                 {
-                    temp_Tyre4 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist5);
+                    tyreHist5 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist5);
                 }
                 if (m_car_data7[driverIndexer].m_TyreHist6 > 0)
                 {
-                    temp_Tyre5 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist6);
+                    tyreHist6 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist6);
                 }
                 if (m_car_data7[driverIndexer].m_TyreHist7 > 0)
                 {
-                    temp_Tyre6 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist7);
+                    tyreHist7 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist7);
                 }
                 if (m_car_data7[driverIndexer].m_TyreHist8 > 0)
                 {
-                    temp_Tyre7 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist8);
+                    tyreHist8 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist8);
                 }
 
                 // Stripe rows by position: even positions get the configured background and odd
@@ -259,7 +259,7 @@ namespace TeamTelemetry_F1_2021
 
                 //Add Driver
                 //                                                                                                                    | DriverTyres1                         | TyreHist1                                | TyreHist2                               | TyreHist3                               | TyreHist4                               | TyreHist5                               | TyreHist6                               | TyreHist7                              | TyreHist8
-                RaceData tempoverallracedata = new RaceData() { DriverPos = m_car_data2[driverIndexer].m_carPosition, DriverName = driverName[m_car_data4[driverIndexer].m_driverId], ColorDriverName = colorDriver, DriverS1 = timeFormatS(m_car_data2[driverIndexer].m_sector1TimeShow), ColorS1 = temp_bestS1Color, DriverS2 = timeFormatS(m_car_data2[driverIndexer].m_sector2TimeShow), ColorS2 = temp_bestS2Color, DriverS3 = timeFormatS(m_car_data2[driverIndexer].m_sector3Time), ColorS3 = temp_bestS3Color, DriverLastLap = tempLastLap, ColorLastLap = m_LastLapColor, DriverDiff = tempDiffS, DriverWarnings = m_car_data2[driverIndexer].m_driverWarnings.ToString(), DriverPenalty = m_car_data2[driverIndexer].m_penalties.ToString(), DriverBestLap = timeFormat(m_car_data2[driverIndexer].m_bestLapTime), ColorBestLap = m_bestLapColor, DriverTyres1 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist1], DriverTyresHist1 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist1), DriverTyres2 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist2], DriverTyresHist2 = temp_Tyre1, DriverTyres3 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist3], DriverTyresHist3 = temp_Tyre2, DriverTyres4 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist4], DriverTyresHist4 = temp_Tyre3, DriverTyres5 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist5], DriverTyresHist5 = temp_Tyre4, DriverTyres6 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist6], DriverTyresHist6 = temp_Tyre5, DriverTyres7 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist7], DriverTyresHist7 = temp_Tyre6, DriverTyres8 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist8], DriverTyresHist8 = temp_Tyre7, DriverGridPos = m_car_data2[driverIndexer].m_gridPosition };
+                RaceData tempoverallracedata = new RaceData() { DriverPos = m_car_data2[driverIndexer].m_carPosition, DriverName = driverName[m_car_data4[driverIndexer].m_driverId], ColorDriverName = colorDriver, DriverS1 = timeFormatS(m_car_data2[driverIndexer].m_sector1TimeShow), ColorS1 = temp_bestS1Color, DriverS2 = timeFormatS(m_car_data2[driverIndexer].m_sector2TimeShow), ColorS2 = temp_bestS2Color, DriverS3 = timeFormatS(m_car_data2[driverIndexer].m_sector3Time), ColorS3 = temp_bestS3Color, DriverLastLap = tempLastLap, ColorLastLap = m_LastLapColor, DriverDiff = tempDiffS, DriverWarnings = m_car_data2[driverIndexer].m_driverWarnings.ToString(), DriverPenalty = m_car_data2[driverIndexer].m_penalties.ToString(), DriverBestLap = timeFormat(m_car_data2[driverIndexer].m_bestLapTime), ColorBestLap = m_bestLapColor, DriverTyres1 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist1], DriverTyresHist1 = String.Format("{0:00}", m_car_data7[driverIndexer].m_TyreHist1), DriverTyres2 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist2], DriverTyresHist2 = tyreHist2, DriverTyres3 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist3], DriverTyresHist3 = tyreHist3, DriverTyres4 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist4], DriverTyresHist4 = tyreHist4, DriverTyres5 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist5], DriverTyresHist5 = tyreHist5, DriverTyres6 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist6], DriverTyresHist6 = tyreHist6, DriverTyres7 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist7], DriverTyresHist7 = tyreHist7, DriverTyres8 = mTyreImg[m_car_data7[driverIndexer].m_TypTyreHist8], DriverTyresHist8 = tyreHist8, DriverGridPos = m_car_data2[driverIndexer].m_gridPosition };
                 // Team and current lap of the race timing table.
                 tempoverallracedata.DriverTeam = mTeam[m_car_data4[driverIndexer].m_teamId];
                 tempoverallracedata.DriverLap = m_car_data2[driverIndexer].m_currentLapNum;
