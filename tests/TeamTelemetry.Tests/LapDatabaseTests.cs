@@ -45,7 +45,7 @@ namespace TeamTelemetry.Tests
             // UpdateText's fuel average reads column 26 of the race laps.
             cmd.CommandText = "UPDATE database SET Session = 'Race';";
             cmd.ExecuteNonQuery();
-            cmd.CommandText = SourceText.StringAfter("MainWindow.2.xaml.cs", "sqlite_cmd.CommandText =");
+            cmd.CommandText = SourceText.StringAfter("MainWindow.UpdateText.cs", "sqlite_cmd.CommandText =");
             using (var reader = cmd.ExecuteReader())
             {
                 Assert.True(reader.Read());
