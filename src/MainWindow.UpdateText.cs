@@ -2275,7 +2275,7 @@ namespace TeamTelemetry_F1_2021
                             if (m_era == 2)
                             {
                                 windowTab.lb_Avrg_SuperSoft.Content = "SuperSoft Average laps to go: " + (tempLapsSuperSoftToGo).ToString("0.0") + " laps (" + (tempDataAvrgSuperSoft).ToString("0.0") + " %/lap)";
-                                windowTab.lb_Avrg_SuperSoft.ToolTip = "Based on " + data_tyreWearSuperSoftLaps[tempPlayerIndex].ToString() + " Value(s) | Min: " + m_car_data10[(int)tempPlayerIndex].tyreWearSuperSoftMin.ToString("0.0") + " %/lap | Max: " + m_car_data10[(int)tempPlayerIndex].tyreWearSuperSoftMax.ToString("0.0"); ;
+                                windowTab.lb_Avrg_SuperSoft.ToolTip = "Based on " + data_tyreWearSuperSoftLaps[tempPlayerIndex].ToString() + " Value(s) | Min: " + m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin.ToString("0.0") + " %/lap | Max: " + m_car_data10[tempPlayerIndex].tyreWearSuperSoftMax.ToString("0.0"); ;
                             }
                             else
                             {
@@ -2585,7 +2585,7 @@ namespace TeamTelemetry_F1_2021
                             windowTab.lb_DriverPenalty.Content = "Penalty: " + m_car_data2[tempPlayerIndex].m_penalties.ToString();
 
 
-                            windowTab.lb_DriverPublic.Content = "Telemetry Public: " + m_car_data4[(int)tempPlayerIndex].m_yourTelemetry.ToString();
+                            windowTab.lb_DriverPublic.Content = "Telemetry Public: " + m_car_data4[tempPlayerIndex].m_yourTelemetry.ToString();
 
 
                             windowTab.lb_FLAvg.Content = m_car_data6[tempPlayerIndex].m_tyresInnerTemp3CurrLap.ToString("###");
@@ -3119,9 +3119,9 @@ namespace TeamTelemetry_F1_2021
                     windowDebug.lb_reset.Content = "Reset: " + reset.ToString() + "  " + resetTimeStamp.ToString();
                     windowDebug.lb_m_gamePaused.Content = "Game paused: " + m_gamePaused.ToString();
                     windowDebug.lb_m_isSpectating.Content = "is spectating: " + m_isSpectating.ToString();
-                    windowDebug.lb_S1_VeryBest.Content = "temp_verybestS1R: " + temp_verybestS1R.ToString("##.###") + " " + m_car_data4[(int)m_bestS1_DriverIndex].m_name;
-                    windowDebug.lb_S2_VeryBest.Content = "temp_verybestS2R: " + temp_verybestS2R.ToString("##.###") + " " + m_car_data4[(int)m_bestS2_DriverIndex].m_name;
-                    windowDebug.lb_S3_VeryBest.Content = "temp_verybestS3R: " + temp_verybestS3R.ToString("##.###") + " " + m_car_data4[(int)m_bestS3_DriverIndex].m_name;
+                    windowDebug.lb_S1_VeryBest.Content = "temp_verybestS1R: " + temp_verybestS1R.ToString("##.###") + " " + m_car_data4[m_bestS1_DriverIndex].m_name;
+                    windowDebug.lb_S2_VeryBest.Content = "temp_verybestS2R: " + temp_verybestS2R.ToString("##.###") + " " + m_car_data4[m_bestS2_DriverIndex].m_name;
+                    windowDebug.lb_S3_VeryBest.Content = "temp_verybestS3R: " + temp_verybestS3R.ToString("##.###") + " " + m_car_data4[m_bestS3_DriverIndex].m_name;
                     windowDebug.lb_timeInPit.Content = "Time in Pit:" + m_car_data2[tempPlayerIndex].m_time_inPit.ToString("#0.###");
                     windowDebug.lb_timeInPitArea.Content = "Time in PitArea:" + m_car_data2[tempPlayerIndex].m_time_inPitArea.ToString("#0.###");
                     windowDebug.lb_FastestLap.Content = "FastestLap: " + timeFormat(temp_FastestLapTime);
@@ -3129,7 +3129,7 @@ namespace TeamTelemetry_F1_2021
                     windowDebug.lb_FastestLapDriverId.Content = "Driver: " + driverAbr[m_bestLap_DriverID];
                     windowDebug.lb_triggerW1.Content = triggerW1.ToString() + " / " + triggerW1_old.ToString();
                     windowDebug.lb_LapInvalid.Content = "Lap invalid: " + m_car_data2[tempPlayerIndex].m_currentLapInvalid.ToString();
-                    windowDebug.lb_m_numberOfPitstops.Content = "Number of pitstops: " + m_car_data2[tempPlayerIndex].m_numPitStops.ToString() + " / " + m_car_data2[(int)tempPlayerIndex].m_AnzahlPit.ToString();
+                    windowDebug.lb_m_numberOfPitstops.Content = "Number of pitstops: " + m_car_data2[tempPlayerIndex].m_numPitStops.ToString() + " / " + m_car_data2[tempPlayerIndex].m_AnzahlPit.ToString();
                     windowDebug.lb_trackLength.Content = "Track length: " + m_trackLength.ToString() + " m";
                     windowDebug.lb_timeRemaining.Content = "Time remainning: " + m_sessionTimeLeft.ToString() + " s";
                     windowDebug.lb_m_sessionTimeLeft.Content = "Session Time Left: " + (m_sessionTimeLeft).ToString();
@@ -3147,7 +3147,7 @@ namespace TeamTelemetry_F1_2021
                     windowDebug.lb_m_name.Content = m_car_data4[tempPlayerIndex].m_name;
                     if (tempFront != -1)
                     {
-                        windowDebug.lb_driverFront.Content = "Driver Front:" + m_car_data4[tempFront].m_name + "  " + m_car_data2[tempFront].m_lapDistance.ToString() + " lap: " + m_car_data2[(int)tempFront].m_currentLapNum.ToString() + "   Delta: " + m_driverFrontDelta.ToString();
+                        windowDebug.lb_driverFront.Content = "Driver Front:" + m_car_data4[tempFront].m_name + "  " + m_car_data2[tempFront].m_lapDistance.ToString() + " lap: " + m_car_data2[tempFront].m_currentLapNum.ToString() + "   Delta: " + m_driverFrontDelta.ToString();
                     }
                     else
                     {
@@ -3155,7 +3155,7 @@ namespace TeamTelemetry_F1_2021
                     }
                     if (tempBehind != -1)
                     {
-                        windowDebug.lb_driverBehind.Content = "Driver Behind:" + m_car_data4[tempBehind].m_name + "  " + m_car_data2[tempBehind].m_lapDistance.ToString() + " lap: " + m_car_data2[(int)tempBehind].m_currentLapNum.ToString() + "   Delta: " + m_driverBehindDelta.ToString();
+                        windowDebug.lb_driverBehind.Content = "Driver Behind:" + m_car_data4[tempBehind].m_name + "  " + m_car_data2[tempBehind].m_lapDistance.ToString() + " lap: " + m_car_data2[tempBehind].m_currentLapNum.ToString() + "   Delta: " + m_driverBehindDelta.ToString();
                     }
                     else
                     {
@@ -3189,8 +3189,8 @@ namespace TeamTelemetry_F1_2021
                     windowDebug.lb_m_suspensionPosition_RR.Content = m_suspensionPosition2.ToString();
                     windowDebug.lb_m_suspensionPosition_FL.Content = m_suspensionPosition3.ToString();
                     windowDebug.lb_m_suspensionPosition_FR.Content = m_suspensionPosition4.ToString();
-                    windowDebug.lb_driverFrontWing.Content = "Drivers Front Wing: " + m_car_data5[(int)tempPlayerIndex].m_frontWing.ToString();
-                    windowDebug.lb_driverRearWing.Content = "Drivers Rear Wing: " + m_car_data5[(int)tempPlayerIndex].m_rearWing.ToString();
+                    windowDebug.lb_driverFrontWing.Content = "Drivers Front Wing: " + m_car_data5[tempPlayerIndex].m_frontWing.ToString();
+                    windowDebug.lb_driverRearWing.Content = "Drivers Rear Wing: " + m_car_data5[tempPlayerIndex].m_rearWing.ToString();
 
                     windowDebug.lb_m_buttonStatus.Content = "Button pressed: " + m_buttonStatus.ToString();
 
