@@ -2275,7 +2275,7 @@ namespace TeamTelemetry_F1_2021
                             if (m_era == 2)
                             {
                                 windowTab.lb_Avrg_SuperSoft.Content = "SuperSoft Average laps to go: " + (tempLapsSuperSoftToGo).ToString("0.0") + " laps (" + (tempDataAvrgSuperSoft).ToString("0.0") + " %/lap)";
-                                windowTab.lb_Avrg_SuperSoft.ToolTip = "Based on " + data_tyreWearSuperSoftLaps[tempPlayerIndex].ToString() + " Value(s) | Min: " + m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin.ToString("0.0") + " %/lap | Max: " + m_car_data10[tempPlayerIndex].tyreWearSuperSoftMax.ToString("0.0"); ;
+                                windowTab.lb_Avrg_SuperSoft.ToolTip = "Based on " + data_tyreWearSuperSoftLaps[tempPlayerIndex].ToString() + " Value(s) | Min: " + m_car_data10[tempPlayerIndex].tyreWearSuperSoftMin.ToString("0.0") + " %/lap | Max: " + m_car_data10[tempPlayerIndex].tyreWearSuperSoftMax.ToString("0.0");
                             }
                             else
                             {
@@ -3140,10 +3140,10 @@ namespace TeamTelemetry_F1_2021
                     windowDebug.lb_m_driverTeam.Content = "Driver Team: " + m_car_data4[tempPlayerIndex].m_teamId.ToString();
                     windowDebug.lb_m_currentLapTime.Content = "Current Lap Time: " + m_car_data2[tempPlayerIndex].m_currentLapTime.ToString();
                     windowDebug.lb_m_bestLapTime.Content = "Best Lap Time: " + m_car_data2[tempPlayerIndex].m_bestLapTime.ToString();
-                    windowDebug.lb_m_sector1Time.Content = "Sector 1 Time: " + m_car_data2[tempPlayerIndex].m_sector1Time.ToString(); ;
-                    windowDebug.lb_m_sector2Time.Content = "Sector 2 Time: " + m_car_data2[tempPlayerIndex].m_sector2Time.ToString(); ;
+                    windowDebug.lb_m_sector1Time.Content = "Sector 1 Time: " + m_car_data2[tempPlayerIndex].m_sector1Time.ToString();
+                    windowDebug.lb_m_sector2Time.Content = "Sector 2 Time: " + m_car_data2[tempPlayerIndex].m_sector2Time.ToString();
                     windowDebug.lb_m_lapDistance.Content = "Current Lap Distance: " + m_car_data2[tempPlayerIndex].m_lapDistance.ToString();
-                    windowDebug.lb_m_driverIndex.Content = "Stats: DriverIndex: " + drvIndex.ToString(); ;
+                    windowDebug.lb_m_driverIndex.Content = "Stats: DriverIndex: " + drvIndex.ToString();
                     windowDebug.lb_m_name.Content = m_car_data4[tempPlayerIndex].m_name;
                     if (tempFront != -1)
                     {
