@@ -274,7 +274,7 @@ namespace TeamTelemetry_F1_2021
                         // Per-car compound wear extremes are reset for all 22 car slots; zero
                         // means not yet measured, and the axis scaling further down depends on
                         // that.
-                        for (var i = 0; i < 22; ++i)
+                        for (var i = 0; i < CARS; ++i)
                         {
                             m_car_data10[i].tyreWearSoftMin = 0.0;
                             m_car_data10[i].tyreWearMediumMin = 0.0;
