@@ -1150,13 +1150,10 @@ namespace TeamTelemetry_F1_2021
                                 tempStatus = "";
                             }
 
-                            string driverName_idx = "";
-                            driverName_idx = driverName[(int)m_car_data4[idx].m_driverId];
-
                             bestLapTime.Add(new BestLapTimingsClass
                             {
                                 DriverPos = m_car_data2[idx].m_carPosition,
-                                DriverName = driverName_idx,
+                                DriverName = driverName[(int)m_car_data4[idx].m_driverId],
                                 ColorDriverName = colorDriver,
                                 DriverS1 = timeFormatS(m_car_data2[idx].m_bestLapS1Q),
                                 ColorS1 = temp_bestS1Color,
@@ -1798,14 +1795,13 @@ namespace TeamTelemetry_F1_2021
                         // The tyre forecast uses the last completed lap rather than the live lap
                         // number.
                         int tempLapNumNoLap = m_car_data2[tempPlayerIndex].m_car_data_lap_old;
-                        int tempTyreWearIndexCounterArray = tempPlayerIndex;
                         if (tempLapNumNoLap > 0)
                         {
-                            if (m_car_data10[tempTyreWearIndexCounterArray].tyreWearLastLap > 0)
+                            if (m_car_data10[tempPlayerIndex].tyreWearLastLap > 0)
                             {
                                 // Laps left = (threshold − wear so far) / wear of the last lap;
                                 // for example, (70 − 40) / 3 gives 10 laps.
-                                tyreLapsToGo = (tyreThres1 - (data_tyresWear[tempTyreWearIndexCounterArray, tempLapNumNoLap - 1])) / m_car_data10[tempTyreWearIndexCounterArray].tyreWearLastLap;
+                                tyreLapsToGo = (tyreThres1 - (data_tyresWear[tempPlayerIndex, tempLapNumNoLap - 1])) / m_car_data10[tempPlayerIndex].tyreWearLastLap;
                             }
                         }
 
@@ -2035,7 +2031,7 @@ namespace TeamTelemetry_F1_2021
                             // The index is checked against the race driver count, and the try
                             // block logs any out-of-range lap index instead of crashing the
                             // refresh.
-                            if (tempLapNum > 0 && tempTyreWearIndexCounterArray < _cntRaceDriverSession)
+                            if (tempLapNum > 0 && tempPlayerIndex < _cntRaceDriverSession)
                             {
                                 try
                                 {
