@@ -718,13 +718,11 @@ namespace TeamTelemetry_F1_2021
                                 // Starting at currentLap-22 keeps the list to 22 rows at most; lap
                                 // 0 is never shown.
                                 int tempFirstLap = Math.Max(1, m_car_data2[tempPlayerIndex].m_currentLapNum - 22);
-                                string tempFuel = "";
+                                string tempWear = "";
                                 string tempTopSpeed = "";
                                 for (int i = tempFirstLap; i < m_car_data2[tempPlayerIndex].m_currentLapNum; i++)
                                 {
-                                    // The column holds tyre wear in percent, although the variable
-                                    // is named tempFuel.
-                                    tempFuel = data_tyresWear[tempPlayerIndex, i].ToString("0") + "%";
+                                    tempWear = data_tyresWear[tempPlayerIndex, i].ToString("0") + "%";
                                     if (pSpeed == 1)
                                     {
                                         tempTopSpeed = data_topSpeed[tempPlayerIndex, i].ToString("###") + " km/h";
@@ -782,7 +780,7 @@ namespace TeamTelemetry_F1_2021
                                     wearL.VerticalAlignment = VerticalAlignment.Top;
                                     wearL.VerticalContentAlignment = VerticalAlignment.Center;
                                     wearL.HorizontalContentAlignment = HorizontalAlignment.Right;
-                                    wearL.Content = tempFuel;
+                                    wearL.Content = tempWear;
                                     wearL.Foreground = Brushes.White;
                                     wearL.Margin = new Thickness(widthOffset + 240, tempTopY, 0, 0);
                                     windowRace2.MyGrid1.Children.Add(wearL);
