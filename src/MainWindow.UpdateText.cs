@@ -650,7 +650,7 @@ namespace TeamTelemetry_F1_2021
 
                             triggerButton = false;
                             triggerPlayerChange = false;
-                            double tempRectHealth = 50.0;
+                            double rowHeight = 50.0;
                             double tempIdxMax = 0;
 
                             //Get the MaxWidth for the whole table
@@ -677,7 +677,7 @@ namespace TeamTelemetry_F1_2021
                             windowRace2.RecBack.Opacity = 0.9;
 
                             Rectangle rec_all = new Rectangle();
-                            rec_all.Height = m_num_cars_calc * tempRectHealth;
+                            rec_all.Height = m_num_cars_calc * rowHeight;
                             rec_all.Fill = Brushes.Black;
                             rec_all.Opacity = 0.9;
                             rec_all.HorizontalAlignment = HorizontalAlignment.Left;
@@ -685,7 +685,7 @@ namespace TeamTelemetry_F1_2021
                             rec_all.Margin = new Thickness(widthOffset - 2, 0, 0, 0);
 
                             Rectangle rec_Cycle = new Rectangle();
-                            rec_Cycle.Height = m_num_cars_calc * tempRectHealth;
+                            rec_Cycle.Height = m_num_cars_calc * rowHeight;
                             rec_Cycle.Fill = Brushes.Black;
                             rec_Cycle.Opacity = 0.3;
                             rec_Cycle.HorizontalAlignment = HorizontalAlignment.Left;
@@ -702,12 +702,12 @@ namespace TeamTelemetry_F1_2021
                                 // currentLap-1; when capped at 22 the full 22 rows are used.
                                 double tempNumLaps = Math.Min(22, m_car_data2[tempPlayerIndex].m_currentLapNum);
 
-                                rec_all.Height = (tempNumLaps - 1) * tempRectHealth;
-                                rec_Cycle.Height = (tempNumLaps - 1) * tempRectHealth;
+                                rec_all.Height = (tempNumLaps - 1) * rowHeight;
+                                rec_Cycle.Height = (tempNumLaps - 1) * rowHeight;
                                 if (tempNumLaps == 22)
                                 {
-                                    rec_all.Height = tempNumLaps * tempRectHealth;
-                                    rec_Cycle.Height = tempNumLaps * tempRectHealth;
+                                    rec_all.Height = tempNumLaps * rowHeight;
+                                    rec_Cycle.Height = tempNumLaps * rowHeight;
                                 }
                                 rec_all.Width = 462;
                                 windowRace2.MyGrid1.Children.Add(rec_all);
