@@ -651,23 +651,23 @@ namespace TeamTelemetry_F1_2021
                             triggerButton = false;
                             triggerPlayerChange = false;
                             double rowHeight = 50.0;
-                            double tempIdxMax = 0;
+                            double maxNameWidth = 0;
 
                             //Get the MaxWidth for the whole table
                             for (int i = 1; i <= m_num_cars_calc; i++)
                             {
                                 int idx = m_Platz[i];
                                 double txtWidth = PrintedSize(driverAbr[(int)m_car_data4[idx].m_driverId], family, pSideTableFontSize + 8).Width;
-                                if (txtWidth > tempIdxMax)
+                                if (txtWidth > maxNameWidth)
                                 {
-                                    tempIdxMax = txtWidth;
+                                    maxNameWidth = txtWidth;
                                 }
                             }
 
-                            windowRace2.LbWindowRace2Session.Width = 130 + tempIdxMax;
-                            windowRace2.ElWindowRace2Info.Width = 130 + tempIdxMax;
-                            windowRace2.LbWindowRace2Best.Width = 130 + tempIdxMax;
-                            windowRace2.LbWindowRace2Info.Width = 130 + tempIdxMax;
+                            windowRace2.LbWindowRace2Session.Width = 130 + maxNameWidth;
+                            windowRace2.ElWindowRace2Info.Width = 130 + maxNameWidth;
+                            windowRace2.LbWindowRace2Best.Width = 130 + maxNameWidth;
+                            windowRace2.LbWindowRace2Info.Width = 130 + maxNameWidth;
 
                             // The grid is cleared and rebuilt from scratch each time; all controls
                             // are new objects on every refresh.
@@ -690,7 +690,7 @@ namespace TeamTelemetry_F1_2021
                             rec_Cycle.Opacity = 0.3;
                             rec_Cycle.HorizontalAlignment = HorizontalAlignment.Left;
                             rec_Cycle.VerticalAlignment = VerticalAlignment.Top;
-                            rec_Cycle.Margin = new Thickness(widthOffset + 130 + tempIdxMax, 0, 0, 0);
+                            rec_Cycle.Margin = new Thickness(widthOffset + 130 + maxNameWidth, 0, 0, 0);
 
                           
 
@@ -802,9 +802,9 @@ namespace TeamTelemetry_F1_2021
                             }
                             else
                             {
-                                rec_all.Width = 130 + tempIdxMax;
-                                windowRace2.RecSession.Width = 130 + tempIdxMax;
-                                rec_Cycle.Margin = new Thickness(widthOffset + 130 + tempIdxMax, 0, 0, 0);
+                                rec_all.Width = 130 + maxNameWidth;
+                                windowRace2.RecSession.Width = 130 + maxNameWidth;
+                                rec_Cycle.Margin = new Thickness(widthOffset + 130 + maxNameWidth, 0, 0, 0);
                                 double tempTopY = 0;
                                 if (displayCycle == 6)
                                 {
@@ -817,7 +817,7 @@ namespace TeamTelemetry_F1_2021
                                 for (int i = 1; i <= m_num_cars_calc; i++)
                                 {
                                     int idx = m_Platz[i];
-                                    W2AddDriver(i, tempTopY, idx, tempIdxMax);
+                                    W2AddDriver(i, tempTopY, idx, maxNameWidth);
                                     tempTopY = tempTopY + 50;
                                 }
 
