@@ -400,16 +400,16 @@ namespace TeamTelemetry_F1_2021
                                     timeStampNews = m_sessionTime;
                                     // The sector 1 delta uses the split of the best-lap holder,
                                     // m_bestLapS1Q.
-                                    double temp_sector1Time = (m_car_data2[tempPlayerIndex].m_sector1TimeShow - m_car_data2[(int)m_bestLap_DriverIndex].m_bestLapS1Q);
+                                    double temp_delta = (m_car_data2[tempPlayerIndex].m_sector1TimeShow - m_car_data2[(int)m_bestLap_DriverIndex].m_bestLapS1Q);
                                     if (m_car_data2[tempPlayerIndex].m_currentLapNum > 0)
                                     {
-                                        windowRace1.lb_LapTime.Content = timeFormatDeltaW1(temp_sector1Time);
+                                        windowRace1.lb_LapTime.Content = timeFormatDeltaW1(temp_delta);
                                     }
                                     windowRace1.lb_w1_S1.Content = "SECTOR 1";
                                     windowRace1.lb_w1_S1.Foreground = Brushes.Black;
                                     windowRace1.lb_w1_S2.Foreground = Brushes.White;
                                     windowRace1.lb_w1_S3.Foreground = Brushes.White;
-                                    if (temp_sector1Time > 0)
+                                    if (temp_delta > 0)
                                     {
                                         windowRace1.lb_LapTime.Foreground = Brushes.Yellow;
                                     }
