@@ -2876,12 +2876,12 @@ namespace TeamTelemetry_F1_2021
                             windowRace4.LbMErsStoreEnergy.Content = ((m_car_data7[tempPlayerIndex].m_ersStoreEnergy / 40000.0)).ToString("##0.0") + " % ";
                             if (pDebugInfo)
                             {
-                                string tempCounterUDP = "Rec: " + TT_DistanceDriven.ToString() + " (" + counterTrigger.ToString() + ")";
+                                string tempRecCounter = "Rec: " + TT_DistanceDriven.ToString() + " (" + counterTrigger.ToString() + ")";
                                 if (m_buttonStatus > 0)
                                 {
-                                    tempCounterUDP = "Button " + m_buttonStatus.ToString();
+                                    tempRecCounter = "Button " + m_buttonStatus.ToString();
                                 }
-                                windowRace4.LbRecCounter.Content = tempCounterUDP;
+                                windowRace4.LbRecCounter.Content = tempRecCounter;
                             }
                             else
                             {
@@ -2990,12 +2990,12 @@ namespace TeamTelemetry_F1_2021
                             windowRaceSpeedo_V1.rec_FW_FR.Fill = new SolidColorBrush(GetColorForValue(m_car_data10[tempPlayerIndex].m_frontRightWingDamage, 100));
                             if (pDebugInfo)
                             {
-                                string tempCounterUDP = "Rec: " + TT_DistanceDriven.ToString() + " (" + counterTrigger.ToString() + ")";
+                                string tempRecCounter = "Rec: " + TT_DistanceDriven.ToString() + " (" + counterTrigger.ToString() + ")";
                                 if (m_buttonStatus > 0)
                                 {
-                                    tempCounterUDP = "Button " + m_buttonStatus.ToString();
+                                    tempRecCounter = "Button " + m_buttonStatus.ToString();
                                 }
-                                windowRaceSpeedo_V1.lb_RecCounter.Content = tempCounterUDP;
+                                windowRaceSpeedo_V1.lb_RecCounter.Content = tempRecCounter;
                             }
                             else
                             {
