@@ -34,8 +34,8 @@ namespace TeamTelemetry_F1_2021
             {
                 // This call is synchronous and blocks the calling thread until the download
                 // finishes or fails.
-                System.Net.WebClient wcnv = new System.Net.WebClient();
-                Stream stream = wcnv.OpenRead("http://updates.example/Team_2021/changelog.txt");
+                System.Net.WebClient webClient = new System.Net.WebClient();
+                Stream stream = webClient.OpenRead("http://updates.example/Team_2021/changelog.txt");
                 string tt_Version = "";
 
                 using (var reader = new StreamReader(stream))
