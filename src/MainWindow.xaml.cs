@@ -473,12 +473,12 @@ namespace TeamTelemetry_F1_2021
                 {
                     string dt_yyyyMMdd = DateTime.Now.ToString("yyyyMMdd");
                     // Hour, minute and second as two digits each, so 14:05:09 gives "140509".
-                    string dt_HHmm = DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00") + DateTime.Now.Second.ToString("00");
+                    string dt_HHmmss = DateTime.Now.Hour.ToString("00") + DateTime.Now.Minute.ToString("00") + DateTime.Now.Second.ToString("00");
 
                     //File name
                     fileNamePart = System.IO.Path.GetFileName(s);
 
-                    string backupFileName = dt_yyyyMMdd + "_" + dt_HHmm + "_" + fileNamePart,
+                    string backupFileName = dt_yyyyMMdd + "_" + dt_HHmmss + "_" + fileNamePart,
                            destinationFile = System.IO.Path.Combine(pathBackupDir, fileNamePart);
 
                     backupFileName = System.IO.Path.Combine(pathBackupDir, backupFileName);
