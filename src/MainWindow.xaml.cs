@@ -436,7 +436,7 @@ namespace TeamTelemetry_F1_2021
 
         private void InsertTrackDescription()
         {
-            bool test = false;
+            bool backupDone = false;
 
             String pathBackupDir, fileNamePart, Filename;
 
@@ -457,7 +457,7 @@ namespace TeamTelemetry_F1_2021
             }
             SimpleDebugText("Phase 1 - backup");
 
-            test = false;
+            backupDone = false;
             pathBackupDir = pathTracks + "\\Backup";
             fileNamePart = "";
             Filename = "";
@@ -494,19 +494,19 @@ namespace TeamTelemetry_F1_2021
                     System.IO.File.Delete(s);
 
                     SimpleDebugText(s + " moved to " + backupFileName);
-                    test = true;
+                    backupDone = true;
                 }
                 catch (System.IO.IOException e)
                 {
-                    test = false;
+                    backupDone = false;
                     SimpleDebugText(e.Message);
                     // One failure stops the whole backup. Files already moved stay in Backup, and
-                    // test reports only whether the last attempt succeeded. Exceptions other than
+                    // backupDone reports only whether the last attempt succeeded. Exceptions other than
                     // IOException are not caught here and leave the method.
                     break;
                 }
             }
-            if (test == true) SimpleDebugText("Backup successfully done.");
+            if (backupDone == true) SimpleDebugText("Backup successfully done.");
             else
             {
                 if (files2.Length == 0) SimpleDebugText("Backup not needed - no files.");
