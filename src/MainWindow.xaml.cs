@@ -438,7 +438,7 @@ namespace TeamTelemetry_F1_2021
         {
             bool backupDone = false;
 
-            String pathBackupDir, fileNamePart, Filename;
+            String pathBackupDir, fileNamePart;
 
             string strCmdText;
             DateTime now = DateTime.Now;
@@ -460,7 +460,6 @@ namespace TeamTelemetry_F1_2021
             backupDone = false;
             pathBackupDir = pathTracks + "\\Backup";
             fileNamePart = "";
-            Filename = "";
 
             // CreateDirectory also creates any missing parents, so pathTracks exists after this
             // call even when the check above found it missing. GetFiles below relies on that.
