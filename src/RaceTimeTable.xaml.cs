@@ -53,7 +53,7 @@ namespace TeamTelemetry_F1_2021
         }
 
         //Timetable session time display. Clicking on it shows the finish window
-        private void lb_m_session_time_left_MouseDown(object sender, MouseButtonEventArgs e)
+        private void LbMSessionTimeLeft_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // The finish window only opens once the final classification has been prepared.
             if (MainWindow.showFinish)
