@@ -440,7 +440,7 @@ namespace TeamTelemetry_F1_2021
 
             String pathBackupDir, fileNamePart;
 
-            string strCmdText;
+            string fileLine;
             DateTime now = DateTime.Now;
             SimpleDebugText(now.ToString() + ": TrackDesciption conversion started.");
 
@@ -665,44 +665,44 @@ namespace TeamTelemetry_F1_2021
 
                         // The first line repeats the "<label>;<id>" layout read above, so a
                         // written file can be parsed again by the same reader.
-                        strCmdText = "Settings for Track-ID " + m_trackId.ToString() + " " + mTrack[m_trackId] + ";" + m_trackId.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "Rotate;" + m_Rotation.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "Scale;" + m_Scale.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "X_delta;" + m_X_delta.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "Y_delta;" + m_Y_delta.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "PitDuration;" + m_PitDuration.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "TrackInfo;" + m_TrackInfo.ToString();
-                        file.WriteLine(strCmdText);
-                        strCmdText = "TrackLength;" + m_TrackLength.ToString();
-                        file.WriteLine(strCmdText);
+                        fileLine = "Settings for Track-ID " + m_trackId.ToString() + " " + mTrack[m_trackId] + ";" + m_trackId.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "Rotate;" + m_Rotation.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "Scale;" + m_Scale.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "X_delta;" + m_X_delta.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "Y_delta;" + m_Y_delta.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "PitDuration;" + m_PitDuration.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "TrackInfo;" + m_TrackInfo.ToString();
+                        file.WriteLine(fileLine);
+                        fileLine = "TrackLength;" + m_TrackLength.ToString();
+                        file.WriteLine(fileLine);
 
-                        strCmdText = "ShowTrackDescription;" + m_ShowTrackDescription.ToString();
-                        file.WriteLine(strCmdText);
+                        fileLine = "ShowTrackDescription;" + m_ShowTrackDescription.ToString();
+                        file.WriteLine(fileLine);
 
-                        strCmdText = "!Comment: to add items to TrackDescription use the following format;";
-                        file.WriteLine(strCmdText);
-                        strCmdText = "track_position; description; allignment (L/R); x_offset; y_offset";
-                        file.WriteLine(strCmdText);
-                        strCmdText = "!Comment:Add items under TrackDescription";
-                        file.WriteLine(strCmdText);
+                        fileLine = "!Comment: to add items to TrackDescription use the following format;";
+                        file.WriteLine(fileLine);
+                        fileLine = "track_position; description; allignment (L/R); x_offset; y_offset";
+                        file.WriteLine(fileLine);
+                        fileLine = "!Comment:Add items under TrackDescription";
+                        file.WriteLine(fileLine);
                         // This marker must be the last header line, because the reader treats
                         // every line after it as a description entry. The "!Comment" lines before
                         // it match no key and are skipped.
-                        strCmdText = "TrackDescription;";
-                        file.WriteLine(strCmdText);
+                        fileLine = "TrackDescription;";
+                        file.WriteLine(fileLine);
 
                         if (myTrackDesc.Count > 0)
                         {
                             foreach (var item in myTrackDesc)
                             {
-                                strCmdText = item.descPos + ";" + item.descText + ";" + item.descAllignment + ";" + item.descOffsetX + ";" + item.descOffsetY;
-                                file.WriteLine(strCmdText);
+                                fileLine = item.descPos + ";" + item.descText + ";" + item.descAllignment + ";" + item.descOffsetX + ";" + item.descOffsetY;
+                                file.WriteLine(fileLine);
                             }
                         }
                         file.Close();
