@@ -8,7 +8,7 @@ namespace TeamTelemetry.Tests
         [Fact]
         public void TestsTheButtonsFlag()
         {
-            var main = SourceMethod.Compile(SourceMethod.Cut("MainWindow.3.xaml.cs", "TstInBits"), "System");
+            var main = SourceMethod.Compile(SourceMethod.Cut("MainWindow.Helpers.cs", "TstInBits"), "System");
 
             Assert.True((bool)main.Call("TstInBits", 0x0001L | 0x0400L, 0x0400));
             Assert.False((bool)main.Call("TstInBits", 0x0001L, 0x0400));

@@ -30,7 +30,7 @@ namespace TeamTelemetry.Tests
 
             // LookupFastLap (time trial): 6 lap, 15 car, 7-9 sectors, 5 driver, 1 date.
             cmd.Parameters.Clear();
-            cmd.CommandText = SourceText.StringAfter("MainWindow.3.xaml.cs", "else if (session == 3)");
+            cmd.CommandText = SourceText.StringAfter("MainWindow.Helpers.cs", "else if (session == 3)");
             cmd.Parameters.AddWithValue("@track", "Monza");
             using (var reader = cmd.ExecuteReader())
             {
@@ -57,7 +57,7 @@ namespace TeamTelemetry.Tests
         [Fact]
         public void LookupFastLapTakesTheFastestLapClosesTheFileAndInventsNoLap()
         {
-            string members = SourceMethod.Cut("MainWindow.3.xaml.cs", "LookupFastLap") + @"
+            string members = SourceMethod.Cut("MainWindow.Helpers.cs", "LookupFastLap") + @"
                 static SQLiteConnection sqlite_conn;
                 static SQLiteCommand sqlite_cmd;
                 static SQLiteDataReader sqlite_datareader;

@@ -70,7 +70,7 @@ namespace TeamTelemetry.Tests
             Exec(conn, "INSERT INTO Laptimes (date, userId, track, Session, driverName, car, lapTime, S1, S2, S3) VALUES " +
                 "('20211214', 8, 'Monza', 'Race', 'Kim', 'Car A', 81.5, 26.1, 27.2, 28.2), ('20211215', 8, 'Monza', 'Race', 'Kim', 'Car B', 82.5, 26.5, 27.5, 28.5);");
             Exec(conn, "INSERT INTO Friends (dateEntered, userFirstId, userSecondId, friendStatus) VALUES (now(), 7, 8, 3);");
-            string members = SourceMethod.Cut("MainWindow.3.xaml.cs", "LookupFriendFastLap") + SourceMethod.Cut("Friends.xaml.cs", "FriendsRefresh") +
+            string members = SourceMethod.Cut("MainWindow.Helpers.cs", "LookupFriendFastLap") + SourceMethod.Cut("Friends.xaml.cs", "FriendsRefresh") +
                 SourceMethod.Cut("Friends.xaml.cs", "Click_BlockUser") + @"
                 static string connString;
                 static ulong ttBestFriend = 8;
