@@ -147,7 +147,6 @@ namespace TeamTelemetry_F1_2021
                             {
                                 getUserName(user2Id);
 
-                                secondFriend.ToString();
                                 otherFriend = secondFriend;
                                 if(active == 3) // Invite accepted
                                 {
@@ -159,8 +158,6 @@ namespace TeamTelemetry_F1_2021
                             {
                                 getUserName(user1Id);
 
-                                otherFriend = firstFriend;
-                                firstFriend.ToString();
                                 otherFriend = firstFriend;
                                 if (active == 3) // Invite accepted
                                 {
@@ -228,7 +225,6 @@ namespace TeamTelemetry_F1_2021
                 {
 
                     double myreader = sqlite_datareader.GetDouble(6);
-                    myreader.ToString();
                     if (myreader < fastestTime)
                     {
                         fastestTime = myreader;
