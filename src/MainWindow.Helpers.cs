@@ -122,8 +122,6 @@ namespace TeamTelemetry_F1_2021
 
                         while (rdr.Read())
                         {
-                            ulong otherFriend = 0;
-
                             string user1Id = rdr[2].ToString();
                             ulong firstFriend = Convert.ToUInt64(user1Id);
                             string user2Id = rdr[3].ToString();
@@ -147,10 +145,9 @@ namespace TeamTelemetry_F1_2021
                             {
                                 getUserName(user2Id);
 
-                                otherFriend = secondFriend;
                                 if(active == 3) // Invite accepted
                                 {
-                                    tempList.Add(otherFriend);
+                                    tempList.Add(secondFriend);
                                 }
                             }
 
@@ -158,10 +155,9 @@ namespace TeamTelemetry_F1_2021
                             {
                                 getUserName(user1Id);
 
-                                otherFriend = firstFriend;
                                 if (active == 3) // Invite accepted
                                 {
-                                    tempList.Add(otherFriend);
+                                    tempList.Add(firstFriend);
                                 }
                             }
                         }
@@ -324,7 +320,6 @@ namespace TeamTelemetry_F1_2021
                                 string dateString = rdr[1].ToString();
                                 driverName = rdr[5].ToString();
                                 carString = rdr[6].ToString();
-                                string date = rdr[7].ToString();
                                 S1Print = timeFormatS(Convert.ToDouble(rdr[8]));
                                 S2Print = timeFormatS(Convert.ToDouble(rdr[9]));
                                 S3Print = timeFormatS(Convert.ToDouble(rdr[10]));
