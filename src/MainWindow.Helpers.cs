@@ -104,7 +104,7 @@ namespace TeamTelemetry_F1_2021
 
         public static List<ulong> GetUserList()
         {
-            List<ulong> tempList = new List<ulong>();
+            List<ulong> friendIds = new List<ulong>();
 
             
             string query = "SELECT * FROM Friends where userFirstId = @ttId or userSecondId = @ttId;";
@@ -126,18 +126,18 @@ namespace TeamTelemetry_F1_2021
                             ulong firstFriend = Convert.ToUInt64(user1Id);
                             string user2Id = rdr[3].ToString();
                             ulong secondFriend = Convert.ToUInt64(user2Id);
-                            Int32 active = Convert.ToInt32(rdr[4].ToString());
+                            Int32 friendStatus = Convert.ToInt32(rdr[4].ToString());
 
-                            if(active > 0 && active < 2)
+                            if(friendStatus > 0 && friendStatus < 2)
                             {
                                 if(ttId == firstFriend)
                                 {
-                                    active = 1;
+                                    friendStatus = 1;
                                 }
 
                                 if (ttId == secondFriend)
                                 {
-                                    active = 2;  
+                                    friendStatus = 2;  
                                 }
                             }
 
@@ -145,9 +145,9 @@ namespace TeamTelemetry_F1_2021
                             {
                                 getUserName(user2Id);
 
-                                if(active == 3) // Invite accepted
+                                if(friendStatus == 3) // Invite accepted
                                 {
-                                    tempList.Add(secondFriend);
+                                    friendIds.Add(secondFriend);
                                 }
                             }
 
@@ -155,9 +155,9 @@ namespace TeamTelemetry_F1_2021
                             {
                                 getUserName(user1Id);
 
-                                if (active == 3) // Invite accepted
+                                if (friendStatus == 3) // Invite accepted
                                 {
-                                    tempList.Add(firstFriend);
+                                    friendIds.Add(firstFriend);
                                 }
                             }
                         }
@@ -180,8 +180,8 @@ namespace TeamTelemetry_F1_2021
             }
             Console.WriteLine("Friend list updated.");
 
-            SimpleDebugText(DateTime.Now.ToString() + ": Getting UserList (Friends) done. " + tempList.Count().ToString() + " Users found.");
-            return tempList;
+            SimpleDebugText(DateTime.Now.ToString() + ": Getting UserList (Friends) done. " + friendIds.Count().ToString() + " Users found.");
+            return friendIds;
 
         }
 
@@ -220,10 +220,10 @@ namespace TeamTelemetry_F1_2021
                 while (sqlite_datareader.Read())
                 {
 
-                    double myreader = sqlite_datareader.GetDouble(6);
-                    if (myreader < fastestTime)
+                    double lapTime = sqlite_datareader.GetDouble(6);
+                    if (lapTime < fastestTime)
                     {
-                        fastestTime = myreader;
+                        fastestTime = lapTime;
                         carString = sqlite_datareader.GetString(15);
 
                         S1Print = timeFormatS2(sqlite_datareader.GetDouble(7));
@@ -356,10 +356,10 @@ namespace TeamTelemetry_F1_2021
         }
 
 
-        private bool TstInBits(Int64 m_buttonStatus, Int32 pButton1)
+        private bool TstInBits(Int64 buttonStatus, Int32 buttonFlag)
         {
-            int[] buttonStatusBitsArray = decimal.GetBits(m_buttonStatus);
-            int[] inputArray = decimal.GetBits(pButton1);
+            int[] buttonStatusBitsArray = decimal.GetBits(buttonStatus);
+            int[] inputArray = decimal.GetBits(buttonFlag);
 
             for (int i = 0; i < buttonStatusBitsArray.Length; i++)
             {
@@ -767,11 +767,11 @@ namespace TeamTelemetry_F1_2021
                         colorLapTime = Brushes.White;
                     }
 
-                    string foobar = "";
+                    string topSpeedText = "";
                     if (pSpeed == 1)
-                    { foobar = data_topSpeed[drvIndex, i].ToString("###"); }
+                    { topSpeedText = data_topSpeed[drvIndex, i].ToString("###"); }
                     else
-                    { foobar = (data_topSpeed[drvIndex, i] * mph_factor).ToString("###"); }
+                    { topSpeedText = (data_topSpeed[drvIndex, i] * mph_factor).ToString("###"); }
 
 
                     raceStats.Add (new RaceStats
@@ -792,7 +792,7 @@ namespace TeamTelemetry_F1_2021
                             fullLoad = data_fullLoad[drvIndex, i].ToString("0.00"),
                             coasting = data_coasting[drvIndex, i].ToString("0.00"),
                             KPIsteer = data_KPIsteer[drvIndex, i].ToString("0"),
-                            topSpeed = foobar
+                            topSpeed = topSpeedText
 
                         }); 
                 }

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace TeamTelemetry.Tests
 {
-    // MainWindow.TstInBits: is the controller button pButton1 (a flag of the game's button event) among the pressed buttons m_buttonStatus.
+    // MainWindow.TstInBits: is the controller button buttonFlag (a flag of the game's button event, as in pButton1) among the pressed buttons buttonStatus (m_buttonStatus).
     public class ControllerButtonTests
     {
         [Fact]
