@@ -87,7 +87,7 @@ namespace TeamTelemetry_F1_2021
         /// race. Any exception stops the remaining sections and only writes a console line, so
         /// tables already rebuilt keep their new rows.
         /// </summary>
-        public static void FriendsLapTimesRefresh(int myKey)
+        public static void FriendsLapTimesRefresh(int trackId)
         {
             try
             {
@@ -111,7 +111,7 @@ namespace TeamTelemetry_F1_2021
                 // The second argument picks the session kind: 1 for qualifying, 2 for race, 3 for
                 // time trial. The user's own best lap is always the first row, before any friend
                 // rows.
-                var (driverLap, driverDate, driverCar, driverS1, driverS2, driverS3, driverSession) = MainWindow.LookupFastLap(myKey, 3); // 1=Qualifying 2=Race, 3=Time Trial.
+                var (driverLap, driverDate, driverCar, driverS1, driverS2, driverS3, driverSession) = MainWindow.LookupFastLap(trackId, 3); // 1=Qualifying 2=Race, 3=Time Trial.
 
                 MainWindow.windowHallOfFame.lb_TrialFast.Content = "Time Trial " + driverDate + " " + driverLap + " " + driverCar;
                 FriendsLapTimesTrial.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate, friendLapTime = driverLap, friendS1 = driverS1, friendS2 = driverS2, friendS3 = driverS3, friendSession = driverSession, friendCar = driverCar });
@@ -128,9 +128,9 @@ namespace TeamTelemetry_F1_2021
                     {
                         cmd.Parameters.AddWithValue("@userId", MainWindow.userIds[i].ToString());
                         // The track is matched by its display name, not by the numeric key. This
-                        // means myKey must exist in mTrack, or the indexer throws and the refresh
+                        // means trackId must exist in mTrack, or the indexer throws and the refresh
                         // is abandoned.
-                        cmd.Parameters.AddWithValue("@track", MainWindow.mTrack[myKey]);
+                        cmd.Parameters.AddWithValue("@track", MainWindow.mTrack[trackId]);
                         Console.WriteLine("3: Reading");
                         using (MySqlDataReader dr = cmd.ExecuteReader())
                         {
@@ -185,7 +185,7 @@ namespace TeamTelemetry_F1_2021
                 {
                     FriendsLapTimesQualy.Clear();
                 }
-                var (driverLap2, driverDate2, driverCar2, driverS1_2, driverS2_2, driverS3_2, driverSession2) = MainWindow.LookupFastLap(myKey, 1); // 1=Qualifying 2=Race, 3=Time Trial.
+                var (driverLap2, driverDate2, driverCar2, driverS1_2, driverS2_2, driverS3_2, driverSession2) = MainWindow.LookupFastLap(trackId, 1); // 1=Qualifying 2=Race, 3=Time Trial.
 
                 MainWindow.windowHallOfFame.lb_QualFast.Content = "Qualifying " + driverDate2 + " " + driverLap2 + " " + driverCar2;
                 FriendsLapTimesQualy.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate2, friendLapTime = driverLap2, friendS1 = driverS1_2, friendS2 = driverS2_2, friendS3 = driverS3_2, friendSession = driverSession2, friendCar = driverCar2 });
@@ -203,7 +203,7 @@ namespace TeamTelemetry_F1_2021
                     using (var cmd = new MySqlCommand(query, MainWindow.connection))
                     {
                         cmd.Parameters.AddWithValue("@userId", MainWindow.userIds[i].ToString());
-                        cmd.Parameters.AddWithValue("@track", MainWindow.mTrack[myKey]);
+                        cmd.Parameters.AddWithValue("@track", MainWindow.mTrack[trackId]);
                         Console.WriteLine("3: Reading");
                         using (MySqlDataReader dr = cmd.ExecuteReader())
                         {
@@ -247,7 +247,7 @@ namespace TeamTelemetry_F1_2021
                 {
                     FriendsLapTimesRace.Clear();
                 }
-                var (driverLap3, driverDate3, driverCar3, driverS1_3, driverS2_3, driverS3_3, driverSession3) = MainWindow.LookupFastLap(myKey, 2); // 1=Qualifying 2=Race, 3=Time Trial.
+                var (driverLap3, driverDate3, driverCar3, driverS1_3, driverS2_3, driverS3_3, driverSession3) = MainWindow.LookupFastLap(trackId, 2); // 1=Qualifying 2=Race, 3=Time Trial.
 
                 MainWindow.windowHallOfFame.lb_RaceFast.Content = "Race " + driverDate3 + " " + driverLap3 + " " + driverCar3;
                 FriendsLapTimesRace.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate3, friendLapTime = driverLap3, friendS1 = driverS1_3, friendS2 = driverS2_3, friendS3 = driverS3_3, friendSession = driverSession3, friendCar = driverCar3 });
@@ -267,7 +267,7 @@ namespace TeamTelemetry_F1_2021
                     using (var cmd = new MySqlCommand(query, MainWindow.connection))
                     {
                         cmd.Parameters.AddWithValue("@userId", MainWindow.userIds[i].ToString());
-                        cmd.Parameters.AddWithValue("@track", MainWindow.mTrack[myKey]);
+                        cmd.Parameters.AddWithValue("@track", MainWindow.mTrack[trackId]);
                         Console.WriteLine("3: Reading");
                         using (MySqlDataReader dr = cmd.ExecuteReader())
                         {
