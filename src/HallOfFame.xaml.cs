@@ -111,10 +111,10 @@ namespace TeamTelemetry_F1_2021
                 // The second argument picks the session kind: 1 for qualifying, 2 for race, 3 for
                 // time trial. The user's own best lap is always the first row, before any friend
                 // rows.
-                var (driverLap, driverDate, driverCar, driverS1, driverS2, driverS3, driverSession) = MainWindow.LookupFastLap(trackId, 3); // 1=Qualifying 2=Race, 3=Time Trial.
+                var (driverLap, driverDate, driverCar, driverS1, driverS2, driverS3, driverName) = MainWindow.LookupFastLap(trackId, 3); // 1=Qualifying 2=Race, 3=Time Trial.
 
                 MainWindow.windowHallOfFame.lb_TrialFast.Content = "Time Trial " + driverDate + " " + driverLap + " " + driverCar;
-                FriendsLapTimesTrial.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate, friendLapTime = driverLap, friendS1 = driverS1, friendS2 = driverS2, friendS3 = driverS3, friendSession = driverSession, friendCar = driverCar });
+                FriendsLapTimesTrial.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate, friendLapTime = driverLap, friendS1 = driverS1, friendS2 = driverS2, friendS3 = driverS3, friendSession = driverName, friendCar = driverCar });
 
                 Console.WriteLine("Anzahl Freunde: " + MainWindow.userIds.Count.ToString());
                 for (int i = 0; i < MainWindow.userIds.Count; i++)
@@ -137,7 +137,7 @@ namespace TeamTelemetry_F1_2021
                             Console.WriteLine("3: Reading_Execution");
                             while (dr.Read())
                             {
-                                // Columns are read by position (1 = date, 5 = session, 6 = car, 7
+                                // Columns are read by position (1 = date, 5 = driver name, 6 = car, 7
                                 // = lap, 8 to 10 = sectors). This relies on the column order of
                                 // the Laptimes table returned by SELECT *.
                                 string date = MainWindow.convertDatum(dr[1].ToString());
@@ -145,7 +145,7 @@ namespace TeamTelemetry_F1_2021
                                 string driverS1Time = MainWindow.timeFormatS2(Convert.ToDouble(dr[8]));
                                 string driverS2Time = MainWindow.timeFormatS2(Convert.ToDouble(dr[9]));
                                 string driverS3Time = MainWindow.timeFormatS2(Convert.ToDouble(dr[10]));
-                                string driverSessionName = dr[5].ToString();
+                                string friendDriverName = dr[5].ToString();
                                 string driverCarName = dr[6].ToString();
 
                                 FriendsLapTimesTrial.Add(
@@ -157,7 +157,7 @@ namespace TeamTelemetry_F1_2021
                                     friendS1 = driverS1Time,
                                     friendS2 = driverS2Time,
                                     friendS3 = driverS3Time,
-                                    friendSession = driverSessionName,
+                                    friendSession = friendDriverName,
                                     friendCar = driverCarName
                                 }
                                 );
@@ -185,10 +185,10 @@ namespace TeamTelemetry_F1_2021
                 {
                     FriendsLapTimesQualy.Clear();
                 }
-                var (driverLap2, driverDate2, driverCar2, driverS1_2, driverS2_2, driverS3_2, driverSession2) = MainWindow.LookupFastLap(trackId, 1); // 1=Qualifying 2=Race, 3=Time Trial.
+                var (driverLap2, driverDate2, driverCar2, driverS1_2, driverS2_2, driverS3_2, driverName2) = MainWindow.LookupFastLap(trackId, 1); // 1=Qualifying 2=Race, 3=Time Trial.
 
                 MainWindow.windowHallOfFame.lb_QualFast.Content = "Qualifying " + driverDate2 + " " + driverLap2 + " " + driverCar2;
-                FriendsLapTimesQualy.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate2, friendLapTime = driverLap2, friendS1 = driverS1_2, friendS2 = driverS2_2, friendS3 = driverS3_2, friendSession = driverSession2, friendCar = driverCar2 });
+                FriendsLapTimesQualy.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate2, friendLapTime = driverLap2, friendS1 = driverS1_2, friendS2 = driverS2_2, friendS3 = driverS3_2, friendSession = driverName2, friendCar = driverCar2 });
 
                 Console.WriteLine("Anzahl Freunde: " + MainWindow.userIds.Count.ToString());
                 for (int i = 0; i < MainWindow.userIds.Count; i++)
@@ -215,7 +215,7 @@ namespace TeamTelemetry_F1_2021
                                 string driverS1Time = MainWindow.timeFormatS2(Convert.ToDouble(dr[8]));
                                 string driverS2Time = MainWindow.timeFormatS2(Convert.ToDouble(dr[9]));
                                 string driverS3Time = MainWindow.timeFormatS2(Convert.ToDouble(dr[10]));
-                                string driverSessionName = dr[5].ToString();
+                                string friendDriverName = dr[5].ToString();
                                 string driverCarName = dr[6].ToString();
 
                                 FriendsLapTimesQualy.Add(
@@ -227,7 +227,7 @@ namespace TeamTelemetry_F1_2021
                                     friendS1 = driverS1Time,
                                     friendS2 = driverS2Time,
                                     friendS3 = driverS3Time,
-                                    friendSession = driverSessionName,
+                                    friendSession = friendDriverName,
                                     friendCar = driverCarName
                                 }
                                 );
@@ -247,10 +247,10 @@ namespace TeamTelemetry_F1_2021
                 {
                     FriendsLapTimesRace.Clear();
                 }
-                var (driverLap3, driverDate3, driverCar3, driverS1_3, driverS2_3, driverS3_3, driverSession3) = MainWindow.LookupFastLap(trackId, 2); // 1=Qualifying 2=Race, 3=Time Trial.
+                var (driverLap3, driverDate3, driverCar3, driverS1_3, driverS2_3, driverS3_3, driverName3) = MainWindow.LookupFastLap(trackId, 2); // 1=Qualifying 2=Race, 3=Time Trial.
 
                 MainWindow.windowHallOfFame.lb_RaceFast.Content = "Race " + driverDate3 + " " + driverLap3 + " " + driverCar3;
-                FriendsLapTimesRace.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate3, friendLapTime = driverLap3, friendS1 = driverS1_3, friendS2 = driverS2_3, friendS3 = driverS3_3, friendSession = driverSession3, friendCar = driverCar3 });
+                FriendsLapTimesRace.Add(new RaceLapTimeFriends() { friendName = MainWindow.pDriversName, friendDate = driverDate3, friendLapTime = driverLap3, friendS1 = driverS1_3, friendS2 = driverS2_3, friendS3 = driverS3_3, friendSession = driverName3, friendCar = driverCar3 });
 
                 for (int i = 0; i < MainWindow.userIds.Count; i++)
                 {
@@ -282,7 +282,7 @@ namespace TeamTelemetry_F1_2021
                                 string driverS1Time = MainWindow.timeFormatS(Convert.ToDouble(dr[8]));
                                 string driverS2Time = MainWindow.timeFormatS(Convert.ToDouble(dr[9]));
                                 string driverS3Time = MainWindow.timeFormatS(Convert.ToDouble(dr[10]));
-                                string driverSessionName = dr[5].ToString();
+                                string friendDriverName = dr[5].ToString();
                                 string driverCarName = dr[6].ToString();
 
                                 FriendsLapTimesRace.Add(
@@ -294,7 +294,7 @@ namespace TeamTelemetry_F1_2021
                                     friendS1 = driverS1Time,
                                     friendS2 = driverS2Time,
                                     friendS3 = driverS3Time,
-                                    friendSession = driverSessionName,
+                                    friendSession = friendDriverName,
                                     friendCar = driverCarName
                                 }
                                 );
