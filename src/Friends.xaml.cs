@@ -209,18 +209,18 @@ namespace TeamTelemetry_F1_2021
                 using (MySqlCommand command = new MySqlCommand(query, MainWindow.connection))
                 {
                     command.Parameters.AddWithValue("@ttId", MainWindow.ttId.ToString());
-                    using (MySqlDataReader dataReader3 = command.ExecuteReader())
+                    using (MySqlDataReader dataReader = command.ExecuteReader())
                     {
-                        while (dataReader3.Read())
+                        while (dataReader.Read())
                         {
                             // Columns are read by position: index 2 is the first user id, 3 the
                             // second, 4 the status; a schema change in column order breaks this
                             // silently.
-                            string s = dataReader3[2].ToString();
-                            ulong uiDriverIdFirst = Convert.ToUInt64(s);
-                            string s1 = dataReader3[3].ToString();
-                            ulong uiDriverIdSecond = Convert.ToUInt64(s1); ;
-                            int iStatus = Convert.ToInt32(dataReader3[4].ToString());
+                            string firstIdText = dataReader[2].ToString();
+                            ulong uiDriverIdFirst = Convert.ToUInt64(firstIdText);
+                            string secondIdText = dataReader[3].ToString();
+                            ulong uiDriverIdSecond = Convert.ToUInt64(secondIdText);
+                            int iStatus = Convert.ToInt32(dataReader[4].ToString());
 
                             // Only status 1 is rewritten: the same stored pending row reads as
                             // "pending" for the sender (first id) and "Allow request" for the
@@ -248,12 +248,12 @@ namespace TeamTelemetry_F1_2021
                             string sName = "";
                             if (MainWindow.ttId == uiDriverIdFirst)
                             {
-                                sName = MainWindow.getUserName(s1);
+                                sName = MainWindow.getUserName(secondIdText);
                                 sTTId = uiDriverIdSecond.ToString();
                             }
                             if (MainWindow.ttId == uiDriverIdSecond)
                             {
-                                sName = MainWindow.getUserName(s);
+                                sName = MainWindow.getUserName(firstIdText);
                                 sTTId = uiDriverIdFirst.ToString();
                             }
                             SolidColorBrush sLabelColor;
