@@ -96,29 +96,29 @@ namespace TeamTelemetry_F1_2021
                 Console.WriteLine("Allow FriendData request, FriendData id: {0}", item.FriendId);
                 // This string is only logged; the statement actually executed is the parameterised
                 // one built after opening the connection.
-                string query2 = "SELECT * FROM Friends where userFirstId = '" + item.FriendId + "' AND userSecondId = '" + MainWindow.ttId.ToString() + "';";
-                Console.WriteLine(query2);
+                string query = "SELECT * FROM Friends where userFirstId = '" + item.FriendId + "' AND userSecondId = '" + MainWindow.ttId.ToString() + "';";
+                Console.WriteLine(query);
             
                 try
                 {
-                    using (MySqlConnection connection2 = new MySqlConnection(MainWindow.connString))
+                    using (MySqlConnection connection = new MySqlConnection(MainWindow.connString))
                     {
-                        connection2.Open();
+                        connection.Open();
                         Console.WriteLine("Connected.");
-                        Console.WriteLine(query2);
+                        Console.WriteLine(query);
 
                         // Accept only updates the row where the friend is first id and this driver
                         // second id, i.e. a request sent to this driver; a row in the other
                         // direction is left unchanged.
-                        query2 = "UPDATE Friends SET friendStatus = '3' where userFirstId = @friendId AND userSecondId = @ttId;";
-                        Console.WriteLine(query2);
+                        query = "UPDATE Friends SET friendStatus = '3' where userFirstId = @friendId AND userSecondId = @ttId;";
+                        Console.WriteLine(query);
                     
-                        MySqlCommand command = new MySqlCommand(query2, connection2);
+                        MySqlCommand command = new MySqlCommand(query, connection);
                         command.Parameters.AddWithValue("@friendId", item.FriendId);
                         command.Parameters.AddWithValue("@ttId", MainWindow.ttId.ToString());
                         command.ExecuteNonQuery();
 
-                        connection2.Close();
+                        connection.Close();
 
                         MessageBox.Show("You're now friends. Press Refreh to update list.");
                     }
@@ -136,34 +136,34 @@ namespace TeamTelemetry_F1_2021
             foreach (FriendData item in lstbox_friends.Items)
             {
                 Console.WriteLine("Block User, user id: {0}", item.FriendId);
-                string query2 = "SELECT * FROM Friends where userFirstId = '" + item.FriendId.ToString() + "' AND userSecondId = '" + MainWindow.ttId.ToString() + "';";
-                Console.WriteLine(query2);
+                string query = "SELECT * FROM Friends where userFirstId = '" + item.FriendId + "' AND userSecondId = '" + MainWindow.ttId.ToString() + "';";
+                Console.WriteLine(query);
 
                 try
                 {
-                    using (MySqlConnection connection2 = new MySqlConnection(MainWindow.connString))
+                    using (MySqlConnection connection = new MySqlConnection(MainWindow.connString))
                     {
-                        connection2.Open();
+                        connection.Open();
                         Console.WriteLine("Connected.");
-                        Console.WriteLine(query2);
+                        Console.WriteLine(query);
 
                         // The pair may be stored with either user as first id: status 4 means the first id
                         // has blocked, 5 the second id.
-                        query2 = "UPDATE Friends SET friendStatus = '5' where userFirstId = @friendId AND userSecondId = @ttId;";
-                        Console.WriteLine(query2);
-                        MySqlCommand command = new MySqlCommand(query2, connection2);
+                        query = "UPDATE Friends SET friendStatus = '5' where userFirstId = @friendId AND userSecondId = @ttId;";
+                        Console.WriteLine(query);
+                        MySqlCommand command = new MySqlCommand(query, connection);
                         command.Parameters.AddWithValue("@friendId", item.FriendId);
                         command.Parameters.AddWithValue("@ttId", MainWindow.ttId.ToString());
                         command.ExecuteNonQuery();
 
-                        query2 = "UPDATE Friends SET friendStatus = '4' where userFirstId = @ttId AND userSecondId = @friendId;";
-                        Console.WriteLine(query2);
-                        command = new MySqlCommand(query2, connection2);
+                        query = "UPDATE Friends SET friendStatus = '4' where userFirstId = @ttId AND userSecondId = @friendId;";
+                        Console.WriteLine(query);
+                        command = new MySqlCommand(query, connection);
                         command.Parameters.AddWithValue("@friendId", item.FriendId);
                         command.Parameters.AddWithValue("@ttId", MainWindow.ttId.ToString());
                         command.ExecuteNonQuery();
 
-                        connection2.Close();
+                        connection.Close();
 
                         MessageBox.Show("You've blocked the user.");
                     }

@@ -30,7 +30,7 @@ namespace TeamTelemetry.Tests
             }
             // FriendsAdd's request, then the Friends list: [2] first id, [3] second id, [4] status.
             Reader(conn, SourceText.StringAfter("FriendsAdd.xaml.cs", "string addFriend ="), ("@firstId", "7"), ("@secondId", "8")).Close();
-            using (var r = Reader(conn, SourceText.StringAfter("Friends.xaml.cs", "string query ="), ("@ttId", "8")))
+            using (var r = Reader(conn, SourceText.StringAfter("Friends.xaml.cs", "friendsData.Clear();"), ("@ttId", "8")))
             {
                 Assert.True(r.Read());
                 Assert.Equal(7UL, Convert.ToUInt64(r[2].ToString()));
