@@ -43,8 +43,7 @@ namespace TeamTelemetry_F1_2021
                 using (StreamWriter w = File.AppendText(saveMultiPlayerSessionIdFile))
                 {
                     // One line per session, as "id;name", the format the reload expects.
-                    string text = lb_SessionId.Content?.ToString()+ ";" + tb_SessionName.Text;
-                    w.WriteLine(text);
+                    w.WriteLine(lb_SessionId.Content?.ToString()+ ";" + tb_SessionName.Text);
                     w.Close();
                 }
             }
@@ -54,8 +53,7 @@ namespace TeamTelemetry_F1_2021
             }
             // refresh drop down
             MainWindow.getDirectorySessionId();
-            List<string> sessionNames = MainWindow.dirSessionId.Values.ToList();
-            MainWindow.windowPreferences.cmb_MultiPlayerSessionID.ItemsSource = sessionNames;
+            MainWindow.windowPreferences.cmb_MultiPlayerSessionID.ItemsSource = MainWindow.dirSessionId.Values.ToList();
             this.Visibility = Visibility.Collapsed;
         }
 
