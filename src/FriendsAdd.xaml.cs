@@ -52,8 +52,8 @@ namespace TeamTelemetry_F1_2021
                     bool relationshipexists = false;
                     // Loads every friendship row involving the current user in either position;
                     // the typed id is then matched against both user columns.
-                    string checkUser2 = "SELECT * FROM Friends where userFirstId = @ttId or userSecondId = @ttId;";
-                    using (MySqlCommand check2 = new MySqlCommand(checkUser2, MainWindow.connection))
+                    string checkRelationship = "SELECT * FROM Friends where userFirstId = @ttId or userSecondId = @ttId;";
+                    using (MySqlCommand check2 = new MySqlCommand(checkRelationship, MainWindow.connection))
                     {
                         check2.Parameters.AddWithValue("@ttId", MainWindow.ttId.ToString());
                         using (MySqlDataReader reader = check2.ExecuteReader())
