@@ -189,7 +189,7 @@ namespace TeamTelemetry_F1_2021
         {
             string lapTimeString = "";
             string carString = "";
-            string dateString2 = "";
+            string lapDateString = "";
             string S1Print = "";
             string S2Print = "";
             string S3Print = "";
@@ -231,20 +231,20 @@ namespace TeamTelemetry_F1_2021
                         S3Print = timeFormatS2(sqlite_datareader.GetDouble(9));
                         driverName = sqlite_datareader.GetString(5);
 
-                        dateString2 = sqlite_datareader.GetString(1);
+                        lapDateString = sqlite_datareader.GetString(1);
                         string year = "";
-                        if (dateString2.Count() == 12)
+                        if (lapDateString.Count() == 12)
                         {
-                            year = dateString2.Remove(4, 8);
+                            year = lapDateString.Remove(4, 8);
                         }
                         else
                         {
-                            year = dateString2.Remove(4, 4);
+                            year = lapDateString.Remove(4, 4);
                         }
 
-                        string month = dateString2.Substring(4, 2);
-                        string day = dateString2.Substring(6, 2);
-                        dateString2 = day + "." + month + "." + year;
+                        string month = lapDateString.Substring(4, 2);
+                        string day = lapDateString.Substring(6, 2);
+                        lapDateString = day + "." + month + "." + year;
 
                     }
                 }
@@ -253,7 +253,7 @@ namespace TeamTelemetry_F1_2021
                 {
                     lapTimeString = "";
                     carString = "";
-                    dateString2 = "";
+                    lapDateString = "";
                 }
                 else
                 {
@@ -270,14 +270,14 @@ namespace TeamTelemetry_F1_2021
             {
                 sqlite_conn.Close();
             }
-            return (lapTimeString, dateString2, carString, S1Print, S2Print, S3Print, driverName);
+            return (lapTimeString, lapDateString, carString, S1Print, S2Print, S3Print, driverName);
         }
         
         public static (string, string, string, string, string, string, string) LookupFriendFastLap(int trackID, int session)
         {
             string lapTimeString = "";
             string carString = "";
-            string dateString2 = "";
+            string lapDateString = "";
             string query = "";
             string S1Print = "";
             string S2Print = "";
@@ -327,7 +327,7 @@ namespace TeamTelemetry_F1_2021
                                 string year = dateString.Remove(4, 4);
                                 string month = dateString.Substring(4, 2);
                                 string day = dateString.Substring(6, 2);
-                                dateString2 = day + "." + month + "." + year;
+                                lapDateString = day + "." + month + "." + year;
 
                                 fastestTime = Convert.ToDouble(rdr[7].ToString());
                             }
@@ -335,7 +335,7 @@ namespace TeamTelemetry_F1_2021
                             {
                                 lapTimeString = "";
                                 carString = "";
-                                dateString2 = "";
+                                lapDateString = "";
                             }
                             else
                             {
@@ -352,7 +352,7 @@ namespace TeamTelemetry_F1_2021
                 Console.WriteLine("Database LookupFriendFastLap problems!");
             }
 
-            return (lapTimeString, dateString2, carString, S1Print, S2Print, S3Print, driverName);
+            return (lapTimeString, lapDateString, carString, S1Print, S2Print, S3Print, driverName);
         }
 
 
