@@ -1,7 +1,7 @@
 namespace TeamTelemetry_F1_2021
 {
-    // What the markup compiler's TabWindow.g.cs would give; the csproj drops that file because TabWindow.10 holds the
-    // connector. Fields: the named elements of TabWindow.xaml, typed as TabWindow.10 casts them. Generated from TabWindow.10.
+    // What the markup compiler's TabWindow.g.cs would give; the csproj drops that file because TabWindow.Connector.cs holds the
+    // connector. Fields: the named elements of TabWindow.xaml, typed as TabWindow.Connector.cs casts them. Generated from TabWindow.Connector.cs.
     public partial class TabWindow : System.Windows.Markup.IStyleConnector
     {
         internal System.Windows.Controls.TabControl tab_info;

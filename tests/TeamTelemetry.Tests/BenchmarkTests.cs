@@ -4,13 +4,13 @@ using Xunit;
 
 namespace TeamTelemetry.Tests
 {
-    // The benchmark tab (TabWindow.8 Click_LoadBench1 and Click_LoadBench2): the loaded samples' max, average and min per value.
+    // The benchmark tab (TabWindow.Benchmark.cs Click_LoadBench1 and Click_LoadBench2): the loaded samples' max, average and min per value.
     public class BenchmarkTests
     {
         [Fact]
         public void MinimaAreTheLowestSamples()
         {
-            string load = (SourceMethod.Cut("TabWindow.8.xaml.cs", "Click_LoadBench1") + SourceMethod.Cut("TabWindow.8.xaml.cs", "Click_LoadBench2"))
+            string load = (SourceMethod.Cut("TabWindow.Benchmark.cs", "Click_LoadBench1") + SourceMethod.Cut("TabWindow.Benchmark.cs", "Click_LoadBench2"))
                 .Replace("System.Windows.Forms.", "").Replace("Microsoft.Win32.", "");
             string labels = string.Join(", ", Regex.Matches(load, @"\blb_\w+").Select(m => m.Value).Distinct().Select(name => name + " = new Label()"));
             string samples = string.Join(", ", Regex.Matches(load, @"\bmB[12]_\w+").Select(m => m.Value).Distinct().Select(name => name + " = new double[3]"));

@@ -3,14 +3,14 @@ using Xunit;
 
 namespace TeamTelemetry.Tests
 {
-    // The race preparation tab's forecast (TabWindow.3 UpdateRacePrep): the race samples charted, one weather icon over each.
+    // The race preparation tab's forecast (TabWindow.Update.cs UpdateRacePrep): the race samples charted, one weather icon over each.
     public class RacePrepWeatherTests
     {
         [Fact]
         public void IconsSpreadOverTheChart()
         {
             string icons = string.Join(", ", Enumerable.Range(0, 9).Select(i => "iconRaceWeather" + i + " = new Icon()"));
-            var probe = SourceMethod.Compile(SourceMethod.Cut("TabWindow.3.xaml.cs", "UpdateRacePrep") + @"
+            var probe = SourceMethod.Compile(SourceMethod.Cut("TabWindow.Update.cs", "UpdateRacePrep") + @"
                 public class Sample { public int m_sessionType, m_trackTemperature, m_airTemperature, m_rainPercentage, m_timeOffset, m_weather; }
                 public struct Thickness { public double Left; public Thickness(double left, double top, double right, double bottom) { Left = left; } }
                 public class Icon { public object Kind, Foreground; public Thickness Margin; }

@@ -61,11 +61,11 @@ namespace TeamTelemetry.Tests
             }
         }
 
-        // The tab window's export of the same file (TabWindow.4 SetUpExportCSV).
+        // The tab window's export of the same file (TabWindow.SetupTab.cs SetUpExportCSV).
         [Fact]
         public void EarlierSetupsSurviveTheExport()
         {
-            string export = SourceMethod.Cut("TabWindow.4.xaml.cs", "SetUpExportCSV").Replace("System.Windows.Forms.MessageBox", "MessageBox");
+            string export = SourceMethod.Cut("TabWindow.SetupTab.cs", "SetUpExportCSV").Replace("System.Windows.Forms.MessageBox", "MessageBox");
             string setupArrays = string.Join(", ", Regex.Matches(export, @"MainWindow\.(\w+)\[\(int\)MainWindow\.m_playerCarIndex\]")
                 .Select(m => m.Groups[1].Value).Distinct().Select(name => name + " = new float[1]"));
             var probe = SourceMethod.Compile(export + @"

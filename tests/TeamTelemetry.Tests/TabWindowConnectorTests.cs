@@ -7,15 +7,15 @@ using Xunit;
 
 namespace TeamTelemetry.Tests
 {
-    // src/TabWindow.10.xaml.cs keeps TabWindow's connector by hand and the build drops the markup compiler's
+    // src/TabWindow.Connector.cs keeps TabWindow's connector by hand and the build drops the markup compiler's
     // TabWindow.g.cs, so nothing else checks that TabWindow.xaml still yields the same connection ids.
     public class TabWindowConnectorTests
     {
         [Fact]
-        public void GeneratedConnectEqualsTabWindow10()
+        public void GeneratedConnectEqualsTabWindowConnector()
         {
             string root = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "src", "TabWindow.10.xaml.cs")))
+            while (!File.Exists(Path.Combine(root, "src", "TabWindow.Connector.cs")))
             {
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar)) ?? throw new DirectoryNotFoundException("repository root");
             }
@@ -23,7 +23,7 @@ namespace TeamTelemetry.Tests
             string generated = Directory.GetFiles(Path.Combine(root, "src", "obj"), "TabWindow.g.cs", SearchOption.AllDirectories)
                 .OrderByDescending(File.GetLastWriteTimeUtc).First();
 
-            Assert.Equal(Cases(File.ReadAllText(Path.Combine(root, "src", "TabWindow.10.xaml.cs"))), Cases(File.ReadAllText(generated)));
+            Assert.Equal(Cases(File.ReadAllText(Path.Combine(root, "src", "TabWindow.Connector.cs"))), Cases(File.ReadAllText(generated)));
         }
 
         // One "id field type events" entry per case of IComponentConnector.Connect.

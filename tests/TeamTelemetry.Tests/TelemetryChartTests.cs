@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TeamTelemetry.Tests
 {
-    // The telemetry tab's charts of a loaded measurement (TabWindow.5 updateDiagram3, TabWindow.4 drawScatter).
+    // The telemetry tab's charts of a loaded measurement (TabWindow.TelemetryCharts.cs updateDiagram3, TabWindow.SetupTab.cs drawScatter).
     public class TelemetryChartTests
     {
         private const string Chart = @"
@@ -17,7 +17,7 @@ namespace TeamTelemetry.Tests
         [Fact]
         public void GearAxisShowsAfterThrottleAndBrake()
         {
-            var probe = SourceMethod.Compile(SourceMethod.Cut("TabWindow.5.xaml.cs", "updateDiagram3") + Chart + @"
+            var probe = SourceMethod.Compile(SourceMethod.Cut("TabWindow.TelemetryCharts.cs", "updateDiagram3") + Chart + @"
                 Series[] SeriesCollectionTelemetry3 = { new Series(), new Series() };
                 Chart myTelemetry3 = new Chart();
                 int telemetryScenariosSelection3;
@@ -37,7 +37,7 @@ namespace TeamTelemetry.Tests
         public void FiveTemperaturesGiveNoFit()
         {
             // MathNet 4.15's Fit.Polynomial throws this for fewer samples than the order plus one.
-            var probe = SourceMethod.Compile(SourceMethod.Cut("TabWindow.4.xaml.cs", "drawScatter") + Chart + @"
+            var probe = SourceMethod.Compile(SourceMethod.Cut("TabWindow.SetupTab.cs", "drawScatter") + Chart + @"
                 public class ScatterPoint { public ScatterPoint(double x, double y) { } }
                 public static class MathNet
                 {
