@@ -288,7 +288,7 @@ namespace TeamTelemetry_F1_2021 {
                 }
             }
         }
-        private void Cmd_TelemetryScenario1(object sender, RoutedEventArgs e) {
+        private void Cmd_TelemetryScenario1_Loaded(object sender, RoutedEventArgs e) {
             (sender as ComboBox).ItemsSource = telemetryScenarios1;
             cmd_TelemetryScenario1.SelectedIndex = telemetryScenariosSelection1;
         }
@@ -302,13 +302,13 @@ namespace TeamTelemetry_F1_2021 {
             tb_setupComment.Text = MainWindow.setupComment;
         }
 
-        private void tb_setupComment_TextChanged_1(object sender, TextChangedEventArgs e) {
+        private void tb_setupComment_TextChanged(object sender, TextChangedEventArgs e) {
             // Every keystroke copies the note to the shared field and to the vehicle status
             // window, keeping both views the same.
             MainWindow.setupComment = tb_setupComment.Text;
             MainWindow.windowVehicleStatus.TbSetupComment.Text = MainWindow.setupComment;
         }
-        private void Cmd_TelemetryScenario2(object sender, RoutedEventArgs e) {
+        private void Cmd_TelemetryScenario2_Loaded(object sender, RoutedEventArgs e) {
             (sender as ComboBox).ItemsSource = telemetryScenarios2;
             cmd_TelemetryScenario2.SelectedIndex = telemetryScenariosSelection2;
         }
@@ -316,7 +316,7 @@ namespace TeamTelemetry_F1_2021 {
             telemetryScenariosSelection2 = cmd_TelemetryScenario2.SelectedIndex;
             updateDiagram2();
         }
-        private void Cmd_TelemetryScenario3(object sender, RoutedEventArgs e) {
+        private void Cmd_TelemetryScenario3_Loaded(object sender, RoutedEventArgs e) {
             (sender as ComboBox).ItemsSource = telemetryScenarios3;
             cmd_TelemetryScenario3.SelectedIndex = telemetryScenariosSelection3;
         }

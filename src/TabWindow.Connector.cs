@@ -1134,11 +1134,11 @@ namespace TeamTelemetry_F1_2021
                 case 366:
                     this.tb_setupComment = ((System.Windows.Controls.TextBox)(target));
                     this.tb_setupComment.Loaded += new System.Windows.RoutedEventHandler(this.tb_setupComment_Loaded);
-                    this.tb_setupComment.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.tb_setupComment_TextChanged_1);
+                    this.tb_setupComment.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.tb_setupComment_TextChanged);
                     return;
                 case 367:
                     this.tb_setupName = ((System.Windows.Controls.TextBox)(target));
-                    this.tb_setupName.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.tb_setupComment_TextChanged);
+                    this.tb_setupName.TextChanged += new System.Windows.Controls.TextChangedEventHandler(this.tb_setupName_TextChanged);
                     return;
                 case 368:
                     ((System.Windows.Controls.Button)(target)).Click += new System.Windows.RoutedEventHandler(this.SetUpExportCSV);
@@ -1194,7 +1194,7 @@ namespace TeamTelemetry_F1_2021
                     return;
                 case 385:
                     this.cmd_TelemetryScenario1 = ((System.Windows.Controls.ComboBox)(target));
-                    this.cmd_TelemetryScenario1.Loaded += new System.Windows.RoutedEventHandler(this.Cmd_TelemetryScenario1);
+                    this.cmd_TelemetryScenario1.Loaded += new System.Windows.RoutedEventHandler(this.Cmd_TelemetryScenario1_Loaded);
                     this.cmd_TelemetryScenario1.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.Cmd_TelemetryScenario1_SelectionChanged);
                     return;
                 case 386:
@@ -1208,7 +1208,7 @@ namespace TeamTelemetry_F1_2021
                     return;
                 case 389:
                     this.cmd_TelemetryScenario2 = ((System.Windows.Controls.ComboBox)(target));
-                    this.cmd_TelemetryScenario2.Loaded += new System.Windows.RoutedEventHandler(this.Cmd_TelemetryScenario2);
+                    this.cmd_TelemetryScenario2.Loaded += new System.Windows.RoutedEventHandler(this.Cmd_TelemetryScenario2_Loaded);
                     this.cmd_TelemetryScenario2.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.Cmd_TelemetryScenario2_SelectionChanged);
                     return;
                 case 390:
@@ -1255,7 +1255,7 @@ namespace TeamTelemetry_F1_2021
                     return;
                 case 404:
                     this.cmd_TelemetryScenario3 = ((System.Windows.Controls.ComboBox)(target));
-                    this.cmd_TelemetryScenario3.Loaded += new System.Windows.RoutedEventHandler(this.Cmd_TelemetryScenario3);
+                    this.cmd_TelemetryScenario3.Loaded += new System.Windows.RoutedEventHandler(this.Cmd_TelemetryScenario3_Loaded);
                     this.cmd_TelemetryScenario3.SelectionChanged += new System.Windows.Controls.SelectionChangedEventHandler(this.Cmd_TelemetryScenario3_SelectionChanged);
                     return;
                 case 405:

@@ -539,7 +539,7 @@ namespace TeamTelemetry_F1_2021
 
 
 
-        private void tb_setupComment_TextChanged(object sender, TextChangedEventArgs e)
+        private void tb_setupName_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Setup name is built as text, then "_", then the setup number label.
             MainWindow.setupName = tb_setupName.Text.ToString() + "_" + lb_SetupNumber.Content.ToString();
