@@ -28,11 +28,11 @@ namespace TeamTelemetry_F1_2021 {
             double accumQualifyGrid = 0;
             int countQualifyGrid = 0;
             int countQ3 = 0;
-            double accumGrid = 0;
+            double avgQualifyPos = 0;
             int countPlaceChange = 0;
             int countWin = 0;
-            double accumFinishPos = 0;
-            int accumFinishPos2 = 0;
+            double avgFinishPos = 0;
+            int accumFinishPos = 0;
             int countRaceStarts = 0;
             int minFinishPos = 22;
             int accumPenalty = 0;
@@ -67,7 +67,7 @@ namespace TeamTelemetry_F1_2021 {
                 // Clearing after binding means the table empties even when the query then fails,
                 // so a failed load leaves an empty table rather than the previous results.
                 careerHistoryData.Clear();
-                // The six chart series hold one tyre-wear series each and are refilled from
+                // The six chart series hold one engine-part wear each and are refilled from
                 // scratch on every load, so repeated refreshes do not stack old points.
                 if (SeriesCollectionCareerHistory[0].Values.Count > 0)
                     SeriesCollectionCareerHistory[0].Values.Clear();
@@ -86,17 +86,14 @@ namespace TeamTelemetry_F1_2021 {
                     // The Date column is parsed from its text form, so any value that does not
                     // print as an integer throws and ends the whole load at the catch below.
                     long m_Date = long.Parse(MainWindow.sqlite_datareader["Date"].ToString());
-                    // Column 1 goes through convertDatum and is stored as Date, while column 6 is
-                    // stored as Track; the swapped-looking names are how the table is filled and
-                    // must stay paired this way.
-                    string m_Track = MainWindow.convertDatum(MainWindow.sqlite_datareader.GetString(1));
+                    string m_DateText = MainWindow.convertDatum(MainWindow.sqlite_datareader.GetString(1));
 
                     long seasonId = MainWindow.sqlite_datareader.GetInt64(2);
                     long weekEndId = MainWindow.sqlite_datareader.GetInt64(3);
                     long sessionId = MainWindow.sqlite_datareader.GetInt64(4);
 
                     int sessionType = MainWindow.sqlite_datareader.GetInt16(5);
-                    string m_Session = MainWindow.sqlite_datareader.GetString(6);
+                    string m_Track = MainWindow.sqlite_datareader.GetString(6);
 
                     double m_lapMS = MainWindow.sqlite_datareader.GetDouble(10);
                     string m_Car = MainWindow.sqlite_datareader.GetString(26);
@@ -115,7 +112,7 @@ namespace TeamTelemetry_F1_2021 {
                         // equals the sum over the count so far; with no qualifying rows it stays
                         // 0. For positions 3 and 6 it is 9 / 2 = 4.5, shown as "5" once rounded by
                         // the "0" format.
-                        accumGrid = accumQualifyGrid / (double)countQualifyGrid;
+                        avgQualifyPos = accumQualifyGrid / (double)countQualifyGrid;
                     }
                     if (sessionType == 7) {
                         countQ3 += 1;
@@ -126,15 +123,15 @@ namespace TeamTelemetry_F1_2021 {
                     if (sessionType >= 10)
                         driverGridPos = MainWindow.sqlite_datareader.GetInt16(28).ToString();
                     string driverStatus = MainWindow.sqlite_datareader.GetString(36);
-                    double driverTyreWear2 = MainWindow.sqlite_datareader.GetDouble(15);
-                    double driverTyreWear3 = MainWindow.sqlite_datareader.GetDouble(16);
-                    double driverTyreWear4 = MainWindow.sqlite_datareader.GetDouble(17);
-                    double driverTyreWear5 = MainWindow.sqlite_datareader.GetDouble(18);
-                    double driverTyreWear13 = MainWindow.sqlite_datareader.GetDouble(19);
-                    double driverTyreWear14 = MainWindow.sqlite_datareader.GetDouble(20);
-                    double driverTyreWear15 = MainWindow.sqlite_datareader.GetDouble(21);
-                    double driverTyreWear16 = MainWindow.sqlite_datareader.GetDouble(22);
-                    double driverTyreWear17 = MainWindow.sqlite_datareader.GetDouble(23);
+                    double engineICEWear = MainWindow.sqlite_datareader.GetDouble(15);
+                    double engineMGUHWear = MainWindow.sqlite_datareader.GetDouble(16);
+                    double engineESWear = MainWindow.sqlite_datareader.GetDouble(17);
+                    double engineCEWear = MainWindow.sqlite_datareader.GetDouble(18);
+                    double engineMGUKWear = MainWindow.sqlite_datareader.GetDouble(19);
+                    double engineTCWear = MainWindow.sqlite_datareader.GetDouble(20);
+                    double avgTyreWearSoft = MainWindow.sqlite_datareader.GetDouble(21);
+                    double avgTyreWearMedium = MainWindow.sqlite_datareader.GetDouble(22);
+                    double avgTyreWearHard = MainWindow.sqlite_datareader.GetDouble(23);
                     double m_lapFastestMS = MainWindow.sqlite_datareader.GetDouble(29);
                     // A fastest lap is counted when the row's fastest lap equals its best lap time
                     // exactly, compared as doubles, and only for races.
@@ -169,10 +166,10 @@ namespace TeamTelemetry_F1_2021 {
                         if (m_Pos < minFinishPos)
                             minFinishPos = m_Pos;
                         countRaceStarts += 1;
-                        accumFinishPos2 += m_Pos;
+                        accumFinishPos += m_Pos;
                         // For race positions 1, 4 and 2 the running average is 7 / 3 = 2.33, shown
                         // as "2".
-                        accumFinishPos = accumFinishPos2 / (double)countRaceStarts;
+                        avgFinishPos = accumFinishPos / (double)countRaceStarts;
                         // The status text is matched against fixed entries of mResultStatus: index
                         // 7 counts retirements, 5 disqualifications and 4 did-not-finish.
                         if (driverStatus == MainWindow.mResultStatus[7]) {
@@ -191,34 +188,34 @@ namespace TeamTelemetry_F1_2021 {
                     accumPoints += (int)driverPoints;
                     // Zero wear is left out of the chart, so series can differ in length and
                     // points do not line up by session.
-                    if (driverTyreWear2 > 0.0) {
-                        SeriesCollectionCareerHistory[0].Values.Add(Convert.ToDouble(driverTyreWear2));
+                    if (engineICEWear > 0.0) {
+                        SeriesCollectionCareerHistory[0].Values.Add(Convert.ToDouble(engineICEWear));
                     }
-                    if (driverTyreWear13 > 0.0) {
-                        SeriesCollectionCareerHistory[1].Values.Add(Convert.ToDouble(driverTyreWear13));
+                    if (engineMGUKWear > 0.0) {
+                        SeriesCollectionCareerHistory[1].Values.Add(Convert.ToDouble(engineMGUKWear));
                     }
-                    if (driverTyreWear3 > 0.0) {
-                        SeriesCollectionCareerHistory[2].Values.Add(Convert.ToDouble(driverTyreWear3));
+                    if (engineMGUHWear > 0.0) {
+                        SeriesCollectionCareerHistory[2].Values.Add(Convert.ToDouble(engineMGUHWear));
                     }
-                    if (driverTyreWear4 > 0.0) {
-                        SeriesCollectionCareerHistory[3].Values.Add(Convert.ToDouble(driverTyreWear4));
+                    if (engineESWear > 0.0) {
+                        SeriesCollectionCareerHistory[3].Values.Add(Convert.ToDouble(engineESWear));
                     }
-                    if (driverTyreWear14 > 0.0) {
-                        SeriesCollectionCareerHistory[4].Values.Add(Convert.ToDouble(driverTyreWear14));
+                    if (engineTCWear > 0.0) {
+                        SeriesCollectionCareerHistory[4].Values.Add(Convert.ToDouble(engineTCWear));
                     }
-                    if (driverTyreWear5 > 0.0) {
-                        SeriesCollectionCareerHistory[5].Values.Add(Convert.ToDouble(driverTyreWear5));
+                    if (engineCEWear > 0.0) {
+                        SeriesCollectionCareerHistory[5].Values.Add(Convert.ToDouble(engineCEWear));
                     }
 
                     careerHistoryData.Add(
                     new CareerHistory {
                         Id = m_Date,
-                        Date = m_Track,
+                        Date = m_DateText,
                         SeasonId = seasonId,
                         SessionId = sessionId,
                         WeekEndId = weekEndId,
                         SessionType = MainWindow.mSession2[sessionType],
-                        Track = m_Session,
+                        Track = m_Track,
                         Pos = m_Pos,
                         DriverGridPos = driverGridPos,
                         Car = m_Car,
@@ -228,9 +225,9 @@ namespace TeamTelemetry_F1_2021 {
                         DriverNumPitStops = driverNumPitStops,
                         DriverPoints = driverPoints,
                         DriverStatus = driverStatus,
-                        TyreWearSoft = Math.Round(driverTyreWear15, 2),
-                        TyreWearMedium = Math.Round(driverTyreWear16, 2),
-                        TyreWearHard = Math.Round(driverTyreWear17, 2)
+                        TyreWearSoft = Math.Round(avgTyreWearSoft, 2),
+                        TyreWearMedium = Math.Round(avgTyreWearMedium, 2),
+                        TyreWearHard = Math.Round(avgTyreWearHard, 2)
                 });
                 }
                 MainWindow.sqlite_datareader.Close();
@@ -249,13 +246,13 @@ namespace TeamTelemetry_F1_2021 {
             // The labels are set outside the try, so after a failure they show whatever was
             // counted before the exception.
             lb_Pole.Content = "Pole Positions: " + countPole.ToString();
-            lb_AvgQualPos.Content = "Avg Qualifying Position: " + accumGrid.ToString("0");
+            lb_AvgQualPos.Content = "Avg Qualifying Position: " + avgQualifyPos.ToString("0");
             // This tooltip counts every qualifying session of types 7, 8 and 9, not only Q3.
             lb_AvgQualPos.ToolTip = countQualifyGrid.ToString() + " Q3 sessions attended.";
             lb_Q3Achieved.Content = "Q3 Achieved: " + countQ3.ToString();
             lb_Wins.Content = "Wins: " + countWin.ToString("0");
             lb_Podiums.Content = "Podiums: " + countPodium.ToString("0");
-            lb_AvgRacePos.Content = "Avg Race Position: " + accumFinishPos.ToString("0");
+            lb_AvgRacePos.Content = "Avg Race Position: " + avgFinishPos.ToString("0");
             lb_BestResult.Content = "Best Result: " + (countRaceStarts > 0 ? minFinishPos.ToString() : "-");
             lb_FastestLaps.Content = "Fastest Lap: " + countFL.ToString();
             lb_Starts.Content = "Starts: " + countRaceStarts.ToString("0");
