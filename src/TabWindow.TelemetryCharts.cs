@@ -19,9 +19,9 @@ namespace TeamTelemetry_F1_2021
         void updateDiagram2()
         {
             // Passed to drawScatter for every tyre scenario; the gear scenario does not use these
-            // sizes.
-            int canvasWidth = 70;
-            int canvasHeight = 60;
+            // temperatures, which span 70 to 129 °C.
+            int tempStart = 70;
+            int tempRange = 60;
             
             // Series 0 to 7 are emptied before every redraw so points from an earlier selection or
             // lap never mix with the new ones. The collection must hold at least eight series or
@@ -126,7 +126,7 @@ namespace TeamTelemetry_F1_2021
                 // The last argument to drawScatter is the wheel index: FL 0, FR 1, RL 2, RR 3.
                 // Surface and inner variants of the same wheel pass the same index, e.g. scenarios
                 // 1 and 5 both pass 0.
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFL, mR_gGes, canvasWidth, canvasHeight, 0).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFL, mR_gGes, tempStart, tempRange, 0).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 2)
             {
@@ -134,7 +134,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature FR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFR, mR_gGes, canvasWidth, canvasHeight, 1).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceFR, mR_gGes, tempStart, tempRange, 1).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 3)
             {
@@ -142,7 +142,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature RL";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRL, mR_gGes, canvasWidth, canvasHeight, 2).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRL, mR_gGes, tempStart, tempRange, 2).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 4)
             {
@@ -150,7 +150,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Surface Temperature RR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRR, mR_gGes, canvasWidth, canvasHeight, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempSurfaceRR, mR_gGes, tempStart, tempRange, 3).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 5)
             {
@@ -158,7 +158,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature FL";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFL, mR_gGes, canvasWidth, canvasHeight, 0).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFL, mR_gGes, tempStart, tempRange, 0).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 6)
             {
@@ -166,7 +166,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature FR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFR, mR_gGes, canvasWidth, canvasHeight, 1).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerFR, mR_gGes, tempStart, tempRange, 1).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 7)
             {
@@ -174,7 +174,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature RL";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRL, mR_gGes, canvasWidth, canvasHeight, 2).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRL, mR_gGes, tempStart, tempRange, 2).ToString() + " °C";
             }
             else if (telemetryScenariosSelection2 == 8)
             {
@@ -182,7 +182,7 @@ namespace TeamTelemetry_F1_2021
                 myTelemetryEPMGear.AxisY[0].MaxValue = 8;
                 myTelemetryEPMGear.AxisY[0].Title = "g";
                 myTelemetryEPMGear.AxisX[0].Title = "Tyre Inner Temperature RR";
-                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRR, mR_gGes, canvasWidth, canvasHeight, 3).ToString() + " °C";
+                lb_tyreTempBest.Content = "Best Tyre Temperature at: " + drawScatter(mR_tempInnerRR, mR_gGes, tempStart, tempRange, 3).ToString() + " °C";
             }
         }
 
