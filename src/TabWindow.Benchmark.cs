@@ -685,18 +685,18 @@ public partial class TabWindow
 
         if (key == "*")
         {
-            tempCareerSessionSelection = "SELECT * FROM Career ORDER BY Date DESC;";
+            careerSeasonQuery = "SELECT * FROM Career ORDER BY Date DESC;";
         }
         else
         {
-            tempCareerSessionSelection = "SELECT * FROM Career WHERE SeasonId = '" + (key ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
+            careerSeasonQuery = "SELECT * FROM Career WHERE SeasonId = '" + (key ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
         }
 
-        // The query text is stored in tempCareerSessionSelection even when the database flag is
+        // The query text is stored in careerSeasonQuery even when the database flag is
         // off; it is only executed when MainWindow.pDatabase is true.
         if (MainWindow.pDatabase == true)
         {
-            CareerDatabaseLoad(tempCareerSessionSelection);
+            CareerDatabaseLoad(careerSeasonQuery);
         }
     }
 }

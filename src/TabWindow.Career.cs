@@ -323,7 +323,7 @@ namespace TeamTelemetry_F1_2021 {
         }
 
         private void ButtonRefresh_Click(object sender, RoutedEventArgs e) {
-            CareerDatabaseLoad(tempCareerSessionSelection);
+            CareerDatabaseLoad(careerSeasonQuery);
         }
 
         private void tab_info_SelectionChanged(object sender, SelectionChangedEventArgs e) {

@@ -932,6 +932,6 @@ namespace TeamTelemetry_F1_2021
         private double T2minH = 100;
 
 
-        private string tempCareerSessionSelection = "";
+        private string careerSeasonQuery = "";
     }
 }
