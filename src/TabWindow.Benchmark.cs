@@ -504,11 +504,9 @@ public partial class TabWindow
     /// </summary>
     private void MenuItem_ShowAll(object sender, RoutedEventArgs e)
     {
-        string selectedTrack = "SELECT * FROM Career ORDER BY Date DESC;";
-
         if (MainWindow.pDatabase == true)
         {
-            CareerDatabaseLoad(selectedTrack);
+            CareerDatabaseLoad("SELECT * FROM Career ORDER BY Date DESC;");
         }
     }
 
@@ -519,17 +517,17 @@ public partial class TabWindow
     /// </summary>
     private void MenuItem_ShowSeason(object sender, RoutedEventArgs e)
     {
-        string selectedTrack = "";
+        string selectedSeason = "";
         string SQLCommand = "";
 
         foreach (CareerHistory item in selectedCareerItems)
         {
-            selectedTrack = Convert.ToString(item.SeasonId);
+            selectedSeason = Convert.ToString(item.SeasonId);
             MainWindow.Datenbank_Laden();
             MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
             // Doubling single quotes keeps the value inside the SQL string literal. A null value
             // becomes an empty literal.
-            SQLCommand = "SELECT * FROM Career WHERE SeasonId = '" + (selectedTrack ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
+            SQLCommand = "SELECT * FROM Career WHERE SeasonId = '" + (selectedSeason ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
             Console.WriteLine(SQLCommand);
             MainWindow.sqlite_cmd.CommandText = SQLCommand;
             MainWindow.sqlite_cmd.ExecuteNonQuery();
@@ -565,15 +563,15 @@ public partial class TabWindow
     /// </summary>
     private void MenuItem_ShowWeekend(object sender, RoutedEventArgs e)
     {
-        string selectedTrack = "";
+        string selectedWeekend = "";
         string SQLCommand = "";
 
         foreach (CareerHistory item in selectedCareerItems)
         {
-            selectedTrack = Convert.ToString(item.WeekEndId);
+            selectedWeekend = Convert.ToString(item.WeekEndId);
             MainWindow.Datenbank_Laden();
             MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
-            SQLCommand = "SELECT * FROM Career WHERE WeekEndId = '" + (selectedTrack ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
+            SQLCommand = "SELECT * FROM Career WHERE WeekEndId = '" + (selectedWeekend ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
             Console.WriteLine(SQLCommand);
             MainWindow.sqlite_cmd.CommandText = SQLCommand;
             MainWindow.sqlite_cmd.ExecuteNonQuery();
@@ -587,7 +585,7 @@ public partial class TabWindow
     /// </summary>
     private void MenuItem_DeleteEntry(object sender, RoutedEventArgs e)
     {
-        string selectedTrack = "";
+        string selectedDate = "";
         // Setting up the message to be displayed
         string messageBoxText = "Do you really want to delete these items?";
         string caption = "Question";
@@ -602,8 +600,8 @@ public partial class TabWindow
             {
                 // The item's Id is matched against the Date column. Every row whose Date equals
                 // that value is removed.
-                selectedTrack = Convert.ToString(item.Id);
-                Console.WriteLine("DELETE FROM Career WHERE Date = '" + selectedTrack + "';");
+                selectedDate = Convert.ToString(item.Id);
+                Console.WriteLine("DELETE FROM Career WHERE Date = '" + selectedDate + "';");
 
                 MainWindow.Datenbank_Laden();
                 MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
@@ -612,7 +610,7 @@ public partial class TabWindow
                 MainWindow.sqlite_cmd.CommandText = "DELETE FROM Career WHERE Date = @date;";
                 var dateParameter = MainWindow.sqlite_cmd.CreateParameter();
                 dateParameter.ParameterName = "@date";
-                dateParameter.Value = selectedTrack;
+                dateParameter.Value = selectedDate;
                 MainWindow.sqlite_cmd.Parameters.Add(dateParameter);
                 MainWindow.sqlite_cmd.ExecuteNonQuery();
             }
