@@ -41,7 +41,7 @@ public partial class TabWindow
             // Path.Combine returns the second path unchanged when it is rooted, and the dialog's
             // FileName is a full path, so filePath normally equals fileName.
             String filePath = System.IO.Path.Combine(InitialDirectory_AMD, fileName);
-            lb_benchmarkFile1.Content = Convert.ToString(filePath);
+            lb_benchmarkFile1.Content = filePath;
             LoadBenchmark1(filePath);
         }
 
@@ -133,7 +133,7 @@ public partial class TabWindow
         lb_b1GPUmin.Content = "Min: " + min.ToString() + " %";
         // This is the share of samples above 95 %, in percent. For example, 30 of 120 samples
         // gives 25.00 %.
-        lb_b1GPU95.Content = ">95%: " + ((double)((double)b95 / (double)benchmarkCounter1) * 100).ToString("0.00") + " %";
+        lb_b1GPU95.Content = ">95%: " + ((double)b95 / benchmarkCounter1 * 100).ToString("0.00") + " %";
 
         chart_GPUUsage.AxisY[0].MaxValue = 110;
         chart_GPUUsage.AxisY[0].MinValue = 0;
@@ -292,7 +292,7 @@ public partial class TabWindow
         {
             String fileName = openFileDialog.FileName;
             String filePath = System.IO.Path.Combine(InitialDirectory_AMD, fileName);
-            lb_benchmarkFile2.Content = Convert.ToString(filePath);
+            lb_benchmarkFile2.Content = filePath;
             LoadBenchmark2(filePath);
         }
 
@@ -373,7 +373,7 @@ public partial class TabWindow
 
         lb_b2GPUavg.Content = "Avg: " + (sum / benchmarkCounter2).ToString("0") + " %";
         lb_b2GPUmin.Content = "Min: " + min.ToString() + " %";
-        lb_b2GPU95.Content = ">95%: " + ((double)((double)b95 / (double)benchmarkCounter2) * 100).ToString("0.00") + " %";
+        lb_b2GPU95.Content = ">95%: " + ((double)b95 / benchmarkCounter2 * 100).ToString("0.00") + " %";
 
         max = 0;
         sum = 0;
@@ -546,7 +546,7 @@ public partial class TabWindow
 
         foreach (CareerHistory item in selectedCareerItems)
         {
-            selectedTrack = Convert.ToString(item.Track);
+            selectedTrack = item.Track;
             MainWindow.Datenbank_Laden();
             MainWindow.sqlite_cmd = MainWindow.sqlite_conn.CreateCommand();
             SQLCommand = "SELECT * FROM Career WHERE Track = '" + (selectedTrack ?? "").Replace("'", "''") + "' ORDER BY Date DESC;";
@@ -641,7 +641,7 @@ public partial class TabWindow
                     Console.WriteLine("{0}:{1}", items[0], items[1]);
                     if (!MainWindow.CareerSessionIdTable.ContainsKey(items[0]))
                     {
-                        MainWindow.CareerSessionIdTable.Add(items[0].ToString(), items[1].ToString());
+                        MainWindow.CareerSessionIdTable.Add(items[0], items[1]);
                     }
                 }
                 reader.Close();

@@ -112,7 +112,7 @@ namespace TeamTelemetry_F1_2021 {
                         // equals the sum over the count so far; with no qualifying rows it stays
                         // 0. For positions 3 and 6 it is 9 / 2 = 4.5, shown as "5" once rounded by
                         // the "0" format.
-                        avgQualifyPos = accumQualifyGrid / (double)countQualifyGrid;
+                        avgQualifyPos = accumQualifyGrid / countQualifyGrid;
                     }
                     if (sessionType == 7) {
                         countQ3 += 1;
@@ -147,9 +147,9 @@ namespace TeamTelemetry_F1_2021 {
                     int driverLeadershipDistance = MainWindow.sqlite_datareader.GetInt16(40);
                     // Leadership distance and laps are summed over every row, not only races, so
                     // they include any non-zero values stored for qualifying rows.
-                    accumMileage += (int)driverLeadershipDistance;
+                    accumMileage += driverLeadershipDistance;
                     int driverLeaderLaps = MainWindow.sqlite_datareader.GetInt16(41);
-                    accumLeaderLaps += (int)driverLeaderLaps;
+                    accumLeaderLaps += driverLeaderLaps;
                     countPlaceChange += driverPlaceChange;
 
                     if (sessionType >= 10 && m_Pos == 1) {
@@ -185,26 +185,26 @@ namespace TeamTelemetry_F1_2021 {
                     }
                     // Points are summed over all rows, not only races, so any points stored on
                     // qualifying or practice rows are included.
-                    accumPoints += (int)driverPoints;
+                    accumPoints += driverPoints;
                     // Zero wear is left out of the chart, so series can differ in length and
                     // points do not line up by session.
                     if (engineICEWear > 0.0) {
-                        SeriesCollectionCareerHistory[0].Values.Add(Convert.ToDouble(engineICEWear));
+                        SeriesCollectionCareerHistory[0].Values.Add(engineICEWear);
                     }
                     if (engineMGUKWear > 0.0) {
-                        SeriesCollectionCareerHistory[1].Values.Add(Convert.ToDouble(engineMGUKWear));
+                        SeriesCollectionCareerHistory[1].Values.Add(engineMGUKWear);
                     }
                     if (engineMGUHWear > 0.0) {
-                        SeriesCollectionCareerHistory[2].Values.Add(Convert.ToDouble(engineMGUHWear));
+                        SeriesCollectionCareerHistory[2].Values.Add(engineMGUHWear);
                     }
                     if (engineESWear > 0.0) {
-                        SeriesCollectionCareerHistory[3].Values.Add(Convert.ToDouble(engineESWear));
+                        SeriesCollectionCareerHistory[3].Values.Add(engineESWear);
                     }
                     if (engineTCWear > 0.0) {
-                        SeriesCollectionCareerHistory[4].Values.Add(Convert.ToDouble(engineTCWear));
+                        SeriesCollectionCareerHistory[4].Values.Add(engineTCWear);
                     }
                     if (engineCEWear > 0.0) {
-                        SeriesCollectionCareerHistory[5].Values.Add(Convert.ToDouble(engineCEWear));
+                        SeriesCollectionCareerHistory[5].Values.Add(engineCEWear);
                     }
 
                     careerHistoryData.Add(

@@ -37,7 +37,7 @@ namespace TeamTelemetry_F1_2021
             // name runs from the match up to the last dot.
             foreach (KeyValuePair<int, string> pairtrack in MainWindow.mTrack)
             {
-                int start1 = file.IndexOf(pairtrack.Value.ToString());
+                int start1 = file.IndexOf(pairtrack.Value);
                 int length1 = file.LastIndexOf(".") - start1;
                 if (start1 > 0)
                 {

@@ -209,12 +209,12 @@ namespace TeamTelemetry_F1_2021
 
             for (int i = 0; i <= lastMetreRival; i++)
             {
-                SeriesCollectionRivalComparison[0].Values.Add((double)mR_Lap_t_Opt[i]);
+                SeriesCollectionRivalComparison[0].Values.Add(mR_Lap_t_Opt[i]);
             }
 
             for (int i = 0; i <= lastMetrePlayer; i++)
             {
-                SeriesCollectionRivalComparison[1].Values.Add((double)mR_Lap_t1_Opt[i]);
+                SeriesCollectionRivalComparison[1].Values.Add(mR_Lap_t1_Opt[i]);
             }
 
             chart_RivalComparison.Update(false, false);
@@ -264,7 +264,7 @@ namespace TeamTelemetry_F1_2021
             // length.
             for (int i = 0; i < laengeMessung1; i++)
             {
-                SeriesCollectionRivalComparison[0].Values.Add((double)mR_Lap_t[i]);
+                SeriesCollectionRivalComparison[0].Values.Add(mR_Lap_t[i]);
             }
             //Draw 
             chart_RivalComparison.Update(false, false);

@@ -432,8 +432,8 @@ namespace TeamTelemetry_F1_2021
                 // The two percentages share one denominator, so they add up to 100. For example,
                 // 30 front and 10 rear gives 75.0 % and 25.0 %. When both counts are zero the
                 // division is 0/0 and the labels show NaN.
-                percentageBrakeFRONT = ((double)numberBrakingSlipFRONT / ((double)numberBrakingSlipFRONT + (double)numberBrakingSlipREAR)) * 100;
-                percentageBrakeREAR = ((double)numberBrakingSlipREAR / ((double)numberBrakingSlipFRONT + (double)numberBrakingSlipREAR)) * 100;
+                percentageBrakeFRONT = ((double)numberBrakingSlipFRONT / (numberBrakingSlipFRONT + numberBrakingSlipREAR)) * 100;
+                percentageBrakeREAR = ((double)numberBrakingSlipREAR / (numberBrakingSlipFRONT + numberBrakingSlipREAR)) * 100;
                 lb_Telemetry1_label1.Content = "Wheel Slip Brake Front: " + percentageBrakeFRONT.ToString("0.0") + " %";
                 lb_Telemetry1_label2.Content = "Wheel Slip Brake Rear: " + percentageBrakeREAR.ToString("0.0") + " %";
             }
@@ -499,7 +499,7 @@ namespace TeamTelemetry_F1_2021
                         {
                             YYmaxValues[i1] = yDataValues[iii];
                         }
-                        SeriesCollectionTelemetryEPMGear[posGraph].Values.Add(new ScatterPoint(Convert.ToDouble(xDataValues[iii]), Convert.ToDouble(yDataValues[iii])));
+                        SeriesCollectionTelemetryEPMGear[posGraph].Values.Add(new ScatterPoint(xDataValues[iii], yDataValues[iii]));
                     }
                 }
             }
@@ -524,7 +524,7 @@ namespace TeamTelemetry_F1_2021
                     max = i1;
                     // Series 5 shows the per-temperature maxima and series 6 shows the fitted
                     // curve. Series posGraph holds the raw points.
-                    SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(Convert.ToDouble(tempStart + i1), Convert.ToDouble(YYmaxValues[tempStart + i1])));
+                    SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(tempStart + i1, YYmaxValues[tempStart + i1]));
 
                     // x is stored as the offset from tempStart, not the absolute value. The fit
                     // coefficients are therefore in offset units, and tempStart is added back when
@@ -563,7 +563,7 @@ namespace TeamTelemetry_F1_2021
                         imax = (int)yy;
                         ymax = x0 + x1 + x2 + x3 + x4 + x5;
                     }
-                    SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(Convert.ToDouble(tempStart + yy), Convert.ToDouble(x0 + x1 + x2 + x3 + x4 + x5)));
+                    SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(tempStart + yy, x0 + x1 + x2 + x3 + x4 + x5));
                 }
             }
 

@@ -83,35 +83,35 @@ namespace TeamTelemetry_F1_2021
                 {
                     if (mR_gear[i] == 1)
                     {
-                        SeriesCollectionTelemetryEPMGear[0].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[0].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 2)
                     {
-                        SeriesCollectionTelemetryEPMGear[1].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[1].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 3)
                     {
-                        SeriesCollectionTelemetryEPMGear[2].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[2].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 4)
                     {
-                        SeriesCollectionTelemetryEPMGear[3].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[3].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 5)
                     {
-                        SeriesCollectionTelemetryEPMGear[4].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[4].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 6)
                     {
-                        SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[5].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 7)
                     {
-                        SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[6].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                     if (mR_gear[i] == 8)
                     {
-                        SeriesCollectionTelemetryEPMGear[7].Values.Add(new ScatterPoint(Convert.ToDouble(mR_veh[i]), Convert.ToDouble(mR_engine[i])));
+                        SeriesCollectionTelemetryEPMGear[7].Values.Add(new ScatterPoint(mR_veh[i], mR_engine[i]));
                     }
                 }
             }
@@ -221,8 +221,8 @@ namespace TeamTelemetry_F1_2021
                 // distance minus 1 points.
                 for (int i=1;i<distance;i++)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_app[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_brk[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_app[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_brk[i]);
                 }
             }
             else if (telemetryScenariosSelection3 == 1)
@@ -241,8 +241,8 @@ namespace TeamTelemetry_F1_2021
 
                 for (int i = 1; i < distance; i++)
                 {
-                    SeriesCollectionTelemetry3[0].Values.Add((double)mR_engine[i]);
-                    SeriesCollectionTelemetry3[1].Values.Add((double)mR_gear[i]);
+                    SeriesCollectionTelemetry3[0].Values.Add(mR_engine[i]);
+                    SeriesCollectionTelemetry3[1].Values.Add(mR_gear[i]);
                 }
 
                 myTelemetry3.AxisY[0].MinValue = 2000;

@@ -48,7 +48,7 @@ namespace TeamTelemetry_F1_2021
             MainWindow.windowTab.lb_sessionId.Content = "Session ID: " + MainWindow.m_sessionLinkIdentifier.ToString();
             MainWindow.windowTab.lb_aiDiff.Content = "AI Difficulty: " + MainWindow.m_aiDifficulty.ToString() + " %";
             // Distance is stored in metres; 12345 m shows as "12.3 km".
-            MainWindow.windowTab.lb_kmDriven.Content = "Tt Driven km: " + ((double)MainWindow.TT_DistanceDriven / 1000).ToString("0.0") + " km";
+            MainWindow.windowTab.lb_kmDriven.Content = "Tt Driven km: " + (MainWindow.TT_DistanceDriven / 1000).ToString("0.0") + " km";
         }
         public void UpdateRacePrep()
         {
@@ -478,7 +478,7 @@ namespace TeamTelemetry_F1_2021
             // text keeps the old value.
             if (int.TryParse(tb_TyreWearThresTabWindow.Text, out result))
             {
-                MainWindow.tyreThresTabWindow = System.Convert.ToInt32(result);
+                MainWindow.tyreThresTabWindow = result;
             }
         }
 
@@ -542,7 +542,7 @@ namespace TeamTelemetry_F1_2021
         private void tb_setupName_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Setup name is built as text, then "_", then the setup number label.
-            MainWindow.setupName = tb_setupName.Text.ToString() + "_" + lb_SetupNumber.Content.ToString();
+            MainWindow.setupName = tb_setupName.Text + "_" + lb_SetupNumber.Content.ToString();
             Console.WriteLine(MainWindow.setupName);
         }
     }
