@@ -29,18 +29,15 @@ public partial class TabWindow
     /// </summary>
     private void Click_LoadBench1(object sender, RoutedEventArgs e)
     {
-        var dialog = new System.Windows.Forms.OpenFileDialog();
-        dialog.Filter = "*.csv|*.csv"; // file filter
         var openFileDialog = new Microsoft.Win32.OpenFileDialog();
         var InitialDirectory_AMD = @"C:\%userprofile%\ExampleUser\AppData\Local\AMD\CN";
         openFileDialog.InitialDirectory = InitialDirectory_AMD;
         openFileDialog.Filter = "*.csv|*.csv";
         if (openFileDialog.ShowDialog() == true)
         {
-            String fileName = openFileDialog.FileName;
             // Path.Combine returns the second path unchanged when it is rooted, and the dialog's
-            // FileName is a full path, so filePath normally equals fileName.
-            String filePath = System.IO.Path.Combine(InitialDirectory_AMD, fileName);
+            // FileName is a full path, so filePath normally equals it.
+            String filePath = System.IO.Path.Combine(InitialDirectory_AMD, openFileDialog.FileName);
             lb_benchmarkFile1.Content = filePath;
             LoadBenchmark1(filePath);
         }
@@ -282,16 +279,13 @@ public partial class TabWindow
     /// </summary>
     private void Click_LoadBench2(object sender, RoutedEventArgs e)
     {
-        var dialog = new System.Windows.Forms.OpenFileDialog();
-        dialog.Filter = "*.csv|*.csv"; // file filter
         var openFileDialog = new OpenFileDialog();
         var InitialDirectory_AMD = @"C:\%userprofile%\ExampleUser\AppData\Local\AMD\CN";
         openFileDialog.InitialDirectory = InitialDirectory_AMD;
         openFileDialog.Filter = "*.csv|*.csv";
         if (openFileDialog.ShowDialog() == true)
         {
-            String fileName = openFileDialog.FileName;
-            String filePath = System.IO.Path.Combine(InitialDirectory_AMD, fileName);
+            String filePath = System.IO.Path.Combine(InitialDirectory_AMD, openFileDialog.FileName);
             lb_benchmarkFile2.Content = filePath;
             LoadBenchmark2(filePath);
         }
@@ -663,9 +657,7 @@ public partial class TabWindow
 
         getSeasonIdTable();
 
-        var sessions = MainWindow.CareerSessionIdTable.Values.ToList();
-
-        (sender as ComboBox).ItemsSource = sessions;
+        (sender as ComboBox).ItemsSource = MainWindow.CareerSessionIdTable.Values.ToList();
     }
 
 

@@ -223,10 +223,6 @@ namespace TeamTelemetry_F1_2021
         //Read Measurements Personal Lap to Memory
         private void btn_PersonalLoadMeasurement_Click(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.OpenFileDialog dialog2 = new System.Windows.Forms.OpenFileDialog();
-
-            dialog2.Filter = "*.*|*.*";
-
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog()
             {
                 InitialDirectory = MainWindow.pathMeasString,
@@ -238,13 +234,9 @@ namespace TeamTelemetry_F1_2021
             if (dlg.ShowDialog() == true)
             {
 
-                string filename = dlg.FileName;
-
                 // Path.Combine returns the second path unchanged when it is absolute, and the
                 // dialog's FileName is a full path, so the file that was picked is the one loaded.
-                string uri = Path.Combine(MainWindow.pathMeasString, filename);
-
-                LoadMeasurement(uri);
+                LoadMeasurement(Path.Combine(MainWindow.pathMeasString, dlg.FileName));
             }
 
 

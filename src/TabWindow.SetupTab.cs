@@ -306,10 +306,9 @@ namespace TeamTelemetry_F1_2021
             if (dlg.ShowDialog() == true)
             {
                 // Path to measurement CSV file
-                string guidText = dlg.FileName;
                 // Path.Combine returns its second argument unchanged when that argument is already
                 // rooted, as the dialog's full file name is.
-                string sFileName = Path.Combine(MainWindow.pathMeasString, guidText);
+                string sFileName = Path.Combine(MainWindow.pathMeasString, dlg.FileName);
                 // Open Measurement and read all arrays
                 LoadMeasurement(sFileName); // Read all values to arrays
             }
