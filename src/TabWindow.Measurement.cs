@@ -47,9 +47,9 @@ namespace TeamTelemetry_F1_2021
             }
             // Reverse lookup of the track key. When no track matched, trackName is empty and the
             // lookup finds no entry, so the key defaults to 0.
-            int num = MainWindow.mTrack.FirstOrDefault(x => x.Value == trackName).Key;
+            int trackKey = MainWindow.mTrack.FirstOrDefault(x => x.Value == trackName).Key;
 
-            lb_trackName.Content = "Track: " + trackName + "     " + num;
+            lb_trackName.Content = "Track: " + trackName + "     " + trackKey;
 
             string path = Path.Combine(MainWindow.pathMeasString, file);
             var sourceFile = new FileInfo(path + ".gz");
@@ -394,21 +394,21 @@ namespace TeamTelemetry_F1_2021
             distance = 0;
             // One extra slot so that a final sample sitting exactly on mR.Length metres still has
             // an index.
-            double[] actuall = new double[mR.Length + 1];
+            double[] perMetre = new double[mR.Length + 1];
 
             if (laengeMessung > 0)
             {
                 // The loop below writes a sample's metre only when the next one is reached, so the
                 // first sample's metre is written here.
-                actuall[(int)mR_lapDistance[0]] = mR[0];
+                perMetre[(int)mR_lapDistance[0]] = mR[0];
                 for (int i = 1; i < laengeMessung; i++) // fehlende Werte einsetzen
                 {
                     // The gap is measured between truncated metres, not real distances. For
                     // example, 10.4 and 13.6 give delta 3 even though the real spacing is 3.2.
                     int delta = (int)mR_lapDistance[i] - (int)mR_lapDistance[i - 1];
 
-                    int count1 = 0;
-                    int count2 = 0;
+                    int startMetre = 0;
+                    int endMetre = 0;
                     // Across a gap, both end samples are written and the metres between them are
                     // filled linearly. With d=10.4 at value 2 and d=13.6 at value 8, [10]=2 and
                     // [13]=8. The slope is 6/3.2=1.875, so [11]=3.875 and [12]=5.75. The slope
@@ -416,24 +416,24 @@ namespace TeamTelemetry_F1_2021
                     // metre.
                     if (delta > 1)
                     {
-                        count1 = (int)mR_lapDistance[i - 1];
-                        count2 = (int)mR_lapDistance[i];
+                        startMetre = (int)mR_lapDistance[i - 1];
+                        endMetre = (int)mR_lapDistance[i];
 
-                        actuall[count1] = mR[(i - 1)];
-                        actuall[count2] = mR[(i)];
+                        perMetre[startMetre] = mR[(i - 1)];
+                        perMetre[endMetre] = mR[(i)];
 
                         double diff = (mR[(i)] - mR[(i - 1)]) / (mR_lapDistance[(i)] - mR_lapDistance[(i - 1)]);
                         int counter = 1;
-                        for (int j = count1 + 1; j < count2; j++)
+                        for (int j = startMetre + 1; j < endMetre; j++)
                         {
-                            actuall[j] = actuall[count1] + counter * diff;
+                            perMetre[j] = perMetre[startMetre] + counter * diff;
                             counter++;
 
                         }
                     }
                     else if (delta != 0)
                     {
-                        actuall[(int)mR_lapDistance[i]] = mR[(i)];
+                        perMetre[(int)mR_lapDistance[i]] = mR[(i)];
                     }
                 }
                 // Lap length in whole metres, taken from the last sample read. With no samples,
@@ -441,7 +441,7 @@ namespace TeamTelemetry_F1_2021
                 distance = (int)mR_lapDistance[laengeMessung - 1];
                 Console.WriteLine("Samples: {0} / Distance: {1} m", laengeMessung, distance);
             }
-            return actuall;
+            return perMetre;
         }
 
 

@@ -159,7 +159,7 @@ namespace TeamTelemetry_F1_2021
                 string sTotalLine;
                 // The date is built as "dd.MM.yyyy HH:mm", for example "05.03.2021 14:07", so it
                 // contains no ";" and cannot split the date row.
-                string s = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00");
+                string setupDate = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00");
                 sTotalLine = MainWindow.mTrack[(int)MainWindow.m_trackId];
                 sWriter.WriteLine(sTotalLine);
                 // Index 0 of every split row is the row label, so setup columns start at index 1.
@@ -206,7 +206,7 @@ namespace TeamTelemetry_F1_2021
                 sWriter.WriteLine(sTotalLine);
                 sTotalLine = "Setup Name;" + sLineSetupName + MainWindow.setupName;
                 sWriter.WriteLine(sTotalLine);
-                sTotalLine = "Date;" + sLineSetupDate + s;
+                sTotalLine = "Date;" + sLineSetupDate + setupDate;
                 sWriter.WriteLine(sTotalLine);
                 // This separator row is skipped on read. Removing it or moving it shifts every
                 // following row by one when the file is read back.
@@ -484,21 +484,21 @@ namespace TeamTelemetry_F1_2021
 
             // first step: Store YY max values for every temp
 
-            for (int iii = 0; iii < distance; iii++)
+            for (int sample = 0; sample < distance; sample++)
             {
                 for (int i1 = tempStart; i1 < (tempStart + tempRange); i1++)
                 {
                     // Only samples whose x value exactly equals a whole number in [tempStart,
                     // tempStart+tempRange) are plotted and counted. Fractional x values are
                     // ignored.
-                    if (xDataValues[iii] == i1)
+                    if (xDataValues[sample] == i1)
                     {
                         // store max YY values - is added later
-                        if (yDataValues[iii] > YYmaxValues[i1])
+                        if (yDataValues[sample] > YYmaxValues[i1])
                         {
-                            YYmaxValues[i1] = yDataValues[iii];
+                            YYmaxValues[i1] = yDataValues[sample];
                         }
-                        SeriesCollectionTelemetryEPMGear[posGraph].Values.Add(new ScatterPoint(xDataValues[iii], yDataValues[iii]));
+                        SeriesCollectionTelemetryEPMGear[posGraph].Values.Add(new ScatterPoint(xDataValues[sample], yDataValues[sample]));
                     }
                 }
             }
