@@ -181,40 +181,40 @@ namespace TeamTelemetry_F1_2021
 
             // PrepareOptimizer indexes its result by lap metre, within the length of its input:
             // the time arrays get room for every metre, as the measurement load's do.
-            double[] mR_Lap_t = new double[100000];
-            double[] mR_Lap_t1 = new double[100000];
-            double[] mR_Lap_d = new double[lapCountRival];
-            double[] mR_Lap_d1 = new double[lapCountPlayer];
+            double[] rivalLapTime = new double[100000];
+            double[] playerLapTime = new double[100000];
+            double[] rivalLapDistance = new double[lapCountRival];
+            double[] playerLapDistance = new double[lapCountPlayer];
 
             for (int i = 0; i < lapCountRival; i++)
             {
-                mR_Lap_t[i] = MainWindow.m_s_lapBestTime[MainWindow.rivalPlayerIndex, i];
-                mR_Lap_d[i] = MainWindow.m_s_BestLapDistance[MainWindow.rivalPlayerIndex, i];
+                rivalLapTime[i] = MainWindow.m_s_lapBestTime[MainWindow.rivalPlayerIndex, i];
+                rivalLapDistance[i] = MainWindow.m_s_BestLapDistance[MainWindow.rivalPlayerIndex, i];
             }
 
             for (int i = 0; i < lapCountPlayer; i++)
             {
-                mR_Lap_t1[i] = MainWindow.m_s_lapBestTime[MainWindow.m_playerCarIndex, i];
-                mR_Lap_d1[i] = MainWindow.m_s_BestLapDistance[MainWindow.m_playerCarIndex, i];
+                playerLapTime[i] = MainWindow.m_s_lapBestTime[MainWindow.m_playerCarIndex, i];
+                playerLapDistance[i] = MainWindow.m_s_BestLapDistance[MainWindow.m_playerCarIndex, i];
             }
-            double[] mR_Lap_t_Opt;
-            double[] mR_Lap_t1_Opt;
+            double[] rivalTimePerMetre;
+            double[] playerTimePerMetre;
 
             // The last argument is the number of samples; after each call, distance holds that
             // lap's last metre, up to which its curve is plotted.
-            mR_Lap_t_Opt = PrepareOptimizer(mR_Lap_t, mR_Lap_d, lapCountRival);
+            rivalTimePerMetre = PrepareOptimizer(rivalLapTime, rivalLapDistance, lapCountRival);
             int lastMetreRival = distance;
-            mR_Lap_t1_Opt = PrepareOptimizer(mR_Lap_t1, mR_Lap_d1, lapCountPlayer);
+            playerTimePerMetre = PrepareOptimizer(playerLapTime, playerLapDistance, lapCountPlayer);
             int lastMetrePlayer = distance;
 
             for (int i = 0; i <= lastMetreRival; i++)
             {
-                SeriesCollectionRivalComparison[0].Values.Add(mR_Lap_t_Opt[i]);
+                SeriesCollectionRivalComparison[0].Values.Add(rivalTimePerMetre[i]);
             }
 
             for (int i = 0; i <= lastMetrePlayer; i++)
             {
-                SeriesCollectionRivalComparison[1].Values.Add(mR_Lap_t1_Opt[i]);
+                SeriesCollectionRivalComparison[1].Values.Add(playerTimePerMetre[i]);
             }
 
             chart_RivalComparison.Update(false, false);
