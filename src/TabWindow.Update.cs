@@ -109,7 +109,7 @@ namespace TeamTelemetry_F1_2021
             double offset = 30;
             // The icons spread over 710 between the first and the last sample: 9 samples give
             // 710 / 8 = 88.75. A single sample (or none) divides by 1, so its icon sits at the start.
-            double timeOffset = 710.0 / Math.Max(idx - 1, 1);
+            double iconSpacing = 710.0 / Math.Max(idx - 1, 1);
 
             // This pass repeats the session-type filter but not the 9-sample cap, so icon can run
             // past 8; the switch has no case for those and they are ignored.
@@ -123,48 +123,48 @@ namespace TeamTelemetry_F1_2021
                         case 0:
                             iconRaceWeather0.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
                             // idx - (idx - icon) reduces to icon, so icon n sits at 30 + n *
-                            // timeOffset; with 9 samples icon 8 lands at 30 + 8 * 88.75 = 740.
-                            iconRaceWeather0.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            // iconSpacing; with 9 samples icon 8 lands at 30 + 8 * 88.75 = 740.
+                            iconRaceWeather0.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather0.Foreground = Brushes.White;
                             break;
                         case 1:
                             iconRaceWeather1.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather1.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather1.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather1.Foreground = Brushes.White;
                             break;
                         case 2:
                             iconRaceWeather2.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather2.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather2.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather2.Foreground = Brushes.White;
                             break;
                         case 3:
                             iconRaceWeather3.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather3.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather3.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather3.Foreground = Brushes.White;
                             break;
                         case 4:
                             iconRaceWeather4.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather4.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather4.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather4.Foreground = Brushes.White;
                             break;
                         case 5:
                             iconRaceWeather5.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather5.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather5.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather5.Foreground = Brushes.White;
                             break;
                         case 6:
                             iconRaceWeather6.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather6.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather6.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather6.Foreground = Brushes.White;
                             break;
                         case 7:
                             iconRaceWeather7.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather7.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather7.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather7.Foreground = Brushes.White;
                             break;
                         case 8:
                             iconRaceWeather8.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather8.Margin = new Thickness(offset + timeOffset * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather8.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
                             iconRaceWeather8.Foreground = Brushes.White;
                             break;
 
