@@ -122,49 +122,48 @@ namespace TeamTelemetry_F1_2021
                     {
                         case 0:
                             iconRaceWeather0.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            // idx - (idx - icon) reduces to icon, so icon n sits at 30 + n *
-                            // iconSpacing; with 9 samples icon 8 lands at 30 + 8 * 88.75 = 740.
-                            iconRaceWeather0.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            // Icon n sits at 30 + n * iconSpacing; with 9 samples icon 8 lands at 30 + 8 * 88.75 = 740.
+                            iconRaceWeather0.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather0.Foreground = Brushes.White;
                             break;
                         case 1:
                             iconRaceWeather1.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather1.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather1.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather1.Foreground = Brushes.White;
                             break;
                         case 2:
                             iconRaceWeather2.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather2.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather2.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather2.Foreground = Brushes.White;
                             break;
                         case 3:
                             iconRaceWeather3.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather3.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather3.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather3.Foreground = Brushes.White;
                             break;
                         case 4:
                             iconRaceWeather4.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather4.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather4.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather4.Foreground = Brushes.White;
                             break;
                         case 5:
                             iconRaceWeather5.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather5.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather5.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather5.Foreground = Brushes.White;
                             break;
                         case 6:
                             iconRaceWeather6.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather6.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather6.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather6.Foreground = Brushes.White;
                             break;
                         case 7:
                             iconRaceWeather7.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather7.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather7.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather7.Foreground = Brushes.White;
                             break;
                         case 8:
                             iconRaceWeather8.Kind = MainWindow.weatherSelect(MainWindow.m_weatherForecastSample[k].m_weather);
-                            iconRaceWeather8.Margin = new Thickness(offset + iconSpacing * (idx - (idx - icon)), 395, 0, 0);
+                            iconRaceWeather8.Margin = new Thickness(offset + iconSpacing * icon, 395, 0, 0);
                             iconRaceWeather8.Foreground = Brushes.White;
                             break;
 
