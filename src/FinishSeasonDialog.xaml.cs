@@ -19,7 +19,7 @@ namespace TeamTelemetry_F1_2021
         // The id comes from the career rows selected when the menu was last used (Show and Activate on each use).
         private void Window_Activated(object sender, System.EventArgs e)
         {
-            lb_SeasonId.Content = MainWindow.windowTab.sessionIdSelected;
+            lb_SeasonId.Content = MainWindow.windowTab.seasonIdSelected;
         }
 
         private void Bt_SaveSeasonId_Click(object sender, RoutedEventArgs e)

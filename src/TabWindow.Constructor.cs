@@ -915,7 +915,7 @@ namespace TeamTelemetry_F1_2021
             DataContext = this;
         }
 
-        public string sessionIdSelected = "";
+        public string seasonIdSelected = "";
 
         /// <summary>
         /// Holds the most recent career query text. Until another query is stored here, it selects

@@ -97,7 +97,7 @@ namespace TeamTelemetry_F1_2021
                 // Only the last selected career item's season id is kept, because each pass
                 // overwrites the previous one. With no selection, the previous value stays
                 // unchanged.
-                sessionIdSelected = CareerItem.SeasonId.ToString();
+                seasonIdSelected = CareerItem.SeasonId.ToString();
 
             }
             // Activate after Show brings an already open save window to the front.
