@@ -202,7 +202,7 @@ namespace TeamTelemetry_F1_2021
                     }
                     else
                     {
-                        temp_topSpeed = (MainWindow.m_car_topSpeedF1[k] * 0.621371).ToString("##0");
+                        temp_topSpeed = (MainWindow.m_car_topSpeedF1[k] * MainWindow.mph_factor).ToString("##0");
                     }
 
                     topSpeedInfoTable.Add(new TopSpeed()
@@ -230,7 +230,7 @@ namespace TeamTelemetry_F1_2021
                     }
                     else
                     {
-                        temp_topSpeed = (MainWindow.m_car_topSpeed[k] * 0.621371).ToString("##0");
+                        temp_topSpeed = (MainWindow.m_car_topSpeed[k] * MainWindow.mph_factor).ToString("##0");
                     }
 
                     topSpeedInfoTable.Add(new TopSpeed()
@@ -428,7 +428,7 @@ namespace TeamTelemetry_F1_2021
                 }
                 else
                 {
-                    temp_topSpeed = (MainWindow.data_topSpeed[drvIndex, k] * 0.621371).ToString("###");
+                    temp_topSpeed = (MainWindow.data_topSpeed[drvIndex, k] * MainWindow.mph_factor).ToString("###");
                 }
                 
                 MainWindow.raceStats.Add(new RaceStats()
