@@ -38,7 +38,7 @@ namespace TeamTelemetry_F1_2021
                     this.lst_raceStatsTab = ((System.Windows.Controls.ListView)(target));
                     return;
                 case 7:
-                    ((System.Windows.Controls.GridViewColumnHeader)(target)).Click += new System.Windows.RoutedEventHandler(this.lvUsersColumnHeader_Click);
+                    ((System.Windows.Controls.GridViewColumnHeader)(target)).Click += new System.Windows.RoutedEventHandler(this.TopSpeedColumnHeader_Click);
                     return;
                 case 8:
                     this.lb_m_sessionTimeLeft = ((System.Windows.Controls.Label)(target));

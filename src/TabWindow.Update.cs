@@ -258,7 +258,7 @@ namespace TeamTelemetry_F1_2021
         /// Each header click flips the source, logs the change in the message list and rebuilds the
         /// table.
         /// </summary>
-        private void lvUsersColumnHeader_Click(object sender, RoutedEventArgs e)
+        private void TopSpeedColumnHeader_Click(object sender, RoutedEventArgs e)
         {
             pTopSpeedSource = !pTopSpeedSource;
 
