@@ -81,13 +81,6 @@ namespace TeamTelemetry_F1_2021
                     // left from an earlier, longer forecast stay in place.
                     LabelsX[idx] = MainWindow.m_weatherForecastSample[k].m_timeOffset.ToString();
                     idx++;
-
-                    // Clamp kept from the loop guard; idx < 9 above already stops further
-                    // additions once 9 samples are taken, so idx never passes 9.
-                    if (idx >= 9) 
-                    {
-                        idx = 9;
-                    }
                 }
             }
             // icon counts matching samples in the same order as the first pass, so icon n shows
