@@ -683,7 +683,6 @@ namespace TeamTelemetry_F1_2021
                     Values = new ChartValues<double> {40,60,55,90, 20, 0,15,20,15}
                 }
             };
-            myTelemetry3.DisableAnimations = true;
             // PERFORMANCE
             SeriesCollectionGPUUsage = new SeriesCollection
             {
