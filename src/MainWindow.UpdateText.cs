@@ -1698,7 +1698,7 @@ namespace TeamTelemetry_F1_2021
                             windowStream.lb_wStream_intervalTime.Foreground = Brushes.Red;
                             windowStream.lb_wStream_FrontDots.Foreground = Brushes.Red;
                             windowStream.lb_wStream_BehindDots.Foreground = Brushes.Red;
-                            if (!windowStream.green)
+                            if (!windowStream.gapGrowing)
                             {
                                 windowStream.BattleAnimNegative();
                             }
@@ -1710,7 +1710,7 @@ namespace TeamTelemetry_F1_2021
                             windowStream.lb_wStream_FrontDots.Foreground = Brushes.LightGreen;
                             windowStream.lb_wStream_BehindDots.Foreground = Brushes.LightGreen;
 
-                            if (windowStream.green)
+                            if (windowStream.gapGrowing)
                             {
                                 windowStream.BattleAnimPositive();
                             }

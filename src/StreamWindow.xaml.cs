@@ -16,7 +16,7 @@ namespace TeamTelemetry_F1_2021
     /// </summary>
     public partial class StreamWindow : Window
     {
-        public bool green;
+        public bool gapGrowing;
         public bool ERSBehindOn = true;
         public bool ERSFrontOn = true;
 
@@ -62,20 +62,20 @@ namespace TeamTelemetry_F1_2021
 
         /// <summary>
         /// Hidden test button (opacity 0). Each click restarts the behind-DRS animation and flips
-        /// green.
+        /// gapGrowing.
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             Console.WriteLine("Animation started.");
-            if (green == true)
+            if (gapGrowing == true)
             {
                 BattleAnimBehindDRS_On();
-                green = false;
+                gapGrowing = false;
             }
             else
             {
                 BattleAnimBehindDRS_On();
-                green = true;
+                gapGrowing = true;
             }
         }
         //////////// Battle ANIMACE /////////////
@@ -197,9 +197,9 @@ namespace TeamTelemetry_F1_2021
             iconArrowL1n.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL1n);
             iconArrowL2n.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL2n);
             iconArrowL3n.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL3n);
-            // green is true after a growing-gap animation and false after a closing-gap one.
+            // gapGrowing is true after a growing-gap animation and false after a closing-gap one.
             // Button_Click reads it.
-            green = true;
+            gapGrowing = true;
 
         }
 
@@ -307,8 +307,8 @@ namespace TeamTelemetry_F1_2021
             iconArrowL2.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL2p);
             iconArrowL3.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL3p);
 
-            // Keep in sync with BattleAnimNegative: the two set opposite values of green.
-            green = false;
+            // Keep in sync with BattleAnimNegative: the two set opposite values of gapGrowing.
+            gapGrowing = false;
 
         }
 
