@@ -1733,14 +1733,14 @@ namespace TeamTelemetry_F1_2021
 
                         if (m_car_data6[tempPlayerIndex].m_drs == 1)
                         {
-                            if (!windowStream.ERSBehindOn)
+                            if (!windowStream.DRSBehindOn)
                             {
                                 windowStream.BattleAnimBehindDRS_On();
                             }
                         }
                         else
                         {
-                            if (windowStream.ERSBehindOn)
+                            if (windowStream.DRSBehindOn)
                             {
                                 windowStream.BattleAnimBehindDRS_Off();
                             }
@@ -1749,14 +1749,14 @@ namespace TeamTelemetry_F1_2021
                         // This reads the car ahead without the position > 0 check used above.
                         if ((m_car_data6[m_Platz[m_car_data2[tempPlayerIndex].m_carPosition - 1]].m_drs == 1))
                         {
-                            if (!windowStream.ERSFrontOn)
+                            if (!windowStream.DRSFrontOn)
                             {
                                 windowStream.BattleAnimFrontDRS_On();
                             }
                         }
                         else
                         {
-                            if (windowStream.ERSFrontOn)
+                            if (windowStream.DRSFrontOn)
                             {
                                 windowStream.BattleAnimFrontDRS_Off();
                             }

@@ -17,8 +17,8 @@ namespace TeamTelemetry_F1_2021
     public partial class StreamWindow : Window
     {
         public bool gapGrowing;
-        public bool ERSBehindOn = true;
-        public bool ERSFrontOn = true;
+        public bool DRSBehindOn = true;
+        public bool DRSFrontOn = true;
 
         /// <summary>
         /// Starts invisible. Window_Loaded hides it again, so showing the window does not make it
@@ -370,7 +370,7 @@ namespace TeamTelemetry_F1_2021
             lb_wStream_BehindDRS.Content = "DRS";
             // Records the on state for callers that need to avoid restarting the animation on
             // every update.
-            ERSBehindOn = true;
+            DRSBehindOn = true;
 
         }
 
@@ -389,7 +389,7 @@ namespace TeamTelemetry_F1_2021
             rec_wStream_BehindDRS.Fill = Brushes.Transparent;
             // An empty string, not null, so the label keeps its layout size while blank.
             lb_wStream_BehindDRS.Content = "";
-            ERSBehindOn = false;
+            DRSBehindOn = false;
 
         }
 
@@ -448,7 +448,7 @@ namespace TeamTelemetry_F1_2021
             //Zmena barev DRS pro 3+- isec.
             rec_wStream_FrontDRS.Fill = Brushes.Yellow;
             lb_wStream_FrontDRS.Content = "DRS";
-            ERSFrontOn = true;
+            DRSFrontOn = true;
 
         }
 
@@ -467,7 +467,7 @@ namespace TeamTelemetry_F1_2021
             //Zmena barev DRS pro 3+- isec.
             rec_wStream_FrontDRS.Fill = Brushes.Transparent;
             lb_wStream_FrontDRS.Content = "";
-            ERSFrontOn = false;
+            DRSFrontOn = false;
 
         }
 
