@@ -782,7 +782,7 @@ namespace TeamTelemetry_F1_2021
             SldVehicleStatusTask.Value = Convert.ToDouble((int)MainWindow.pVehicleStatusTask / 11);
         }
 
-        private void tb_setupComment_TextChanged(object sender, TextChangedEventArgs e)
+        private void tb_setupName_TextChanged(object sender, TextChangedEventArgs e)
         {
             // The stored setup name is the typed name plus "_" and the setup number, for example
             // "Quali_1".
@@ -799,7 +799,7 @@ namespace TeamTelemetry_F1_2021
             TbSetupComment.Text = MainWindow.setupComment;
         }
 
-        private void tb_setupComment_TextChanged_1(object sender, TextChangedEventArgs e)
+        private void tb_setupComment_TextChanged(object sender, TextChangedEventArgs e)
         {
             MainWindow.setupComment = TbSetupComment.Text;
         }
