@@ -645,11 +645,11 @@ namespace TeamTelemetry_F1_2021
         /// </summary>
         private void Eval_Click(object sender, RoutedEventArgs e)                                       //Histogramm evaluation
         {
-            int samples = 0;
+            int lap = 0;
             // The lap index comes from TbSamplesLap. When the text does not parse or names no
             // stored lap (below 0, or beyond the rows of m_s_suspension3Velocity), lap 0 is used.
             if (int.TryParse(TbSamplesLap.Text, out int result) && result >= 0 && result < MainWindow.m_s_suspension3Velocity.GetLength(0)) 
-                samples = Convert.ToInt16(result);
+                lap = Convert.ToInt16(result);
             
             int sum0 = 0, sum1 = 0, sum2 = 0, sum3 = 0, sum4 = 0, sum5 = 0, sum6 = 0, sum7 = 0, sum8 = 0;
 
@@ -659,25 +659,25 @@ namespace TeamTelemetry_F1_2021
             // samples.
             for (int j = 0; j < MainWindow.m_s_TeleCntMax; j++)
             {
-                SeriesCollection3[0].Values.Add((double)MainWindow.m_s_suspension3Velocity[samples, j]);
+                SeriesCollection3[0].Values.Add((double)MainWindow.m_s_suspension3Velocity[lap, j]);
 
                 // Bins are half-open ranges checked from the lowest. For example, -30 falls in
                 // sum2 (-50 to -25), 10 in sum5 (10 to 25) and exactly 100 in sum8.
-                if (MainWindow.m_s_suspension3Velocity[samples, j] < -100)
+                if (MainWindow.m_s_suspension3Velocity[lap, j] < -100)
                     sum0++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < -50)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < -50)
                     sum1++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < -25)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < -25)
                     sum2++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < -10)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < -10)
                     sum3++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < 10)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < 10)
                     sum4++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < 25)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < 25)
                     sum5++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < 50)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < 50)
                     sum6++;
-                else if (MainWindow.m_s_suspension3Velocity[samples, j] < 100)
+                else if (MainWindow.m_s_suspension3Velocity[lap, j] < 100)
                     sum7++;
                 else
                     sum8++;
