@@ -271,11 +271,11 @@ namespace TeamTelemetry_F1_2021
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             MainWindow.pVehicleStatus = true;
-            LbSetupPath.Content = MainWindow.pathSetupString.ToString();
+            LbSetupPath.Content = MainWindow.pathSetupString;
             LbVehicleStatusTask.Content = MainWindow.pVehicleStatusTask.ToString();
             // The slider works in steps of 11 ms. Integer division rounds down, so 60 ms puts the
             // slider at 5, and 5 is shown as 55 ms once the slider moves.
-            SldVehicleStatusTask.Value = Convert.ToDouble(MainWindow.pVehicleStatusTask / 11);
+            SldVehicleStatusTask.Value = MainWindow.pVehicleStatusTask / 11;
             System.Console.WriteLine("VehicleStatus Window loaded");
         }
 
@@ -323,7 +323,7 @@ namespace TeamTelemetry_F1_2021
             int temp1 = 0;
             if (int.TryParse(TbTyreWearThres1.Text, out temp1))
             {
-                MainWindow.tyreThres1 = Convert.ToInt32(temp1);
+                MainWindow.tyreThres1 = temp1;
             }
         }
         /// <summary>
@@ -649,7 +649,7 @@ namespace TeamTelemetry_F1_2021
             // The lap index comes from TbSamplesLap. When the text does not parse or names no
             // stored lap (below 0, or beyond the rows of m_s_suspension3Velocity), lap 0 is used.
             if (int.TryParse(TbSamplesLap.Text, out int result) && result >= 0 && result < MainWindow.m_s_suspension3Velocity.GetLength(0)) 
-                lap = Convert.ToInt16(result);
+                lap = result;
             
             int sum0 = 0, sum1 = 0, sum2 = 0, sum3 = 0, sum4 = 0, sum5 = 0, sum6 = 0, sum7 = 0, sum8 = 0;
 
@@ -779,14 +779,14 @@ namespace TeamTelemetry_F1_2021
 
         private void Sld_VehicleStatusTask_Loaded(object sender, RoutedEventArgs e)
         {
-            SldVehicleStatusTask.Value = Convert.ToDouble((int)MainWindow.pVehicleStatusTask / 11);
+            SldVehicleStatusTask.Value = MainWindow.pVehicleStatusTask / 11;
         }
 
         private void tb_setupName_TextChanged(object sender, TextChangedEventArgs e)
         {
             // The stored setup name is the typed name plus "_" and the setup number, for example
             // "Quali_1".
-            MainWindow.setupName = TbSetupName.Text.ToString() + "_" + LbSetupNumber.Content.ToString();
+            MainWindow.setupName = TbSetupName.Text + "_" + LbSetupNumber.Content.ToString();
             Console.WriteLine(MainWindow.setupName);
         }
 
