@@ -320,10 +320,10 @@ namespace TeamTelemetry_F1_2021
         /// </summary>
         private void tb_TyreWearThres1_TextChanged(object sender, TextChangedEventArgs e)
         {
-            int temp1 = 0;
-            if (int.TryParse(TbTyreWearThres1.Text, out temp1))
+            int threshold = 0;
+            if (int.TryParse(TbTyreWearThres1.Text, out threshold))
             {
-                MainWindow.tyreThres1 = temp1;
+                MainWindow.tyreThres1 = threshold;
             }
         }
         /// <summary>
@@ -462,7 +462,7 @@ namespace TeamTelemetry_F1_2021
                 }
 
                 // Timestamp in the form dd.MM.yyyy followed by a space and HH:mm.
-                string test = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00"); ;
+                string exportDate = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00"); ;
                 string s = MainWindow.mTrack[MainWindow.m_trackId];                     //export track name
                 string s0 = "";
                 string s1 = "";
@@ -535,7 +535,7 @@ namespace TeamTelemetry_F1_2021
                 s = "Setup Name;" + s1 + MainWindow.setupName;
                 sw.WriteLine(s);
                 //Date
-                s = "Date;" + s2 + test;
+                s = "Date;" + s2 + exportDate;
                 sw.WriteLine(s);                
                 //BlankLine
                 s = ";";
