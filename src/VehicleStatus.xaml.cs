@@ -221,8 +221,6 @@ namespace TeamTelemetry_F1_2021
             MyChart3.DisableAnimations = true;
 
             // Everything from here on is for the tyre wear and slip scatter chart.
-            DataContext = this;                                     //ab hier Reifenabnutzung
-
             SeriesCollection4 = new SeriesCollection
             {
                 new ScatterSeries                                   //RL
@@ -458,11 +456,11 @@ namespace TeamTelemetry_F1_2021
                         // overwritten with the rows read before the error.
                         System.Windows.Forms.MessageBox.Show("Can't read file. " + ExportPath + " Is it corrupt? Please delete it and try again");
                         return;
-                    };
+                    }
                 }
 
                 // Timestamp in the form dd.MM.yyyy followed by a space and HH:mm.
-                string exportDate = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00"); ;
+                string exportDate = DateTime.Now.ToString("dd.MM.yyyy") + DateTime.Now.Hour.ToString(" 00:") + DateTime.Now.Minute.ToString("00");
                 string s = MainWindow.mTrack[MainWindow.m_trackId];                     //export track name
                 string s0 = "";
                 string s1 = "";
