@@ -184,8 +184,7 @@ namespace TeamTelemetry_F1_2021
             AllSeriesGroupByName = new SeriesCollection();
             // Series are grouped by their Stroke brush and only the first of each group is kept,
             // so two series sharing a brush give one entry.
-            var x = SeriesCollection1.GroupBy(y => (y as LineSeries).Stroke).Select(p => p.First());
-            foreach (var series in x)
+            foreach (var series in SeriesCollection1.GroupBy(y => (y as LineSeries).Stroke).Select(p => p.First()))
             {
                 AllSeriesGroupByName.Add(series);
             }
