@@ -39,7 +39,7 @@ namespace TeamTelemetry_F1_2021
         /// <summary>
         /// Holds one series per distinct stroke brush taken from SeriesCollection1.
         /// </summary>
-        private SeriesCollection AllSeriesGroupByName;
+        private SeriesCollection AllSeriesGroupByStroke;
 
         /// <summary>
         /// Scatter points of wheel speed against slip for the Analysis tab, filled by Load_Click.
@@ -181,12 +181,12 @@ namespace TeamTelemetry_F1_2021
             this.DataContext = this;
 
 
-            AllSeriesGroupByName = new SeriesCollection();
+            AllSeriesGroupByStroke = new SeriesCollection();
             // Series are grouped by their Stroke brush and only the first of each group is kept,
             // so two series sharing a brush give one entry.
             foreach (var series in SeriesCollection1.GroupBy(y => (y as LineSeries).Stroke).Select(p => p.First()))
             {
-                AllSeriesGroupByName.Add(series);
+                AllSeriesGroupByStroke.Add(series);
             }
             SeriesCollection = new SeriesCollection                     //Histogramm
             {
