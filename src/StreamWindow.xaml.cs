@@ -319,9 +319,9 @@ namespace TeamTelemetry_F1_2021
             // to stand out while DRS is active.
             double speed = 2.0 * 1.6;
 
-            iconArrowBehindERS1.Foreground = Brushes.Yellow;
-            iconArrowBehindERS2.Foreground = Brushes.Yellow;
-            iconArrowBehindERS3.Foreground = Brushes.Yellow;
+            iconArrowBehindDRS1.Foreground = Brushes.Yellow;
+            iconArrowBehindDRS2.Foreground = Brushes.Yellow;
+            iconArrowBehindDRS3.Foreground = Brushes.Yellow;
 
 
             ThicknessAnimation thicknessAnimationL1 = new ThicknessAnimation();
@@ -360,9 +360,9 @@ namespace TeamTelemetry_F1_2021
 
 
 
-            iconArrowBehindERS1.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL1);
-            iconArrowBehindERS2.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL2);
-            iconArrowBehindERS3.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL3);
+            iconArrowBehindDRS1.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL1);
+            iconArrowBehindDRS2.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL2);
+            iconArrowBehindDRS3.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationL3);
 
 
             //Zmena barev DRS pro 3+- isec.
@@ -381,9 +381,9 @@ namespace TeamTelemetry_F1_2021
         public void BattleAnimBehindDRS_Off()
         {
 
-            iconArrowBehindERS1.Foreground = Brushes.Transparent;
-            iconArrowBehindERS2.Foreground = Brushes.Transparent;
-            iconArrowBehindERS3.Foreground = Brushes.Transparent;
+            iconArrowBehindDRS1.Foreground = Brushes.Transparent;
+            iconArrowBehindDRS2.Foreground = Brushes.Transparent;
+            iconArrowBehindDRS3.Foreground = Brushes.Transparent;
 
             //Zmena barev DRS pro 3+- isec.
             rec_wStream_BehindDRS.Fill = Brushes.Transparent;
@@ -401,9 +401,9 @@ namespace TeamTelemetry_F1_2021
             // step.
             double speed = 2.0 * 1.6;
 
-            iconArrowFrontERS1.Foreground = Brushes.Yellow;
-            iconArrowFrontERS2.Foreground = Brushes.Yellow;
-            iconArrowFrontERS3.Foreground = Brushes.Yellow;
+            iconArrowFrontDRS1.Foreground = Brushes.Yellow;
+            iconArrowFrontDRS2.Foreground = Brushes.Yellow;
+            iconArrowFrontDRS3.Foreground = Brushes.Yellow;
 
 
             ThicknessAnimation thicknessAnimationR1 = new ThicknessAnimation();
@@ -440,9 +440,9 @@ namespace TeamTelemetry_F1_2021
 
 
 
-            iconArrowFrontERS1.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationR1);
-            iconArrowFrontERS2.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationR2);
-            iconArrowFrontERS3.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationR3);
+            iconArrowFrontDRS1.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationR1);
+            iconArrowFrontDRS2.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationR2);
+            iconArrowFrontDRS3.BeginAnimation(FrameworkElement.MarginProperty, thicknessAnimationR3);
 
 
             //Zmena barev DRS pro 3+- isec.
@@ -459,9 +459,9 @@ namespace TeamTelemetry_F1_2021
         {
 
 
-            iconArrowFrontERS1.Foreground = Brushes.Transparent;
-            iconArrowFrontERS2.Foreground = Brushes.Transparent;
-            iconArrowFrontERS3.Foreground = Brushes.Transparent;
+            iconArrowFrontDRS1.Foreground = Brushes.Transparent;
+            iconArrowFrontDRS2.Foreground = Brushes.Transparent;
+            iconArrowFrontDRS3.Foreground = Brushes.Transparent;
 
 
             //Zmena barev DRS pro 3+- isec.
