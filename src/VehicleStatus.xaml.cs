@@ -247,16 +247,6 @@ namespace TeamTelemetry_F1_2021
                     Fill = Brushes.Green,
                 }
             };
-            // The new collections are empty here; these checks only matter if the series are later
-            // filled before this point.
-            if (SeriesCollection4[0].Values.Count > 0)
-                SeriesCollection4[0].Values.Clear();    //RL
-            if (SeriesCollection4[1].Values.Count > 0)
-                SeriesCollection4[1].Values.Clear();    //RR
-            if (SeriesCollection4[2].Values.Count > 0)
-                SeriesCollection4[2].Values.Clear();    //FL
-            if (SeriesCollection4[3].Values.Count > 0)
-                SeriesCollection4[3].Values.Clear();    //FR
             MyTyreChart.DisableAnimations = true;
             // MyTyreChart has no Series binding in the XAML, so it gets its series directly.
             MyTyreChart.Series = SeriesCollection4;
