@@ -16,7 +16,7 @@ namespace TeamTelemetry_F1_2021
     public partial class Preferences : Window
     {
         private PrefBridge bridge;
-        // The settings object of Preferences.5: its members forward to MainWindow's settings.
+        // The settings object of Preferences.WidgetsAndAccount.cs: its members forward to MainWindow's settings.
         internal PrefBridge im => bridge ?? (bridge = new PrefBridge(this));
 
         // The size sliders of widgets 1-5: UpdateWidgets scales each widget window by its pWidgetNSize.

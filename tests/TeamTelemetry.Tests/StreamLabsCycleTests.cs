@@ -16,7 +16,7 @@ namespace TeamTelemetry.Tests
         [Fact]
         public void TypedCycleKeepsTheLastNumberAboveZero()
         {
-            var probe = SourceMethod.Compile(SourceMethod.Cut("Preferences.3.xaml.cs", "tb_streamLabsCycle_TextChanged") + Members, "System");
+            var probe = SourceMethod.Compile(SourceMethod.Cut("Preferences.Network.cs", "tb_streamLabsCycle_TextChanged") + Members, "System");
             foreach (string typed in new[] { "12", "12a", "0" })
             {
                 ((dynamic)probe["tb_streamLabsCycle"]).Text = typed;
