@@ -31,7 +31,7 @@ namespace TeamTelemetry_F1_2021
             MainWindow.windowTab.Focus();
         }
 
-        private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
+        private void OnlineSessionName_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Stored on every keystroke, so the name is never left stale or partly typed.
             MainWindow.pOnlineSessionName = ((TextBox)sender).Text;

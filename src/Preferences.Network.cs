@@ -119,7 +119,7 @@ namespace TeamTelemetry_F1_2021
             }
         }
 
-        private void Slider_W2_Opacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void Sld_W2_UpdateFreq_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
 
             // Update Freq for TabItem W2
@@ -137,7 +137,7 @@ namespace TeamTelemetry_F1_2021
 
         }
 
-        private void Sld_W2_Opacity_Loaded(object sender, RoutedEventArgs e)
+        private void Sld_W2_UpdateFreq_Loaded(object sender, RoutedEventArgs e)
         {
             //https://stackoverflow.com/questions/2049810/take-value-from-slider-through-a-textbox-and-set-it-back-to-the-slider/2049863#2049863
             this.sld_W2_UpdateFreq.Value = MainWindow.pW2Update * 2 / 31;
@@ -148,7 +148,7 @@ namespace TeamTelemetry_F1_2021
             MainWindow.pTakeColorTeammate = false;
         }
 
-        private void pChk_TakeColorTeammate_Checked_1(object sender, RoutedEventArgs e)
+        private void pChk_TakeColorTeammate_Checked(object sender, RoutedEventArgs e)
         {
             MainWindow.pTakeColorTeammate = true;
         }

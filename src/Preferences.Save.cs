@@ -37,11 +37,11 @@ namespace TeamTelemetry_F1_2021
             InitializeComponent();
             UpdateSettings();
             // Hooked only now: in the XAML, Minimum="10" would raise them inside InitializeComponent and overwrite the loaded sizes with 10.
-            Sld_SizeWidget1.ValueChanged += Sld_SizeWidget0_ValueChanged;
-            Sld_SizeWidget2.ValueChanged += Slider_ValueChanged;
-            Sld_SizeWidget3.ValueChanged += Sld_pWidget3_ValueChanged;
-            Sld_SizeWidget4.ValueChanged += Sld_SizeWidget3_ValueChanged;
-            Sld_SizeWidget5.ValueChanged += Sld_SizeWidget4_ValueChanged;
+            Sld_SizeWidget1.ValueChanged += Sld_SizeWidget1_ValueChanged;
+            Sld_SizeWidget2.ValueChanged += Sld_SizeWidget2_ValueChanged;
+            Sld_SizeWidget3.ValueChanged += Sld_SizeWidget3_ValueChanged;
+            Sld_SizeWidget4.ValueChanged += Sld_SizeWidget4_ValueChanged;
+            Sld_SizeWidget5.ValueChanged += Sld_SizeWidget5_ValueChanged;
             // Shown again after Cancel (which reloads the settings file) or after changes elsewhere: show the current settings.
             IsVisibleChanged += (s, e) => { if (IsVisible) UpdateSettings(); };
         }
@@ -140,7 +140,7 @@ namespace TeamTelemetry_F1_2021
             pStreamLabs = On(ckb_streamLabs);
             // The packet counter is divided by the cycle, so it stays above 0.
             pStreamLabsCycle = Math.Max(1, Int(tb_streamLabsCycle.Text, pStreamLabsCycle));
-            Slider_W2_Opacity_ValueChanged(sld_W2_UpdateFreq, null);
+            Sld_W2_UpdateFreq_ValueChanged(sld_W2_UpdateFreq, null);
             pJsonExport = On(ckb_jsonExport);
             pSpeed = On(rb_kmh) ? 1 : 2;
             pW2TyreWearSelect = On(rb_tyreWearPerc) ? 1 : On(rb_tyreWearPercEst) ? 3 : 2;

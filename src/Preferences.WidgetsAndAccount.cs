@@ -128,9 +128,9 @@ namespace TeamTelemetry_F1_2021
 
 
         #region Widget0 - Cycle FreeText
-        private void Slider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        private void Sld_SizeWidget2_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            //Method for the opacity slider of widget 0
+            //Method for the size slider of widget 2
             if (widget_topPlayer2 != null)
             {
                 widget_topPlayer2.changeOpacity(Sld_SizeWidget2.Value);
@@ -170,9 +170,9 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region Widget1 - Free Text
-        void Sld_SizeWidget0_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        void Sld_SizeWidget1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            //Method for the opacity slider for widget 1
+            //Method for the size slider for widget 1
             if (widget_topPlayer1 != null)
             {
                 widget_topPlayer1.changeOpacity(Sld_SizeWidget1.Value);
@@ -263,9 +263,9 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region Widget3 - Cycle Customized
-        void Sld_pWidget3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        void Sld_SizeWidget3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            //Method for the opacity slider for widget 3
+            //Method for the size slider for widget 3
             if (widget_topCustom != null)
             {
                 widget_topCustom.changeOpacity(Sld_SizeWidget3.Value);
@@ -304,9 +304,9 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region Widget4 - Delta Widget
-        void Sld_SizeWidget3_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        void Sld_SizeWidget4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            //Method for the opacity slider for widget 4
+            //Method for the size slider for widget 4
             if (widget_topVis != null)
             {
                 widget_topVis.changeOpacity(Sld_SizeWidget4.Value);
@@ -346,9 +346,9 @@ namespace TeamTelemetry_F1_2021
         #endregion
 
         #region Widget5 - Delta Scroll
-        void Sld_SizeWidget4_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        void Sld_SizeWidget5_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            //Method for the opacity slider for widget 5
+            //Method for the size slider for widget 5
             if (widget_tableDelta != null)
             {
                 widget_tableDelta.changeOpacity(Sld_SizeWidget5.Value);
@@ -831,7 +831,7 @@ namespace TeamTelemetry_F1_2021
         }
 
         //Set the text
-        private void tb_teamColor_Background_TextChanged(object sender, TextChangedEventArgs e)
+        private void tb_Color_Background_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (cp_Color_Background.SelectedColor !=null)
             {
@@ -846,7 +846,7 @@ namespace TeamTelemetry_F1_2021
             
         }
         //Set the text
-        private void tb_teamColor_text_TextChanged(object sender, TextChangedEventArgs e)
+        private void tb_Color_Text_TextChanged(object sender, TextChangedEventArgs e)
         {
             if (cp_Color_Text.SelectedColor != null)
             {

@@ -30,10 +30,10 @@ namespace TeamTelemetry.Tests
         [Fact]
         public void ColourTypedCharacterByCharacterReachesThePicker()
         {
-            var probe = SourceMethod.Compile(SourceMethod.Cut("Preferences.WidgetsAndAccount.cs", "tb_teamColor_Background_TextChanged")
-                + SourceMethod.Cut("Preferences.WidgetsAndAccount.cs", "tb_teamColor_text_TextChanged") + Members, "System");
-            foreach (string[] box in new[] { new[] { "tb_Color_Background", "cp_Color_Background", "tb_teamColor_Background_TextChanged" },
-                new[] { "tb_Color_Text", "cp_Color_Text", "tb_teamColor_text_TextChanged" } })
+            var probe = SourceMethod.Compile(SourceMethod.Cut("Preferences.WidgetsAndAccount.cs", "tb_Color_Background_TextChanged")
+                + SourceMethod.Cut("Preferences.WidgetsAndAccount.cs", "tb_Color_Text_TextChanged") + Members, "System");
+            foreach (string[] box in new[] { new[] { "tb_Color_Background", "cp_Color_Background", "tb_Color_Background_TextChanged" },
+                new[] { "tb_Color_Text", "cp_Color_Text", "tb_Color_Text_TextChanged" } })
             {
                 string typed = "";
                 foreach (char c in "#FF252525")
