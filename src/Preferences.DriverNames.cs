@@ -127,11 +127,11 @@ namespace TeamTelemetry_F1_2021
         /// Sets the rename flag to 1 when either box differs from the stored name. It never clears
         /// a flag, so an unchanged slot keeps its previous value, including 2.
         /// </summary>
-        private void CheckLbColor(System.Windows.Controls.TextBox tmpAbr, System.Windows.Controls.TextBox tmpName, int val)
+        private void CheckLbColor(System.Windows.Controls.TextBox abbreviationBox, System.Windows.Controls.TextBox nameBox, int slot)
         {
-            if (driverAbr[m_Platz_ID_Rename[val]] != tmpAbr.Text || driverName[m_Platz_ID_Rename[val]] != tmpName.Text)
+            if (driverAbr[m_Platz_ID_Rename[slot]] != abbreviationBox.Text || driverName[m_Platz_ID_Rename[slot]] != nameBox.Text)
             {
-                m_driverRen[m_Platz_ID_Rename[val]] = 1;
+                m_driverRen[m_Platz_ID_Rename[slot]] = 1;
             }
         }
 
@@ -277,11 +277,11 @@ namespace TeamTelemetry_F1_2021
         /// Flag 1 gives the green ARGB colour, flag 2 gives dark orange, and any other value gives
         /// black.
         /// </summary>
-        private void SwitchLbColor(System.Windows.Controls.Label tmp, int val)
+        private void SwitchLbColor(System.Windows.Controls.Label label, int driverId)
         {
-            if (m_driverRen[val] == 1) { tmp.Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom("#DD57B941"); }
-            else if (m_driverRen[val] == 2) { tmp.Foreground = System.Windows.Media.Brushes.DarkOrange; }
-            else { tmp.Foreground = System.Windows.Media.Brushes.Black; }
+            if (m_driverRen[driverId] == 1) { label.Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom("#DD57B941"); }
+            else if (m_driverRen[driverId] == 2) { label.Foreground = System.Windows.Media.Brushes.DarkOrange; }
+            else { label.Foreground = System.Windows.Media.Brushes.Black; }
         }
 
         /// <summary>
@@ -341,15 +341,15 @@ namespace TeamTelemetry_F1_2021
 
                 // OpenFileDialog returns a rooted path. Path.Combine then returns that path
                 // unchanged, so pathMeasString has no effect here.
-                string fullPathFileCsvTmp1 = System.IO.Path.Combine(pathMeasString, filename);
+                string csvPath = System.IO.Path.Combine(pathMeasString, filename);
 
-                Console.WriteLine("Read rename-file: " + fullPathFileCsvTmp1);
+                Console.WriteLine("Read rename-file: " + csvPath);
 
                 try
                 {
                     // FileShare.ReadWrite allows reading a file that another program still has
                     // open. Encoding.Default is the system ANSI code page on .NET Framework.
-                    using (StreamReader streamReader = new StreamReader(new FileStream(fullPathFileCsvTmp1, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.Default))
+                    using (StreamReader streamReader = new StreamReader(new FileStream(csvPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.Default))
                     {
                         // The first two lines are headers. A file with fewer lines simply yields
                         // no rows.
@@ -369,12 +369,12 @@ namespace TeamTelemetry_F1_2021
                             // and nationality are renamed.
                             for (int i = 1; i <= 23; i++)
                             {
-                                int ii = m_Platz_ID[i];
-                                Console.WriteLine("Checking: x={0}: RaceNumber: {1} / Nationality: {2}", ii, m_racenumber[ii], m_driverNation[ii]);
+                                int driverId = m_Platz_ID[i];
+                                Console.WriteLine("Checking: x={0}: RaceNumber: {1} / Nationality: {2}", driverId, m_racenumber[driverId], m_driverNation[driverId]);
 
                                 // This is a plain string comparison, so race number 7 matches "7"
                                 // but not "07" or " 7".
-                                if (Convert.ToString(m_racenumber[ii]) == valuesArray[0])
+                                if (Convert.ToString(m_racenumber[driverId]) == valuesArray[0])
                                 {
                                     Console.WriteLine("Found match");
 
@@ -382,32 +382,32 @@ namespace TeamTelemetry_F1_2021
                                     // on a race-number match alone. The nationality check, the
                                     // name-difference check and the global_driverID check are
                                     // evaluated only after the user answers Yes.
-                                    if (m_driverRen[ii] == 2)
+                                    if (m_driverRen[driverId] == 2)
                                     {
-                                        if (MessageBox.Show("Drivers name (e.g. " + driverName[ii] + ") found in Tt database. Do you want to change it?", "Decision", MessageBoxButton.YesNo) == MessageBoxResult.Yes && m_racenumber[m_Platz_ID[i]] == Convert.ToInt16(valuesArray[0]) && m_driverNation[m_Platz_ID[i]] == Convert.ToInt16(valuesArray[1])
+                                        if (MessageBox.Show("Drivers name (e.g. " + driverName[driverId] + ") found in Tt database. Do you want to change it?", "Decision", MessageBoxButton.YesNo) == MessageBoxResult.Yes && m_racenumber[m_Platz_ID[i]] == Convert.ToInt16(valuesArray[0]) && m_driverNation[m_Platz_ID[i]] == Convert.ToInt16(valuesArray[1])
                                             && (driverAbr[m_Platz_ID[i]] != valuesArray[2] || driverName[m_Platz_ID[i]] != valuesArray[3]) && global_driverID!= m_Platz_ID[i])
                                         {
-                                            driverAbr[ii] = valuesArray[2];
-                                            driverName[ii] = valuesArray[3];
-                                            m_driverRen[ii] = 1;
+                                            driverAbr[driverId] = valuesArray[2];
+                                            driverName[driverId] = valuesArray[3];
+                                            m_driverRen[driverId] = 1;
                                         }                                        
                                     }
-                                    else if (m_racenumber[ii] == Convert.ToInt16(valuesArray[0]) && m_driverNation[m_Platz_ID[i]] == Convert.ToInt16(valuesArray[1]) && driverAbr[ii] != valuesArray[2])
+                                    else if (m_racenumber[driverId] == Convert.ToInt16(valuesArray[0]) && m_driverNation[m_Platz_ID[i]] == Convert.ToInt16(valuesArray[1]) && driverAbr[driverId] != valuesArray[2])
                                     {
                                         // Reached only when the flag is not 2. The rename applies
                                         // when race number and nationality match and the
                                         // abbreviation differs. A change in the full name alone is
                                         // not applied.
                                         Console.WriteLine("=================");
-                                        Console.WriteLine("Racenumber: {0}   {1}", m_racenumber[ii], Convert.ToInt16(valuesArray[0]));
-                                        Console.WriteLine("Nationality: {0}   {1}", m_driverNation[ii], Convert.ToInt16(valuesArray[1]));
-                                        Console.WriteLine("Driver Abr: {0}   {1}", driverAbr[ii], valuesArray[2]);
-                                        Console.WriteLine("Driver Name: {0}   {1}", driverName[ii], valuesArray[3]);
-                                        Console.WriteLine("GlobalDriverID / Idx: {0}   {1}", global_driverID,ii);
+                                        Console.WriteLine("Racenumber: {0}   {1}", m_racenumber[driverId], Convert.ToInt16(valuesArray[0]));
+                                        Console.WriteLine("Nationality: {0}   {1}", m_driverNation[driverId], Convert.ToInt16(valuesArray[1]));
+                                        Console.WriteLine("Driver Abr: {0}   {1}", driverAbr[driverId], valuesArray[2]);
+                                        Console.WriteLine("Driver Name: {0}   {1}", driverName[driverId], valuesArray[3]);
+                                        Console.WriteLine("GlobalDriverID / Idx: {0}   {1}", global_driverID,driverId);
 
-                                        driverAbr[ii] = valuesArray[2];
-                                        driverName[ii] = valuesArray[3];
-                                        m_driverRen[ii] = 1;
+                                        driverAbr[driverId] = valuesArray[2];
+                                        driverName[driverId] = valuesArray[3];
+                                        m_driverRen[driverId] = 1;
                                     }
                                 }
                             }
@@ -422,7 +422,7 @@ namespace TeamTelemetry_F1_2021
                     // Any failure lands here, including a row with fewer than four fields or a
                     // non-numeric nationality. Names changed by earlier rows stay changed, but the
                     // display is not refreshed.
-                    MessageBox.Show("Can't read file\n" + fullPathFileCsvTmp1);
+                    MessageBox.Show("Can't read file\n" + csvPath);
                 }
             }
         }

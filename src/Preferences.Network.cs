@@ -37,17 +37,17 @@ namespace TeamTelemetry_F1_2021
             rec_teamColor.Fill = mbrush;
 
             // Reset Text Color
-            string _tmpText = mbrush.Color.ToString();
+            string hexText = mbrush.Color.ToString();
             // Color.ToString() gives "#AARRGGBB". With a fully opaque colour, dropping "#FF"
             // leaves six hex digits, e.g. "#FF1E90C8" becomes "1E90C8", which parses to 0x1E90C8 =
             // 2003144.
-            _tmpText = _tmpText.Replace("#FF", "");
+            hexText = hexText.Replace("#FF", "");
             // Setting the text also raises tb_teamColor_TextChanged, which parses the same digits
             // and stores the same value again.
-            tb_teamColor.Text = _tmpText.ToString();
+            tb_teamColor.Text = hexText.ToString();
 
             // Save Team Color HEX Value to Settings
-            MainWindow.pTeamColorHEX = Int32.Parse(_tmpText, System.Globalization.NumberStyles.HexNumber);
+            MainWindow.pTeamColorHEX = Int32.Parse(hexText, System.Globalization.NumberStyles.HexNumber);
         }
 
         private void tb_sessionID_PreviewTextInput(object sender, System.Windows.Input.TextCompositionEventArgs e)
@@ -244,7 +244,7 @@ namespace TeamTelemetry_F1_2021
                     cmd_Leaderboard.ExecuteNonQuery();
 
                     //Online File tests
-                    string m_sessionUID = "999";
+                    string testSessionId = "999";
                     int driverPosition = 3;
                     string driverName = "Vettel";
                     int driverRaceNumber = 5;
@@ -268,7 +268,7 @@ namespace TeamTelemetry_F1_2021
                     string sql_Leaderboard_insert = "INSERT INTO Leaderboard (sessionId, sessionName, driverPos, driverName, driverRaceNumber, timeGap, lastLapTime, penaltyTime, tyre, stops, wingDamageLeft, wingDamageRight, tyreWear, S1, S2, S3, sessionType, driverTeam, driverNationalty, driverStatus) VALUES (@sessionId, @sessionName, '4', @driverName, @driverRaceNumber, @timeGap, @lastLapTime, @penaltyTime, @tyre, @stops, @wingDamageLeft, @wingDamageRight, @tyreWear, @S1, @S2, @S3, @sessionType, @driverTeam, @driverNationalty, @driverStatus);";
                     Console.WriteLine(sql_Leaderboard_insert);
                     MySqlCommand cmd_Leaderboard_insert = new MySqlCommand(sql_Leaderboard_insert, conn);
-                    cmd_Leaderboard_insert.Parameters.AddWithValue("@sessionId", m_sessionUID);
+                    cmd_Leaderboard_insert.Parameters.AddWithValue("@sessionId", testSessionId);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@sessionName", MainWindow.pOnlineSessionName);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@driverName", driverName.ToString());
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@driverRaceNumber", driverRaceNumber.ToString());
@@ -289,8 +289,8 @@ namespace TeamTelemetry_F1_2021
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@driverStatus", driverStatus);
                     cmd_Leaderboard_insert.ExecuteNonQuery();
 
-                    // m_sessionUID is the fixed local "999", so the concatenated text is constant.
-                    String delete_sql_Leaderboard = "DELETE FROM Leaderboard where sessionId = '" + m_sessionUID + "';";
+                    // testSessionId is the fixed local "999", so the concatenated text is constant.
+                    String delete_sql_Leaderboard = "DELETE FROM Leaderboard where sessionId = '" + testSessionId + "';";
                     MySqlCommand delete_cmd_Leaderboard = new MySqlCommand(delete_sql_Leaderboard, conn);
                     delete_cmd_Leaderboard.ExecuteNonQuery();
 
@@ -316,7 +316,7 @@ namespace TeamTelemetry_F1_2021
                     string sql_FinalClassification_insert = "INSERT INTO FinalClassification (sessionId, sessionName, driverPos, driverGridPos, driverName, driverRaceNumber, driverResult, driverLaps, bestLapTime,totalRaceTime, penaltyTime, numPenalty, numPitstops, numPoints, sessionType, driverTeam, driverNationalty) VALUES (@sessionId, @sessionName, @driverPos, @driverGridPos, @driverName, @driverRaceNumber, @driverResult, @driverLaps, @bestLapTime, @totalRaceTime, @penaltyTime, @numPenalty, @numPitstops, @numPoints, @sessionType, @driverTeam, @driverNationalty);";
                     Console.WriteLine(sql_FinalClassification_insert);
                     MySqlCommand cmd_FinalClassification_insert = new MySqlCommand(sql_FinalClassification_insert, conn);
-                    cmd_FinalClassification_insert.Parameters.AddWithValue("@sessionId", m_sessionUID);
+                    cmd_FinalClassification_insert.Parameters.AddWithValue("@sessionId", testSessionId);
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@sessionName", MainWindow.pOnlineSessionName);
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverPos", driverPosition.ToString());
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverGridPos", driverGridPosition.ToString());
@@ -335,7 +335,7 @@ namespace TeamTelemetry_F1_2021
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverNationalty", driverNationalty);
                     cmd_FinalClassification_insert.ExecuteNonQuery();
 
-                    String delete_sql_FinalClassification = "DELETE FROM FinalClassification where sessionId = '" + m_sessionUID + "';";
+                    String delete_sql_FinalClassification = "DELETE FROM FinalClassification where sessionId = '" + testSessionId + "';";
                     Console.WriteLine(delete_sql_FinalClassification);
                     MySqlCommand delete_cmd_FinalClassification = new MySqlCommand(delete_sql_FinalClassification, conn);
                     delete_cmd_FinalClassification.ExecuteNonQuery();
@@ -344,8 +344,8 @@ namespace TeamTelemetry_F1_2021
 
 
                     // Table: SessionInfo ###
-                    String sql_S = "\r\n                                                CREATE TABLE IF NOT EXISTS `SessionInfo` \r\n                                                (id BIGINT NOT NULL AUTO_INCREMENT,\r\n                                                sessionId BIGINT unsigned,\r\n                                                sessionName VARCHAR(50),\r\n                                                weather VARCHAR(15),\r\n                                                trackTemp VARCHAR(15),\r\n                                                airTemp VARCHAR(15),\r\n                                                sessionType VARCHAR(15),\r\n                                                currentLap INT,\r\n                                                totalLaps INT,\r\n                                                trackId VARCHAR(15),\r\n                                                sessionTimeLeft VARCHAR(10),\r\n                                                weatherForeCast VARCHAR(50),\r\n                                                trackLength VARCHAR(10),\r\n                                                bestS1 VARCHAR(10),\r\n                                                bestS1Driver VARCHAR(50),\r\n                                                bestS2 VARCHAR(10),\r\n                                                bestS2Driver VARCHAR(50),\r\n                                                bestS3 VARCHAR(10),\r\n                                                bestS3Driver VARCHAR(50),\r\n                                                bestLap VARCHAR(10),\r\n                                                bestLapDriver VARCHAR(50),\r\n                                                flag VARCHAR(10),\r\n                                                warnings VARCHAR(100),\r\n                                                weather0 VARCHAR(15),\r\n                                                weather5 VARCHAR(15),\r\n                                                weather10 VARCHAR(15),\r\n                                                weather15 VARCHAR(15),\r\n                                                PRIMARY KEY (id)) ENGINE=InnoDB;";
-                    MySqlCommand cmd_Session = new MySqlCommand(sql_S, conn);
+                    String sql_SessionInfo = "\r\n                                                CREATE TABLE IF NOT EXISTS `SessionInfo` \r\n                                                (id BIGINT NOT NULL AUTO_INCREMENT,\r\n                                                sessionId BIGINT unsigned,\r\n                                                sessionName VARCHAR(50),\r\n                                                weather VARCHAR(15),\r\n                                                trackTemp VARCHAR(15),\r\n                                                airTemp VARCHAR(15),\r\n                                                sessionType VARCHAR(15),\r\n                                                currentLap INT,\r\n                                                totalLaps INT,\r\n                                                trackId VARCHAR(15),\r\n                                                sessionTimeLeft VARCHAR(10),\r\n                                                weatherForeCast VARCHAR(50),\r\n                                                trackLength VARCHAR(10),\r\n                                                bestS1 VARCHAR(10),\r\n                                                bestS1Driver VARCHAR(50),\r\n                                                bestS2 VARCHAR(10),\r\n                                                bestS2Driver VARCHAR(50),\r\n                                                bestS3 VARCHAR(10),\r\n                                                bestS3Driver VARCHAR(50),\r\n                                                bestLap VARCHAR(10),\r\n                                                bestLapDriver VARCHAR(50),\r\n                                                flag VARCHAR(10),\r\n                                                warnings VARCHAR(100),\r\n                                                weather0 VARCHAR(15),\r\n                                                weather5 VARCHAR(15),\r\n                                                weather10 VARCHAR(15),\r\n                                                weather15 VARCHAR(15),\r\n                                                PRIMARY KEY (id)) ENGINE=InnoDB;";
+                    MySqlCommand cmd_Session = new MySqlCommand(sql_SessionInfo, conn);
                     cmd_Session.ExecuteNonQuery();
 
                     //Online Database tests
@@ -358,7 +358,7 @@ namespace TeamTelemetry_F1_2021
                     // The remaining session time is formatted by MainWindow.timeRemaining and
                     // stored as text.
                     string sessionTimeLeft = MainWindow.timeRemaining(MainWindow.m_sessionTimeLeft);
-                    string m_weatherForecastSamples_local = "Your IP is now forwarded to root";
+                    string weatherForecast = "Your IP is now forwarded to root";
                     string trackLength = "2423 m";
                     string bestS1 = "12.784";
                     string bestS2 = "22.184";
@@ -374,7 +374,7 @@ namespace TeamTelemetry_F1_2021
                     string sql_Session_insert = "INSERT INTO SessionInfo (sessionId, sessionName, weather, trackTemp, airTemp, sessionType, currentLap, totalLaps, trackId, sessionTimeLeft,weatherForeCast, trackLength, bestS1, bestS1Driver, bestS2, bestS2Driver, bestS3, bestS3Driver, bestLap, bestLapDriver, flag, warnings, weather0,weather5, weather10, weather15) VALUES (@sessionId, @sessionName, @weather, @trackTemp, @airTemp, @sessionType, @currentLap, @totalLaps, @trackId, @sessionTimeLeft, @weatherForeCast, @trackLength, @bestS1, @bestS1Driver, @bestS2, @bestS2Driver, @bestS3, @bestS3Driver, @bestLap, @bestLapDriver, @flag, @warnings, @weather0, @weather5, @weather10, @weather15);";
                     Console.WriteLine(sql_Session_insert);
                     MySqlCommand cmd_Session_insert = new MySqlCommand(sql_Session_insert, conn);
-                    cmd_Session_insert.Parameters.AddWithValue("@sessionId", m_sessionUID);
+                    cmd_Session_insert.Parameters.AddWithValue("@sessionId", testSessionId);
                     cmd_Session_insert.Parameters.AddWithValue("@sessionName", MainWindow.pOnlineSessionName);
                     cmd_Session_insert.Parameters.AddWithValue("@weather", weatherSession);
                     cmd_Session_insert.Parameters.AddWithValue("@trackTemp", trackTemp);
@@ -384,7 +384,7 @@ namespace TeamTelemetry_F1_2021
                     cmd_Session_insert.Parameters.AddWithValue("@totalLaps", totalLaps.ToString());
                     cmd_Session_insert.Parameters.AddWithValue("@trackId", trackId);
                     cmd_Session_insert.Parameters.AddWithValue("@sessionTimeLeft", sessionTimeLeft);
-                    cmd_Session_insert.Parameters.AddWithValue("@weatherForeCast", m_weatherForecastSamples_local);
+                    cmd_Session_insert.Parameters.AddWithValue("@weatherForeCast", weatherForecast);
                     cmd_Session_insert.Parameters.AddWithValue("@trackLength", trackLength);
                     cmd_Session_insert.Parameters.AddWithValue("@bestS1", bestS1);
                     cmd_Session_insert.Parameters.AddWithValue("@bestS1Driver", bestS1Driver);
@@ -402,7 +402,7 @@ namespace TeamTelemetry_F1_2021
                     cmd_Session_insert.Parameters.AddWithValue("@weather15", MainWindow.mWeather[3]);
                     cmd_Session_insert.ExecuteNonQuery();
 
-                    String delete_sql_Session = "DELETE FROM SessionInfo where sessionId = '" + m_sessionUID + "';";
+                    String delete_sql_Session = "DELETE FROM SessionInfo where sessionId = '" + testSessionId + "';";
                     Console.WriteLine(delete_sql_Session);
                     MySqlCommand delete_cmd_Session = new MySqlCommand(delete_sql_Session, conn);
                     delete_cmd_Session.ExecuteNonQuery();
@@ -641,14 +641,14 @@ namespace TeamTelemetry_F1_2021
 
             //http://www.java2s.com/Tutorial/CSharp/0560__Network/GetLocalIPAddress.htm
             // Get Local IP Adress
-            string localIP = string.Empty;
-            localIP = Dns.GetHostName();
-            System.Console.WriteLine("Local Machine's Host Name: " + localIP);
-            MainWindow.debugLog("Local Machine's Host Name: " + localIP);
+            string hostName = string.Empty;
+            hostName = Dns.GetHostName();
+            System.Console.WriteLine("Local Machine's Host Name: " + hostName);
+            MainWindow.debugLog("Local Machine's Host Name: " + hostName);
 
             // The address list can hold IPv6 and IPv4 entries, and each one is logged with its
             // index.
-            IPAddress[] ips = Dns.GetHostEntry(localIP).AddressList;
+            IPAddress[] ips = Dns.GetHostEntry(hostName).AddressList;
             for (int i = 0; i < ips.Length; i++)
             {
                 MainWindow.debugLog(DateTime.Now.ToString() + ": IP Address " + i + ": " + ips[i].ToString());

@@ -71,7 +71,7 @@ namespace TeamTelemetry_F1_2021
                 catch
                 {
                     pChk_TakeTeamLogo.IsChecked = false;
-                    Popup popupNoPortWithoutAirHockey = new Popup
+                    Popup popup = new Popup
                     {
                         HorizontalAlignment = HorizontalAlignment.Center,
                         VerticalAlignment = VerticalAlignment.Center
@@ -82,11 +82,11 @@ namespace TeamTelemetry_F1_2021
                     popupUserControl.lb_popupHead.Content = "Error";
                     popupUserControl.lb_popupContent.Content = "No valid PNG picture. Press Data Button to compress a 4K picture to 400p";
                     // Set the Child property of Popup to the UserControl.
-                    popupNoPortWithoutAirHockey.Child = popupUserControl;
+                    popup.Child = popupUserControl;
                     // Open the Popup using the grid that is the parent of the Popup.
-                    popupNoPortWithoutAirHockey.PlacementTarget = com_popupHolder;
+                    popup.PlacementTarget = com_popupHolder;
                     // Set Popup.IsOpen to true to show it.
-                    popupNoPortWithoutAirHockey.IsOpen = true;
+                    popup.IsOpen = true;
                     return;
                 }
 
@@ -100,7 +100,7 @@ namespace TeamTelemetry_F1_2021
         private void ButtonTeamLogo_Click(object sender, RoutedEventArgs e)
         {
             //Popup for explaning how to find a Team Logo
-            Popup popupNoPortWithoutAirHockey = new Popup
+            Popup popup = new Popup
             {
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment = VerticalAlignment.Center
@@ -115,11 +115,11 @@ namespace TeamTelemetry_F1_2021
             popupUserControl.lb_popupHead.Content = "Info!";
             popupUserControl.lb_popupContent.Content = "Team and custom submenu logos can be found in the installation directory \"C:\\Program Files(x86)\\Steam\\steamapps\\common\\F1 2021\\Media\\logos\". The are stored in a special order.Please view at this picture. The left side is the selection with the comparison of the displayed theme logos.  Right is the submenu which will be displayed during a lap or qualification comparison";
             // Set the Child property of Popup to the UserControl.
-            popupNoPortWithoutAirHockey.Child = popupUserControl;
+            popup.Child = popupUserControl;
             // Open the Popup using the grid that is the parent of the Popup.
-            popupNoPortWithoutAirHockey.PlacementTarget = com_popupHolder;
+            popup.PlacementTarget = com_popupHolder;
             // Set Popup.IsOpen to true to show it.
-            popupNoPortWithoutAirHockey.IsOpen = true;
+            popup.IsOpen = true;
             return;
         }
         #endregion
@@ -892,11 +892,11 @@ namespace TeamTelemetry_F1_2021
             bool result = false;
             try
             {
-                HttpClientHandler Httpclienthandler = new HttpClientHandler()
+                HttpClientHandler handler = new HttpClientHandler()
                 {
                     AllowAutoRedirect = false
                 };
-                HttpClient client = new HttpClient(Httpclienthandler);
+                HttpClient client = new HttpClient(handler);
                 StringContent stringContentLogin = new StringContent("", Encoding.UTF8, "application/x-www-form-urlencoded");
                 // The stored racing hub key is sent as a Bearer token with every request from this
                 // client.

@@ -441,38 +441,38 @@ namespace TeamTelemetry_F1_2021
             
             MainWindow.LoadSettingsFromFile(settingsPath, true);
 
-            string tempString = Convert.ToString(Pro.Default["pFamilyFont"]);
-            double TempFont = Convert.ToDouble(Pro.Default["pSideTableFontSize"]);
+            string fontPath = Convert.ToString(Pro.Default["pFamilyFont"]);
+            double fontSize = Convert.ToDouble(Pro.Default["pSideTableFontSize"]);
 
-            if (tempString != "Arial Rounded MT Bold")
+            if (fontPath != "Arial Rounded MT Bold")
             {
                 try
                 {
                     PrivateFontCollection privateFontCollection = new PrivateFontCollection();
-                    privateFontCollection.AddFontFile(tempString);
+                    privateFontCollection.AddFontFile(fontPath);
 
-                    string tempPath = privateFontCollection.Families[0].Name;
+                    string familyName = privateFontCollection.Families[0].Name;
                     privateFontCollection.Dispose();
 
-                    int idx = tempPath.IndexOf("-");
-                    if (idx > 0) { tempPath = tempPath.Remove(idx, tempPath.Length - idx); }
+                    int idx = familyName.IndexOf("-");
+                    if (idx > 0) { familyName = familyName.Remove(idx, familyName.Length - idx); }
 
-                    MainWindow.family = new System.Windows.Media.FontFamily($"file:///{tempString}#{tempPath}");
+                    MainWindow.family = new System.Windows.Media.FontFamily($"file:///{fontPath}#{familyName}");
                     var familuBla = MainWindow.family.FamilyNames.Values.ToList<string>();
-                    MainWindow.pSideTableFontPath = tempString;
+                    MainWindow.pSideTableFontPath = fontPath;
                     MainWindow.windowRace1.FontFamily = MainWindow.family;
                     MainWindow.windowRace2.FontFamily = MainWindow.family;
                 }
                 catch
                 {
-                    MessageBox.Show($"Can't open font: {tempString}!");
+                    MessageBox.Show($"Can't open font: {fontPath}!");
                     MainWindow.pSideTableFontPath = "Default";
                 }
             }
             else
             {
                 MainWindow.family = new System.Windows.Media.FontFamily("Arial Rounded MT Bold");
-                MainWindow.pSideTableFontSize = TempFont;
+                MainWindow.pSideTableFontSize = fontSize;
             }
 
             this.Visibility = Visibility.Hidden;
@@ -510,36 +510,36 @@ namespace TeamTelemetry_F1_2021
             Forms.OpenFileDialog openFileDlg = new Forms.OpenFileDialog();
             openFileDlg.Filter = "*.ttf;*.otf|*.ttf;*.otf";
 
-            Microsoft.Win32.OpenFileDialog fSTLoadMSFS1 = new Microsoft.Win32.OpenFileDialog();
-            fSTLoadMSFS1.Filter = "*.ttf;*.otf|*.ttf;*.otf";
+            Microsoft.Win32.OpenFileDialog fontDialog = new Microsoft.Win32.OpenFileDialog();
+            fontDialog.Filter = "*.ttf;*.otf|*.ttf;*.otf";
 
-            if (fSTLoadMSFS1.ShowDialog() == true)
+            if (fontDialog.ShowDialog() == true)
             {
 
                 try
                 {
-                    lb_FontDirectory.Content = fSTLoadMSFS1.FileName;
+                    lb_FontDirectory.Content = fontDialog.FileName;
 
                     PrivateFontCollection privateFontCollection = new PrivateFontCollection();
-                    privateFontCollection.AddFontFile(fSTLoadMSFS1.FileName);
+                    privateFontCollection.AddFontFile(fontDialog.FileName);
 
-                    string tempPath = privateFontCollection.Families[0].Name;
+                    string familyName = privateFontCollection.Families[0].Name;
                     privateFontCollection.Dispose();
 
-                    int idx = tempPath.IndexOf("-");
-                    if(idx > 0) { tempPath = tempPath.Remove(idx, tempPath.Length - idx); }
+                    int idx = familyName.IndexOf("-");
+                    if(idx > 0) { familyName = familyName.Remove(idx, familyName.Length - idx); }
 
-                    MainWindow.family = new System.Windows.Media.FontFamily($"file:///{fSTLoadMSFS1.FileName}#{tempPath}");
+                    MainWindow.family = new System.Windows.Media.FontFamily($"file:///{fontDialog.FileName}#{familyName}");
                     var familuBla = MainWindow.family.FamilyNames.Values.ToList<string>();
                     lb_FontDirectory.FontFamily = MainWindow.family;
 
-                    MainWindow.pSideTableFontPath = fSTLoadMSFS1.FileName;
+                    MainWindow.pSideTableFontPath = fontDialog.FileName;
                     MainWindow.windowRace1.FontFamily = MainWindow.family;
                     MainWindow.windowRace2.FontFamily = MainWindow.family;
                 }
                 catch
                 {
-                    MessageBox.Show($"Can't open font: {fSTLoadMSFS1.FileName}!");
+                    MessageBox.Show($"Can't open font: {fontDialog.FileName}!");
                     MainWindow.pSideTableFontPath = "Default";
                 }
             }
