@@ -337,11 +337,9 @@ namespace TeamTelemetry_F1_2021
 
             if (dlg.ShowDialog() == true)
             {
-                string filename = dlg.FileName;
-
                 // OpenFileDialog returns a rooted path. Path.Combine then returns that path
                 // unchanged, so pathMeasString has no effect here.
-                string csvPath = System.IO.Path.Combine(pathMeasString, filename);
+                string csvPath = System.IO.Path.Combine(pathMeasString, dlg.FileName);
 
                 Console.WriteLine("Read rename-file: " + csvPath);
 

@@ -44,7 +44,7 @@ namespace TeamTelemetry_F1_2021
             hexText = hexText.Replace("#FF", "");
             // Setting the text also raises tb_teamColor_TextChanged, which parses the same digits
             // and stores the same value again.
-            tb_teamColor.Text = hexText.ToString();
+            tb_teamColor.Text = hexText;
 
             // Save Team Color HEX Value to Settings
             MainWindow.pTeamColorHEX = Int32.Parse(hexText, System.Globalization.NumberStyles.HexNumber);
@@ -79,7 +79,7 @@ namespace TeamTelemetry_F1_2021
             // from the same text.
             if (Int32.TryParse(tb_streamLabsCycle.Text, out result) == true && result > 0)
             {
-                MainWindow.pStreamLabsCycle = Convert.ToInt32(result);
+                MainWindow.pStreamLabsCycle = result;
             }
 
             if (string.IsNullOrEmpty(tb_streamLabsCycle.Text))
@@ -270,12 +270,12 @@ namespace TeamTelemetry_F1_2021
                     MySqlCommand cmd_Leaderboard_insert = new MySqlCommand(sql_Leaderboard_insert, conn);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@sessionId", testSessionId);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@sessionName", MainWindow.pOnlineSessionName);
-                    cmd_Leaderboard_insert.Parameters.AddWithValue("@driverName", driverName.ToString());
+                    cmd_Leaderboard_insert.Parameters.AddWithValue("@driverName", driverName);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@driverRaceNumber", driverRaceNumber.ToString());
-                    cmd_Leaderboard_insert.Parameters.AddWithValue("@timeGap", lastLapTime.ToString());
-                    cmd_Leaderboard_insert.Parameters.AddWithValue("@lastLapTime", timeGap.ToString());
+                    cmd_Leaderboard_insert.Parameters.AddWithValue("@timeGap", lastLapTime);
+                    cmd_Leaderboard_insert.Parameters.AddWithValue("@lastLapTime", timeGap);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@penaltyTime", penaltyTime.ToString());
-                    cmd_Leaderboard_insert.Parameters.AddWithValue("@tyre", tyre.ToString());
+                    cmd_Leaderboard_insert.Parameters.AddWithValue("@tyre", tyre);
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@stops", pitstops.ToString());
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@wingDamageLeft", wingFrontLeft.ToString());
                     cmd_Leaderboard_insert.Parameters.AddWithValue("@wingDamageRight", wingFrontRight.ToString());
@@ -320,7 +320,7 @@ namespace TeamTelemetry_F1_2021
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@sessionName", MainWindow.pOnlineSessionName);
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverPos", driverPosition.ToString());
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverGridPos", driverGridPosition.ToString());
-                    cmd_FinalClassification_insert.Parameters.AddWithValue("@driverName", driverName.ToString());
+                    cmd_FinalClassification_insert.Parameters.AddWithValue("@driverName", driverName);
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverRaceNumber", driverRaceNumber.ToString());
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverResult", driverResultStatus.ToString());
                     cmd_FinalClassification_insert.Parameters.AddWithValue("@driverLaps", driverTotalLaps.ToString());
@@ -457,9 +457,9 @@ namespace TeamTelemetry_F1_2021
                     // Every other failure, including a failed Open, lands here and is shown with
                     // only its message.
                     lb_database.Items.Add(DateTime.Now.ToString() + ": Can't connect to online database.");
-                    lb_database.Items.Add(DateTime.Now.ToString() + ": " + ex.Message.ToString());
+                    lb_database.Items.Add(DateTime.Now.ToString() + ": " + ex.Message);
                     MainWindow.DebugText(DateTime.Now.ToString() + ": Can't connect to online database.");
-                    MainWindow.DebugText(DateTime.Now.ToString() + ": " + ex.Message.ToString());
+                    MainWindow.DebugText(DateTime.Now.ToString() + ": " + ex.Message);
                 }
             }
 
@@ -587,7 +587,6 @@ namespace TeamTelemetry_F1_2021
             }
 
 
-            String processName = Process.GetCurrentProcess().ProcessName;
             PerformanceCounter cpuCounter = GetPerfCounterForProcessId(Process.GetCurrentProcess().Id, "% Processor Time");
             // The first NextValue on a new counter returns 0 and only sets the baseline. The
             // second call measures from that point.
@@ -629,7 +628,7 @@ namespace TeamTelemetry_F1_2021
             lb_debugLog.Items.Add(DateTime.Now.ToString() + ": LoadPercentage: " + LoadPercentage.ToString() + " % (Overall)");
             // GPU
             lb_debugLog.Items.Add(DateTime.Now.ToString() + ": CurrentRefreshRate: " + CurrentRefreshRate.ToString() + " Hz");
-            lb_debugLog.Items.Add(DateTime.Now.ToString() + ": VideoProcessor: " + VideoProcessor.ToString());
+            lb_debugLog.Items.Add(DateTime.Now.ToString() + ": VideoProcessor: " + VideoProcessor);
 
 
             // Log Textfile Entries
@@ -637,12 +636,11 @@ namespace TeamTelemetry_F1_2021
             MainWindow.DebugText(DateTime.Now.ToString() + ": CurrentClockSpeed: " + CurrentClockSpeed.ToString() + " MHz");
             MainWindow.DebugText(DateTime.Now.ToString() + ": LoadPercentage: " + LoadPercentage.ToString() + " % (Overall)");
             MainWindow.DebugText(DateTime.Now.ToString() + ": CurrentRefreshRate: " + CurrentRefreshRate.ToString() + " Hz");
-            MainWindow.DebugText(DateTime.Now.ToString() + ": VideoProcessor: " + VideoProcessor.ToString());
+            MainWindow.DebugText(DateTime.Now.ToString() + ": VideoProcessor: " + VideoProcessor);
 
             //http://www.java2s.com/Tutorial/CSharp/0560__Network/GetLocalIPAddress.htm
             // Get Local IP Adress
-            string hostName = string.Empty;
-            hostName = Dns.GetHostName();
+            string hostName = Dns.GetHostName();
             System.Console.WriteLine("Local Machine's Host Name: " + hostName);
             MainWindow.debugLog("Local Machine's Host Name: " + hostName);
 

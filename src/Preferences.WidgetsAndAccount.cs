@@ -605,7 +605,7 @@ namespace TeamTelemetry_F1_2021
         void rec_teamColor_Loaded(object sender, RoutedEventArgs e)
         {
             //Method for the color coding of the TEAM COLOR
-            switch ((string)im._settings.pTeamColorSelection)
+            switch (im._settings.pTeamColorSelection)
             {
                 // The stored colour includes the alpha byte ("#FFDE0000"), while the picker is set
                 // from the six-digit form. Only these preset colours are recognised.
@@ -874,7 +874,7 @@ namespace TeamTelemetry_F1_2021
             im.WebWidget.Start();
             // The data loop runs on a separate task so the window is not blocked. Unchecking
             // aborts the listener the loop is serving.
-            Task webWidget = Task.Factory.StartNew(() => im.WebWidgetData());
+            Task.Factory.StartNew(() => im.WebWidgetData());
         }
 
         private void ckb_jsonExport_Unchecked(object sender, RoutedEventArgs e)
@@ -889,7 +889,6 @@ namespace TeamTelemetry_F1_2021
 
         private async void ckb_racingHub_Loaded(object sender, RoutedEventArgs e)
         {
-            bool result = false;
             try
             {
                 HttpClientHandler handler = new HttpClientHandler()
@@ -897,7 +896,6 @@ namespace TeamTelemetry_F1_2021
                     AllowAutoRedirect = false
                 };
                 HttpClient client = new HttpClient(handler);
-                StringContent stringContentLogin = new StringContent("", Encoding.UTF8, "application/x-www-form-urlencoded");
                 // The stored racing hub key is sent as a Bearer token with every request from this
                 // client.
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", im.dbInst.racingHubKey);
@@ -919,7 +917,6 @@ namespace TeamTelemetry_F1_2021
                 // RHUser is replaced only after a 200 response. Exceptions from the request or
                 // from deserialisation are swallowed, so the previous user stays in place.
                 im.dbInst.RHUser = JsonConvert.DeserializeObject<onlineAPIs.RacingHubUser>(await response.Content.ReadAsStringAsync());
-                result = true;
             }
             catch (Exception ex)
             {
@@ -1329,8 +1326,7 @@ namespace TeamTelemetry_F1_2021
                 // requested in either case.
                 if (txtServerName.Text.Length > 0)
                 {
-                    string filepath = ".\\settings_local.cfg";
-                    await im.saveToFile(filepath);
+                    await im.saveToFile(".\\settings_local.cfg");
                 }
                 onlineAPIs.DatabaseManager.instance.getVIPListFromServer();
                 // Yellow marks a server that answered. The catch sets red.
@@ -1627,8 +1623,7 @@ namespace TeamTelemetry_F1_2021
 
         private async void tbx_email_TextChanged(object sender, TextChangedEventArgs e)
         {
-            string verificationString = tbx_email.Text;
-            var rhUser = await onlineAPIs.DatabaseManager.instance.getUnauthorizedUser_J(verificationString);
+            var rhUser = await onlineAPIs.DatabaseManager.instance.getUnauthorizedUser_J(tbx_email.Text);
             tbx_statusWarning.Text = rhUser.statusWarning;
 
             tbx_inviterCode.Text = rhUser.inviterId;

@@ -343,8 +343,7 @@ namespace TeamTelemetry_F1_2021
             pChk_TakeColorTeammate.IsChecked = MainWindow.pTakeColorTeammate;
 
             tb_teamColor.Text = MainWindow.pTeamColorHEX.ToString("x6");
-            string temp = "#FF" + MainWindow.pTeamColorHEX.ToString("x6");
-            MainWindow.myTeamBrush = (SolidColorBrush)(new BrushConverter().ConvertFrom(temp));
+            MainWindow.myTeamBrush = (SolidColorBrush)(new BrushConverter().ConvertFrom("#FF" + MainWindow.pTeamColorHEX.ToString("x6")));
             rec_teamColor.Fill = MainWindow.myTeamBrush;
             cp_teamColor.Color = MainWindow.myTeamBrush.Color;
 
@@ -507,9 +506,6 @@ namespace TeamTelemetry_F1_2021
 
         private void Button_Click_SelectFont(object sender, RoutedEventArgs e)
         {
-            Forms.OpenFileDialog openFileDlg = new Forms.OpenFileDialog();
-            openFileDlg.Filter = "*.ttf;*.otf|*.ttf;*.otf";
-
             Microsoft.Win32.OpenFileDialog fontDialog = new Microsoft.Win32.OpenFileDialog();
             fontDialog.Filter = "*.ttf;*.otf|*.ttf;*.otf";
 
@@ -571,7 +567,7 @@ namespace TeamTelemetry_F1_2021
 
             if (Int32.TryParse(tb_pButton1.Text, out tempValue))
             {
-                MainWindow.pButton1 = Convert.ToInt32(tempValue);
+                MainWindow.pButton1 = tempValue;
             }
             
             if (cmb_CycleInfoButton != null)
@@ -595,7 +591,7 @@ namespace TeamTelemetry_F1_2021
 
             if (Int32.TryParse(tb_pButton2.Text, out tempValue))
             {
-                MainWindow.pButton2 = Convert.ToInt32(tempValue);
+                MainWindow.pButton2 = tempValue;
             }
 
             if (cmb_CycleInfoButton != null)
@@ -740,8 +736,7 @@ namespace TeamTelemetry_F1_2021
                 {
                     MainWindow.windowRaceSpeedo_V1.Show();
                 }
-                double backGroundVal = MainWindow.pW4Opacity / 100d;
-                MainWindow.windowRaceSpeedo_V1.rec_back.Opacity = backGroundVal;
+                MainWindow.windowRaceSpeedo_V1.rec_back.Opacity = MainWindow.pW4Opacity / 100d;
             }
         }
 
