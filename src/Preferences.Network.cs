@@ -33,7 +33,7 @@ namespace TeamTelemetry_F1_2021
         {
             // Each mouse move over the picker copies its colour to the preview rectangle, the hex
             // text box and the saved setting, so all three follow the picker live.
-            SolidColorBrush mbrush = new SolidColorBrush((Color)cp_teamColor.Color);
+            SolidColorBrush mbrush = new SolidColorBrush(cp_teamColor.Color);
             rec_teamColor.Fill = mbrush;
 
             // Reset Text Color
