@@ -656,7 +656,7 @@ namespace TeamTelemetry_F1_2021
             MainWindow.debugLog(DateTime.Now.ToString() + ": FrameId Error Counter: " + MainWindow.counterFrameIdError.ToString());
         }
 
-        public List<PerformanceCounter> Sample()
+        public List<PerformanceCounter> GpuEngineCounters()
         {
             var output = new List<PerformanceCounter>();
 
