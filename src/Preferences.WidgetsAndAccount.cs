@@ -255,7 +255,7 @@ namespace TeamTelemetry_F1_2021
 
         private void RadioButton_TyreWearSelPercEst_Checked(object sender, RoutedEventArgs e)
         {
-            //Method for checking the radiobutton for displaying the tyre wear in estimated lefavated percentage
+            //Method for checking the radiobutton for displaying the tyre wear in estimated percentage
             im.WidgetCarStatusDisplayTyreWear = 1;
         }
 
