@@ -16,7 +16,6 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Forms = System.Windows.Forms;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using MahApps.Metro.IconPacks;
